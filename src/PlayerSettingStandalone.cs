@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Uses only the shared frame rate and cache setup.
+/// </summary>
+public class PlayerSettingStandalone : IPlayerSetting
+{
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+/// <summary>
+/// Screen with no load list of its own.
+/// </summary>
+public class PurchaseHistory : LocationDefault<PurchaseHistory> {}

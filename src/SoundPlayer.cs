@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Screen with no load list of its own.
+/// </summary>
+public class SoundPlayer : LocationDefault<SoundPlayer>{
+	public SoundPlayer (){}
+}
