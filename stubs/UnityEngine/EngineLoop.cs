@@ -88,6 +88,13 @@ namespace UnityEngine
 			}
 		}
 
+		/// <summary>Sends OnApplicationPause to every MonoBehaviour of the active objects, as Unity does.</summary>
+		public static void SendApplicationPause(bool paused)
+		{
+			foreach (var b in objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList())
+				if (b) CallMessage(b, "OnApplicationPause", paused);
+		}
+
 		public static IEnumerable<GameObject> SceneObjects() { return objects.Where(g => g).ToList(); }
 
 		internal static void Register(GameObject go) { objects.Add(go); }
