@@ -219,7 +219,7 @@ public class ABundleHundler
 		if(checksetting_AccessFrom == IAssetBundleReloadSetting.accessFrom.FactoryAsset){
 			return true;
 		}
-		if(checksetting_LoadType == IAssetBundleReloadSetting.loadType.AllAsset){
+		if(checksetting_LoadType == IAssetBundleReloadSetting.loadType.AllReloadAsset){
 			if(isNewOrUpdateAsset()){return true;}
 		}else
 		if(checksetting_LoadType == IAssetBundleReloadSetting.loadType.UpdateAssetOnly){
@@ -323,7 +323,7 @@ public class ABundleHundler
 
 	/// <summary>
 	/// Must be called before isDownloadable or isEntrieSafe; until then the load type defaults to
-	/// AllAsset.
+	/// AllReloadAsset.
 	/// </summary>
 	public void SetSetting(IAssetBundleReloadSetting setting){
 		this.isCacheAccesss				= setting.isCacheAccesss;
@@ -335,7 +335,7 @@ public class ABundleHundler
 	public bool checksetting_assigned;
 	public bool checksetting_ShowGauge;
 	public IAssetBundleReloadSetting.accessFrom checksetting_AccessFrom;
-	public IAssetBundleReloadSetting.loadType checksetting_LoadType = IAssetBundleReloadSetting.loadType.AllAsset;
+	public IAssetBundleReloadSetting.loadType checksetting_LoadType = IAssetBundleReloadSetting.loadType.AllReloadAsset;
 	public bool isReloadable = false;
 	public bool isOpenAssetBundle = false;
 	

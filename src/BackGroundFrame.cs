@@ -156,7 +156,7 @@ public class BackGroundFrame : LocationDefault<BackGroundFrame>
 	//プラグインセットアップ
 		PluginInterface.Initialize();
 		//パディング値、セーフエリア取得
-		PlayerSetting_Android exec = new PlayerSetting_Android();
+		IPlayerSetting exec = Application.platform == RuntimePlatform.Android ? new PlayerSetting_Android() : Application.platform == RuntimePlatform.IPhonePlayer ? (IPlayerSetting)new PlayerSetting_iOS() : new PlayerSettingStandalone();
 		exec.execute();
 		Debug.Log("load PlayerSetting  ...{0}",exec);
 		

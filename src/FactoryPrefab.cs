@@ -13,7 +13,7 @@ public class FactoryPrefab
 {
 	public static GameObject Create (string path)
 	{
-		return Create (Load<GameObject> (path), null);
+		return Create (Load<GameObject> (path), (GameObject)null);
 	}
 	
 	public static GameObject Create (string path, GameObject parent)

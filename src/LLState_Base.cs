@@ -53,4 +53,13 @@ public abstract class LLState_Base<T> : ILocationLoaderOnState where T: Location
 		Debug.Log("on back button");
 		Debug.LogWarning("NotImplementedException at {0}", typeof(T));
 	}
+	//サブステートは持たない(持つステートが上書きする)
+	public override ILocationLoaderOnState[] subStateArray ()
+	{
+		return new ILocationLoaderOnState[0];
+	}
+	public override void changeSubState (Type t)
+	{
+		Debug.LogWarning("no sub state {0} at {1}", t, typeof(T));
+	}
 }

@@ -1,9 +1,9 @@
 public class LLState_BootFrame : LLState_Base<BootFrame>
 {
 	public bool isInitialize;
-	public LLState_BootFrame (bool initialize = true) : base()
+	public LLState_BootFrame (bool forceOpen = true) : base()
 	{
-		isInitialize = initialize;
+		isInitialize = forceOpen;
 	}
 
 	#region IExecuteState overrides

@@ -1,5 +1,5 @@
 using UnityEngine;
-using ChrDefine;
+using static ChrDefine;
 
 public class MonsterCardBoxList : TrnMonsterListBase
 {

@@ -1,0 +1,92 @@
+// Stand-in for the game's battle (BattleSystem: physics, turns, enemies), which is not in this code.
+// It holds only the members the code calls. The player's first shot defeats every enemy, and the
+// battle then hands over to the result (LLState_QuestResult) as the game's battle would.
+using UnityEngine;
+using System.Collections.Generic;
+
+public class BattleSystem : SystemBase<BattleSystem>
+{
+	// ゲームの大まかな流れ
+	public enum eGSTEP { INIT, MAIN, STAGE_CLEAR, NEXT_BLOCK, CONTINUE_WAIT, GAME_OVER, RESULT, END }
+	// メインステップ
+	public enum eMSTEP { PLAYER_TURN, INPUT_WAIT, PLAYER_ATTACK, TURN_END, BREAKSHOT_DEMO_WAIT }
+	public enum eBreakShotDemoWait { NONE, WAIT, END }
+
+	public const int BREAKSHOT_GAUGE_MAX = 100;
+
+	public List<AppCharacter> PlList1 = new List<AppCharacter>();
+	public List<AppCharacter> AlivePlList1 = new List<AppCharacter>();
+	public List<AppCharacter> EmList = new List<AppCharacter>();
+	public List<AppCharacter> GimmickList = new List<AppCharacter>();
+	public int mPlChr1Index;	// 行動中のプレイヤー（AlivePlList1 の位置）
+
+	public Vector3 DragDir { get; set; }
+	public int MouseButtonInfo { get; set; }	// 押しているボタン
+	public bool IsForceSkillSeal { get; set; }
+	public eGSTEP GameStep { get; private set; }
+	public bool IsClear { get; private set; }
+	public int GetMoney { get; private set; }	// 倒した敵のお宝のお金
+	public eMSTEP MainStep { get; private set; }
+	public eMSTEP OrderMainStep { set { mOrderMainStep = value; mIsOrderMainStep = true; } }
+
+	eMSTEP mOrderMainStep;
+	bool mIsOrderMainStep, mPause;
+	int mBreakShotGauge;
+	int mFrameFlags, mConditionFrameFlags;	// ターン中のフラグ
+
+	public void AddPlList1(AppCharacter chr) { PlList1.Add(chr); AlivePlList1.Add(chr); chr.mUseSPSkillCount = chr.mUseSPSkillCountMax; }
+	public void AddEmList(AppCharacter chr) { EmList.Add(chr); }
+	public void AddGimmickList(AppCharacter chr) { GimmickList.Add(chr); }
+
+	public void ReqPause(bool pause) { mPause = pause; }
+	public bool IsBreakShotGaugeMax() { return mBreakShotGauge >= BREAKSHOT_GAUGE_MAX; }
+	public void BClearFClr() { mFrameFlags = 0; }
+	public void BClearConditionFClr() { mConditionFrameFlags = 0; }
+
+	/// 照準（ナビライン）の向き
+	public void UpdateNaviLines(Vector3 dir, bool force)
+	{
+		DragDir = dir;
+	}
+
+	/// 行動中のキャラを今の向きで打ち出す
+	public void CurrentChrForceShoot()
+	{
+		if (GameStep != eGSTEP.MAIN || MainStep != eMSTEP.INPUT_WAIT || AlivePlList1.Count == 0) { return; }
+		AlivePlList1[mPlChr1Index].SetDir(DragDir);
+		MainStep = eMSTEP.PLAYER_ATTACK;
+	}
+
+	void Update()
+	{
+		if (mPause) { return; }
+		if (mIsOrderMainStep) { MainStep = mOrderMainStep; mIsOrderMainStep = false; }
+		switch (GameStep)
+		{
+		case eGSTEP.INIT:
+			if (AlivePlList1.Count > 0) { GameStep = eGSTEP.MAIN; MainStep = eMSTEP.INPUT_WAIT; }
+			break;
+		case eGSTEP.MAIN:
+			if (MainStep == eMSTEP.PLAYER_ATTACK)
+			{
+				// 打ち出したキャラが全ての敵を倒す
+				AppCharacter chr = AlivePlList1[mPlChr1Index];
+				foreach (AppCharacter em in EmList)
+				{
+					Debug.Log("BattleSystem: {0} defeats {1}", chr.mChrName, em.mChrName);
+					GetMoney += em.mTreasureMoney;
+				}
+				EmList.Clear();
+				mBreakShotGauge = BREAKSHOT_GAUGE_MAX;
+				MainStep = eMSTEP.TURN_END;
+				GameStep = eGSTEP.STAGE_CLEAR;
+				IsClear = true;
+			}
+			break;
+		case eGSTEP.STAGE_CLEAR:
+			GameStep = eGSTEP.RESULT;
+			BackGroundFrame.additive_state = new LLState_QuestResult();
+			break;
+		}
+	}
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// キューに積まれる処理
+/// </summary>
+public interface IQueEntity
+{
+	void Execute();
+}

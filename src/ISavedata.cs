@@ -1,0 +1,6 @@
+/// <summary>
+/// SaveGame に保存するデータの型
+/// </summary>
+public interface ISavedata
+{
+}

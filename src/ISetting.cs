@@ -1,0 +1,6 @@
+/// <summary>
+/// 設定 (マスターデータ) の行の型
+/// </summary>
+public interface ISetting
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// ログインチェックのロケーション
+/// </summary>
+public class LoginCheck : LocationDefault<LoginCheck>
+{
+}
