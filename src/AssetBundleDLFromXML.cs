@@ -200,9 +200,8 @@ public class AssetBundleDLFromXML : ILoadXmlUser
 	public static void ClearLoaderHundles()
 	{
 		foreach (AssetBundleDLFromXML c in controllers.Values) {
-			if (c != null) { Destroy(c.gameObject); }
+			if (c != null) { c.StopAllCoroutines(); }
 		}
-		controllers.Clear();
 		foreach (ABundleHundler h in hundles.Values.Where(c => c.assetbundle == null).ToList()) {
 			hundles.Remove(h.name);
 		}
@@ -216,6 +215,7 @@ public class AssetBundleDLFromXML : ILoadXmlUser
 	public static void Reset()
 	{
 		ClearLoaderHundles();
+		controllers.Clear();
 		hundles.Clear();
 		history = null;
 		instance = null;

@@ -13,7 +13,8 @@ public partial class LoadPrefabs
 			while (customlimiter (this)) {
 				yield return true;
 			}
-			ILoadPrefabsDecorator lpd = getLPDecorate (item.decorat);
+			// 見つからないデコレータ名はエラーを出して既定のものにする
+			ILoadPrefabsDecorator lpd = getLPDecorate (item.decorat) ?? new LPDDefault ();
 			lpd.element = item;
 			lpd.parent_transform = transform.parent;
 			lpd.preAction ();

@@ -49,11 +49,13 @@ public class Quest : LocationDefault<Quest>
 public class LSUser_Quest<T> : ILoadStreamUserCollection<T>
 {
 	/// <summary>
-	/// バトルキャラの配置(LPDAppPlayer / LPDAppEnemy / LPDAppGimmick)が読む設定
+	/// バトルキャラの配置(LPDAppPlayer / LPDAppEnemy / LPDAppGimmick)と結果の画面が読む設定
 	/// </summary>
 	public override System.Type[] List()
 	{
 		return new System.Type[] {
+			typeof(LoadJsons_MstMonster),
+			typeof(LoadJsons_MstUserLevel),
 			typeof(LoadJsons_PlayerSetting),
 			typeof(LoadJsons_EnemySetting),
 			typeof(LoadJsons_GimmickSetting),

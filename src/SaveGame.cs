@@ -8,11 +8,16 @@ using LitJson;
 /// </summary>
 public class SaveGame
 {
-	string folder;
+	string key;
 
 	public SaveGame(string name, string version)
 	{
-		folder = Path.Combine(Application.persistentDataPath, "SaveGame", name + "_" + version);
+		key = name + "_" + version;
+	}
+
+	string folder
+	{
+		get { return Path.Combine(Application.persistentDataPath, "SaveGame", key); }
 	}
 
 	string file<T>()

@@ -66,6 +66,7 @@ namespace GameServer
 			BootApis.Register(t);
 			AccountApis.Register(t);
 			UserApis.Register(t);
+			QuestApis.Register(t);
 			return t;
 		}
 

@@ -1,0 +1,11 @@
+/// <summary>
+/// 大乱闘（レイド）画面のイベントの共通部分
+/// </summary>
+public class APEvent_Lobby_RaidBattleBase : APEvent_Lobby_ChildBase
+{
+	/// 大乱闘のトップへ戻る（ボスがもう居ない・期間外のとき）
+	public static void GoBackTop()
+	{
+		changeState(typeof(LLState_Lobby_RaidBattle));
+	}
+}

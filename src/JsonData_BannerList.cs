@@ -1,0 +1,1 @@
+public class JsonData_BannerList : LitJson.JsonData { }

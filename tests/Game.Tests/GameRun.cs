@@ -1,0 +1,54 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// One run of the game for a test: the server stand-in on free loopback ports and scene 0 played with
+/// a new data folder (or a given one, for a returning player).
+/// </summary>
+public sealed class GameRun : IDisposable
+{
+	public readonly GameServer.Server Server;
+	public readonly string DataDir;
+
+	public GameRun(string dataDir = null, GameServer.Server server = null)
+	{
+		Server = server ?? new GameServer.Server(Application.dataPath);
+		if (!Server.IsRunning) Server.Start();
+		DataDir = dataDir ?? Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+		Scene0.Play(Server.BaseUrl, DataDir, Server.WsPort);
+	}
+
+	/// <summary>Runs frames until the object at the path is active.</summary>
+	public void Until(string path, float seconds = 30f)
+	{
+		Assert.True(EngineLoop.RunUntil(() => GameObject.Find(path) != null, seconds), "not shown in time: " + path);
+	}
+
+	public void Until(Func<bool> condition, string what, float seconds = 30f)
+	{
+		Assert.True(EngineLoop.RunUntil(condition, seconds), "not reached in time: " + what);
+	}
+
+	public void Tap(string path)
+	{
+		GameObject go = GameObject.Find(path);
+		Assert.True(go != null, "no active object: " + path);
+		UICamera.Tap(go);
+	}
+
+	/// <summary>The API names the server answered, in order.</summary>
+	public string[] Apis
+	{
+		get { return Server.Requests.Where(r => r.Path.StartsWith("/api/")).Select(r => r.Path.Substring(5)).ToArray(); }
+	}
+
+	public void Dispose()
+	{
+		Server.Stop();
+	}
+}
