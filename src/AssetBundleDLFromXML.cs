@@ -131,10 +131,11 @@ public class AssetBundleDLFromXML : ILoadXmlUser
 
 	IEnumerator getCoroutine(string content_id, string node, IAssetBundleReloadSetting setting)
 	{
-		XmlNodeList list = data != null ? data.SelectNodes("//" + content_id + "/" + node) : null;
-		if (list == null) {
+		if (data == null) {
 			Debug.LogWarning("AssetBundleDLFromXML: no list for {0}", content_id);
-		} else foreach (XmlElement e in list) {
+		}
+		XmlNodeList list = data != null ? data.SelectNodes("//" + content_id + "/" + node) : new XmlDocument().ChildNodes;
+		foreach (XmlElement e in list) {
 			ABundleHundler h = new ABundleHundler().Set(e);
 			h.SetSetting(setting);
 			setting.entries[h.name] = h;
@@ -146,12 +147,9 @@ public class AssetBundleDLFromXML : ILoadXmlUser
 				}
 				continue;
 			}
+			// 読み込み済みで更新のないもの、UpdateAssetOnly で更新のないものはそのまま
 			ABundleHundler old = hundle(h.name);
-			if (old != null && old.assetbundle != null && !download
-				&& old.version == h.version && old.crc == h.crc && old.contents_crc == h.contents_crc) {
-				continue;
-			}
-			if (setting.type == IAssetBundleReloadSetting.loadType.UpdateAssetOnly && !download) {
+			if (!download && ((old != null && old.assetbundle != null) || setting.type == IAssetBundleReloadSetting.loadType.UpdateAssetOnly)) {
 				continue;
 			}
 			if (old != null && old.assetbundle != null) {

@@ -31,6 +31,7 @@ public class BattleSystem : SystemBase<BattleSystem>
 
 	eMSTEP mOrderMainStep;
 	bool mIsOrderMainStep, mPause;
+	eGSTEP mSyncStep = eGSTEP.INIT;	// 協力プレイで相手に送ったステップ
 	int mBreakShotGauge;
 	int mFrameFlags, mConditionFrameFlags;	// ターン中のフラグ
 
@@ -55,6 +56,24 @@ public class BattleSystem : SystemBase<BattleSystem>
 		if (GameStep != eGSTEP.MAIN || MainStep != eMSTEP.INPUT_WAIT || AlivePlList1.Count == 0) { return; }
 		AlivePlList1[mPlChr1Index].SetDir(DragDir);
 		MainStep = eMSTEP.PLAYER_ATTACK;
+		// 協力プレイ: 自分の番の発射を相手へ（相手はこれを受けて同じキャラを打ち出す）
+		if (Coop != null && Coop.mIsMyTurn) { Coop.sendLaunch(DragDir); }
+	}
+
+	/// 協力プレイ中（Quest.matchingflg の間）の同期。一人プレイなら null
+	WSCoopBattle Coop
+	{
+		get { Quest q = Quest.getInstance(); return q != null && q.matchingflg ? SystemBase<WSCoopBattle>.Instance : null; }
+	}
+
+	/// 協力プレイなら、通信が始まって二人とも step に着くまで待つ
+	bool SyncStep(eGSTEP step)
+	{
+		Quest q = Quest.getInstance();
+		if (q == null || !q.matchingflg) { return true; }
+		if (Coop == null || WSMatchingBattleUI.playerType == WSMatchingBattleUI.PlayerType.None) { return false; }
+		if (mSyncStep != step) { mSyncStep = step; Coop.sendGameStep(step, true, false); }
+		return Coop.syncCheckStep(WSCoopBattle.SyncStepType.GAME_STEP, (int)step);
 	}
 
 	void Update()
@@ -64,11 +83,15 @@ public class BattleSystem : SystemBase<BattleSystem>
 		switch (GameStep)
 		{
 		case eGSTEP.INIT:
-			if (AlivePlList1.Count > 0) { GameStep = eGSTEP.MAIN; MainStep = eMSTEP.INPUT_WAIT; }
+			if (AlivePlList1.Count > 0 && SyncStep(eGSTEP.MAIN)) {
+				GameStep = eGSTEP.MAIN; MainStep = eMSTEP.INPUT_WAIT;
+				if (Coop != null) { Coop.startInput(); }
+			}
 			break;
 		case eGSTEP.MAIN:
 			if (MainStep == eMSTEP.PLAYER_ATTACK)
 			{
+				if (Coop != null) { Coop.forceInputEnd(); }
 				// 打ち出したキャラが全ての敵を倒す
 				AppCharacter chr = AlivePlList1[mPlChr1Index];
 				foreach (AppCharacter em in EmList)
@@ -84,6 +107,8 @@ public class BattleSystem : SystemBase<BattleSystem>
 			}
 			break;
 		case eGSTEP.STAGE_CLEAR:
+			// 協力プレイは終わり: 部屋を出る
+			if (Coop != null) { Coop.endQuest(); Coop.requestRoomOut(); }
 			GameStep = eGSTEP.RESULT;
 			BackGroundFrame.additive_state = new LLState_QuestResult();
 			break;

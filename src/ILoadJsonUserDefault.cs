@@ -49,7 +49,7 @@ public abstract class ILoadJsonUserDefault<TSetting> : ILoadJsonUser
 		instance = this;
 	}
 
-	void Start()
+	protected virtual void Start()
 	{
 		LoadStreamAccessManager.AddInstance(this);
 	}

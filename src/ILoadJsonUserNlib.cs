@@ -69,7 +69,7 @@ public abstract class ILoadJsonUserNlib<TJson, TSetting> : ILoadJsonUser where T
 	}
 
 	// 呼び出し元が AddComponent の後で値を入れるので、キューに入れるのは Start
-	void Start()
+	protected virtual void Start()
 	{
 		LoadStreamAccessManager.AddInstance(this);
 	}

@@ -1,10 +1,11 @@
 using System.Collections.Generic;
+using System.Linq;
 using LitJson;
 
 /// <summary>
 /// 読み込んだ JSON (TJson) の行を、キー (文字列) ごとに TSetting で持つ表。
 /// マスターデータは TJson = LitJson.JsonData、サーバーのデータは TJson = JsonData_X。
-/// オブジェクトはプロパティ名、配列は "0","1",… がキー
+/// 値がすべてオブジェクトのオブジェクトはプロパティ名、配列は "0","1",… がキー。それ以外のオブジェクトは一件 ("0")
 /// </summary>
 public class ISettingGetter<TJson, TSetting>
 {
@@ -31,10 +32,13 @@ public class ISettingGetter<TJson, TSetting>
 			for (int i = 0; i < json.Count; i++) {
 				t[i.ToString()] = JsonMapper.ToObject<TSetting>(json[i].ToJson());
 			}
-		} else if (json != null && json.IsObject) {
+		} else if (json != null && json.IsObject && json.Keys.All(k => json[k] != null && json[k].IsObject)) {
 			foreach (string key in json.Keys) {
 				t[key] = JsonMapper.ToObject<TSetting>(json[key].ToJson());
 			}
+		} else if (json != null && json.IsObject) {
+			// 行ではなく一件のデータ
+			t["0"] = JsonMapper.ToObject<TSetting>(json.ToJson());
 		}
 		_table = t;
 	}

@@ -10,6 +10,8 @@ public class LLState_QuestResult : LLState_Base<QuestResult>
 	public LLState_QuestResult() 
 	{
 		Debug.Log( "LLState_QuestResult : construct --------------------------" );
+		// チュートリアルの1戦目・2戦目に勝ったらチュートリアルのステップを進める
+		if (Account.getTutorial.Step == 1 || Account.getTutorial.Step == (int)LobbyTutorialSystem.step.BREAK) Account.AddTutorialStep();
 		this.callback += () =>
 		{
 			Debug.Log("LLState_QuestResult : callback");

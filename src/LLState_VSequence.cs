@@ -174,6 +174,7 @@ public class LLState_VSequence : LLState_Base<VSequence>
 			LocationEntityBase<VSequence>.getInstance().eventid = eventid;
 			var key = LocationEntityBase<VSequence>.getInstance().GetType().ToString();
 			Messages.setTable(key, new Message_jaAdv(LocationEntityBase<VSequence>.getInstance() ) );
+			LocationEntityBase<VSequence_UI>.LoadLocation(null);
 		};
 		LocationEntityBase<VSequence>.LoadLocation<LoadXmls_VSequencesetting>( callback );
 	}

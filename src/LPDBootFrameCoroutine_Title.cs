@@ -12,6 +12,8 @@ public class LPDBootFrameCoroutine_Title : LPDBootFrameCoroutine_Base
         // The black fader may be missing; in that case the wait still runs and isPlayed is still
         // set.
         ACIFader screen = BackGroundFrame.getScreenFader(BackGroundFrame.ScreenFilter.ScreenBlack);
+        // 再生が終わってからのタイトルのタップでログインへ
+        UIEventListener.Get(current).onClick = (go) => { if (isPlayed) BackGroundFrame.next_state = new LLState_LoginCheck(); };
 
         if (screen != null)
         {

@@ -200,7 +200,7 @@ public class LoadStreamPolling
 		};
 	}
 
-	public static void Create<T>(T user, float interval)
+	public static void Create<T>(T user, float interval = 0f)
 		where T : ILoadStreamUser
 	{
 		Debug.Log("polling next access... {0}, {1} seconds\nuri :: {2}", typeof(T), interval, LoadUri.getUriName(user.transform));

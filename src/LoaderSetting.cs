@@ -12,11 +12,12 @@ public class LoaderSetting : MonoBehaviour
 
 	public static readonly string library_version = "1.0.0";
 
-	// メインフレームで毎フレーム回すタスク(キュー、ステート遷移、FPS表示)
+	// メインフレームで毎フレーム回すタスク(キュー、ステート遷移、FPS表示、戻るキー)
 	public static readonly IMainframeUpdateTask[] mainframe_update_task = {
 		new MUTaskCheckQue(),
 		new MUTaskCheckState(),
 		new MUTaskCheckFps(),
+		new MUTaskCheckBackKey(),
 	};
 
 	// ローダーの子オブジェクト名

@@ -1,5 +1,3 @@
-using FiveRocks;
-
 public class Lobby_Lobi : Lobby_Basic<Lobby_Lobi>
 {
     private LLState_Lobby_Lobi lobbyclass;

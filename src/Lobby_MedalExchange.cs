@@ -1,4 +1,3 @@
-using FiveRocks;
 using UnityEngine;
 
 public class Lobby_MedalExchange : Lobby_Basic<Lobby_MedalExchange>

@@ -35,10 +35,11 @@ public class LSUser_Tutorial<T>  : ILoadStreamUserCollection<T> {
 	}
 
 	/// <summary>
-	/// The tutorial loads no data up front.
+	/// 最初のストーリー (LLState_VSequence) がチュートリアルのストーリーの一覧を読む
 	/// </summary>
 	public override System.Type[] List() {
 		return new System.Type[] {
+			typeof(LoadJsons_MstTutorial),
 		};
 	}
 }

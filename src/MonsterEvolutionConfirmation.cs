@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-using AdvCode;
-using AdvDefine;
 
 // *********************************************************************************
 // 進化確認

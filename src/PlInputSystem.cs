@@ -9,6 +9,9 @@ public class PlInputSystem : MonoBehaviour
 	{
 		BattleSystem battle = SystemBase<BattleSystem>.Instance;
 		if (battle == null) { return; }
+		// 協力プレイでは自分の操作の番だけ
+		Quest q = Quest.getInstance();
+		if (q != null && q.matchingflg && (SystemBase<WSCoopBattle>.Instance == null || !SystemBase<WSCoopBattle>.Instance.mIsOperate)) { return; }
 		battle.UpdateNaviLines(Vector3.forward, true);
 		battle.CurrentChrForceShoot();
 	}

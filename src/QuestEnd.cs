@@ -22,7 +22,7 @@ public class LoadJsons_QuestEnd : ILoadJsonUserNlib< JsonData_QuestEndDummy, Que
 		QuestCheckTelegram telegram = Quest.getInstance().questtelegram;
 		BattleSystem battle = SystemBase<BattleSystem>.Instance;
 		Dictionary<string, object> post = new Dictionary<string,object>();
-		post.Add( "instance_id", telegram.QuestStartResultData != null ? telegram.QuestStartResultData.instanceId : null );
+		post.Add( "instance_id", telegram.QuestStartResultData != null ? telegram.QuestStartResultData.instanceId : "" );
 		post.Add( "map_id", telegram.mapid );
 		post.Add( "part_id", telegram.partid );
 		post.Add( "quest_id", telegram.questid );
@@ -46,7 +46,8 @@ public class LoadJsons_QuestEnd : ILoadJsonUserNlib< JsonData_QuestEndDummy, Que
 	public override void OnLoad ()
 	{
 		base.OnLoad ();
-		if ( response_container.result_code == 0 && response_container.data_status == 0 && SystemBase<BattleSystem>.Instance.IsClear )
+		BattleSystem battle = SystemBase<BattleSystem>.Instance;
+		if ( response_container.result_code == 0 && response_container.data_status == 0 && battle != null && battle.IsClear )
 		{
 			FiveRocksManager.SendQuestClear( Quest.getInstance().questtelegram );
 		}

@@ -65,15 +65,12 @@ public class UIUtil_WebView : MonoBehaviour
 			}
 			else if (targetPageInfomation[0] == "ChangeState")
 			{
-				if (targetPageInfomation[1] == "ChangeStateGacha")
-				{
-					int groupId = int.Parse(targetPageInfomation[2]);
-					APEvent_Lobby_Gasha.SetGroupId(groupId);
-				}
 				APEvent_Lobby_Home.ChangeState(targetPageInfomation[1]);
 			}
 			else if (targetPageInfomation[0] == "ChangeStateGacha")
 			{
+				int groupId = int.Parse(targetPageInfomation[2]);
+				APEvent_Lobby_Gasha.SetGroupId(groupId);
 				APEvent_Lobby_Home.ChangeState(targetPageInfomation[1]);
 			}
 			else if (targetPageInfomation[0] == "LobiCommunity")
@@ -229,7 +226,7 @@ public class UIUtil_WebView : MonoBehaviour
 		else
 		{
 			targetUrl = string.Format("{0}/{1}.html",
-			                          "https://cdn.example"
+			                          LoaderSetting_Method.urltarget_instance.Data.TrimEnd('/')
 			                          , urlID);
 		}
 

@@ -115,4 +115,41 @@ public class WSUserBCData
 	{
 		public string	vsid;
 	}
+
+	//	バトルの同期. kind は WSCoopBattle.SyncStepType. RcvGameStepNotify も同じ形
+	public class GameStepNotify
+	{
+		public string	vsid;
+		public int		kind;
+		public int		step;
+		public bool		isSync;		//	受け取ったら RcvGameStepNotify を返す
+		public bool		isHost;		//	ホストの指示
+	}
+
+	//	RcvBlockEndNotify も同じ形
+	public class BlockEndNotify
+	{
+		public string	vsid;
+		public int		block;
+	}
+
+	public class ContinueNotify
+	{
+		public string	vsid;
+		public string	continueId;
+		public int		selected;		//	BattleSystem.eGSTEP
+	}
+
+	public class RetireNotify
+	{
+		public string	vsid;
+	}
+
+	//	定型チャット
+	public class PatternChatNotify
+	{
+		public string	vsid;
+		public int		msgId;
+		public int		chrId;
+	}
 }

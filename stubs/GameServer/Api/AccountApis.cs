@@ -26,7 +26,7 @@ namespace GameServer
 		/// <summary>
 		/// Guest registration. In: app_id, password. The account of that app_id when the password
 		/// matches (LOGIN_FAILED when not), else a new one; logged in either way, so a repeated call
-		/// after a lost answer gives the same account.
+		/// after a lost answer gives the same account. Also the repair after ACCOUNT_NEED_FIX.
 		/// </summary>
 		static ApiReply FixCreateAccount(ApiRequest r)
 		{
@@ -34,12 +34,14 @@ namespace GameServer
 			var a = r.State.FindByAppId(r.Field("app_id"));
 			if (a == null) a = r.State.Create(r.Field("app_id"), r.Field("password"));
 			else if (a.Password != r.Field("password")) return ApiReply.Error(ErrorCodes.LOGIN_FAILED);
+			a.NeedFix = false;
 			return LoggedIn(r, a);
 		}
 
 		/// <summary>
 		/// In: gameuser_id (or app_id), password; app_id must match too when both are sent.
-		/// Unknown account: ACCOUNT_NOT_FOUND; wrong password or app_id: LOGIN_FAILED.
+		/// Unknown account: ACCOUNT_NOT_FOUND; wrong password or app_id: LOGIN_FAILED; an account
+		/// marked NeedFix: ACCOUNT_NEED_FIX (the client registers again with FixCreateAccount).
 		/// </summary>
 		static ApiReply Login(ApiRequest r)
 		{
@@ -48,6 +50,7 @@ namespace GameServer
 			if (a == null) return ApiReply.Error(ErrorCodes.ACCOUNT_NOT_FOUND);
 			if (a.Password != r.Field("password")) return ApiReply.Error(ErrorCodes.LOGIN_FAILED);
 			if (r.Has("app_id") && a.AppId != r.Field("app_id")) return ApiReply.Error(ErrorCodes.LOGIN_FAILED);
+			if (a.NeedFix) return ApiReply.Error(ErrorCodes.ACCOUNT_NEED_FIX);
 			return LoggedIn(r, a);
 		}
 

@@ -66,7 +66,14 @@ namespace GameServer
 			BootApis.Register(t);
 			AccountApis.Register(t);
 			UserApis.Register(t);
+			LoginApis.Register(t);
 			QuestApis.Register(t);
+			GachaApis.Register(t);
+			MonsterApis.Register(t);
+			LobbyApis.Register(t);
+			ShopApis.Register(t);
+			FriendApis.Register(t);
+			CoopApis.Register(t);
 			return t;
 		}
 

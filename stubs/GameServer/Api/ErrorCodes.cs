@@ -11,8 +11,10 @@ namespace GameServer
 		public const int INVALID_SESSION_KEY = 10002;
 		public const int INVALID_PARAM = 30000;
 		public const int LOGIN_FAILED = 40000;
+		public const int ACCOUNT_NEED_FIX = 40004;
 		public const int ACCOUNT_NOT_FOUND = 40007;
 		public const int ACCOUNT_EXISTS = 40012;
+		public const int GAME_NO_LOGIN_BONUS = 110002;
 
 		// data_status: game-rule refusals (ApiDataStatus.DataStatus), sent with result_code 0
 		public const int nickname_is_empty = 121001;

@@ -38,9 +38,11 @@ namespace GameServer
 			return ApiReply.Ok(new JsonObject { ["nickname"] = p.nickname });
 		}
 
-		/// <summary>Marks the account's game as started. Out: the profile.</summary>
+		/// <summary>In: inventory_id, the starting character (added once). Marks the account's game as started. Out: the profile.</summary>
 		static ApiReply InitGame(ApiRequest r)
 		{
+			string id = r.Field("inventory_id");
+			if (!r.Account.Initialized && !string.IsNullOrEmpty(id)) GachaApis.AddMonster(r.Account, id);
 			r.Account.Initialized = true;
 			return ApiReply.Ok(r.Account.Profile.ToJson(r.Account.GameuserId));
 		}

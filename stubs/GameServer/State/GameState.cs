@@ -44,6 +44,8 @@ namespace GameServer
 		public string Password;
 		public bool Initialized;          // InitGame done
 		public DateTime LastLoginDay;     // UTC date of the last login, for totalLoginDate
+		public DateTime LoginBonusDay;    // UTC date of the last login bonus given
+		public bool NeedFix;              // Login answers ACCOUNT_NEED_FIX until FixCreateAccount (a repaired account)
 		public string SessionKey;
 		public string SessionId;
 		public string SessionId2;

@@ -1,0 +1,15 @@
+/// <summary>
+/// フレンド一覧 (Friend のサブステート)。戻るキーで Friend へ
+/// </summary>
+public class LLState_Lobby_FriendList : LLState_Lobby_Base<Lobby_FriendList>
+{
+	public LLState_Lobby_FriendList(bool startup_setactive = true) : base(startup_setactive)
+	{
+	}
+
+	public override void OnBackButton()
+	{
+		SystemBase<AudioManager2>.Instance.ReqSE("se_Cancel");
+		APEvent_Lobby_ChildBase.changeState(typeof(LLState_Lobby_Friend));
+	}
+}

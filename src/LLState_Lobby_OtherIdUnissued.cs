@@ -1,0 +1,15 @@
+/// <summary>
+/// 引き継ぎ ID 未発行 (Other のサブステート)。戻るキーで Other へ
+/// </summary>
+public class LLState_Lobby_OtherIdUnissued : LLState_Lobby_Base<Lobby_OtherIdUnissued>
+{
+	public LLState_Lobby_OtherIdUnissued(bool startup_setactive = true) : base(startup_setactive)
+	{
+	}
+
+	public override void OnBackButton()
+	{
+		SystemBase<AudioManager2>.Instance.ReqSE("se_Cancel");
+		APEvent_Lobby_ChildBase.changeState(typeof(LLState_Lobby_Other));
+	}
+}

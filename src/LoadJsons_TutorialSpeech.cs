@@ -1,0 +1,4 @@
+/// <summary>
+/// チュートリアルのセリフ (Data/TutorialSpeech.json、キーはセリフの番号)
+/// </summary>
+public class LoadJsons_TutorialSpeech : ILoadJsonUserDefault<TutorialSpeech> { }

@@ -1,0 +1,4 @@
+/// <summary>
+/// アイテムマスタの表
+/// </summary>
+public class MstItemGetter : ISettingGetter<LitJson.JsonData, MstItem> { }

@@ -1,0 +1,8 @@
+/// <summary>
+/// チュートリアルのセリフ一つ
+/// </summary>
+[System.Serializable]
+public class TutorialSpeech : ISetting
+{
+	public string massage;
+}
