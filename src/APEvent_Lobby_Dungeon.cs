@@ -51,6 +51,12 @@ public class APEvent_Lobby_Dungeon : APEvent_Lobby_ChildBase
 		});
 	}
 
+	// 初めてタブを開いた時は changeState の時点で画面がまだないので、読み込んだ時にも出す
+	void Start()
+	{
+		Event_Select_ChangeCategory();
+	}
+
 	// マップ (カテゴリ) のボタンを MapAnchor に並べて今のマップを出す。ボタンでマップを切り替える
 	static void showCategories(LobbyDungeonCurrent cur)
 	{

@@ -107,8 +107,8 @@ public class BattleSystem : SystemBase<BattleSystem>
 			}
 			break;
 		case eGSTEP.STAGE_CLEAR:
-			// 協力プレイは終わり: 部屋を出る
-			if (Coop != null) { Coop.endQuest(); Coop.requestRoomOut(); }
+			// 協力プレイは終わり（この後の相手の退室は通信切れにしない）
+			if (Coop != null) { Coop.endQuest(); }
 			GameStep = eGSTEP.RESULT;
 			BackGroundFrame.additive_state = new LLState_QuestResult();
 			break;

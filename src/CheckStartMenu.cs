@@ -150,6 +150,14 @@ public class CheckStartMenu : MonoBehaviour
 		}
 	}
 
+	// 画面が閉じた: クエストに入るのでなければ部屋も閉じる (相手には退室が伝わる)
+	void OnDestroy()
+	{
+		if (!mIsStart && status.mClient != null) {
+			status.mClient.requestDestroyRoom(Room.RoomDestroyReason.normal);
+		}
+	}
+
 	// タブに戻る。text があればその理由を出す (タイトル,本文,ボタン)
 	void close(string text)
 	{

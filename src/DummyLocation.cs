@@ -6,6 +6,18 @@ public class DummyLocation : LocationDefault<DummyLocation>
 {
 	object _collection = null;
 
+	// 開始を断られた時のダイアログの文言は、開始の通信より先に読んでおく
+	public override void AutoComponentPreAction()
+	{
+		base.AutoComponentPreAction();
+		Messages.table(name);
+	}
+
+	public override bool AutoComponentPreActionFinished()
+	{
+		return base.AutoComponentPreActionFinished() && Messages.isLoaded(name);
+	}
+
 	protected override ILoadStreamUserCollection<DummyLocation> getLSUserCollectionClass()
 	{
 		if (_collection == null) {

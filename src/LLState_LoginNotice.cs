@@ -27,6 +27,14 @@ public class LLState_LoginNotice : LLState_Base<LoginNotice>
 		base.Execute();
 	}
 
+	// 開かなかった時は画面 (開いている別のお知らせ) に触れない
+	public override void Close()
+	{
+		if (location_instance != null) {
+			base.Close();
+		}
+	}
+
 	public override void callNonActive()
 	{
 		base.callNonActive();

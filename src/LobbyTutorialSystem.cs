@@ -3,7 +3,7 @@ using Step = TutorialWindowController.eTutorialStep;
 
 /// <summary>
 /// ロビーのチュートリアル (保存のステップが BREAK か FRIEND の間 Lobby に付く)。ウィンドウが閉じていれば今のステップのセリフで開き、
-/// ウィンドウでは進まない二つの受け渡し (助っ人を選んでチーム選択が出た、ガチャでカードが出た) で次のステップへ進める
+/// ウィンドウでは進まない二つの受け渡し (チーム選択で助っ人が決まった、ガチャでカードが出た) で次のステップへ進める
 /// </summary>
 public class LobbyTutorialSystem : SystemBase<LobbyTutorialSystem>
 {
@@ -23,7 +23,8 @@ public class LobbyTutorialSystem : SystemBase<LobbyTutorialSystem>
 		if (window == null || TutorialWindowController.mStep == Step.NONE) {
 			return;
 		}
-		if (TutorialWindowController.mStep == Step.FRIENDSELECT && GameObject.Find("Lobby_DungeonTeamselect") != null) {
+		if (TutorialWindowController.mStep == Step.FRIENDSELECT && !window.transform.Find("draw").gameObject.activeSelf
+			&& GameObject.Find("Lobby_DungeonTeamselect") != null && LocationEntityBase<Lobby_Dungeon>.getInstance().currentData.current_cooper != null) {
 			TutorialWindowController.mStep++;
 			TutorialWindowController.mTextStep++;
 			TutorialWindowController.mFrameStep++;

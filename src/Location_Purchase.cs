@@ -11,7 +11,9 @@ public class Purchase : LocationDefault<Purchase> {
 	public Purchase() {
 	}
 
+	IPurchaseNotification notification;
 	public void SetNotification(IPurchaseNotification obj) {
+		notification = obj;
 	}
 
 	public void SetAge(PaymentControll.SelectAge age) {
@@ -98,6 +100,7 @@ public class Purchase : LocationDefault<Purchase> {
 		if (result != null) {
 			PeriodPaymentPrice = result.periodPaymentPrice;
 			nowPaidPoint = result.paidPoint;
+			if (notification != null) notification.updatePaidPoint(nowPaidPoint);
 		}
 	}
 

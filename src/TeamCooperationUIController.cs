@@ -12,6 +12,7 @@ namespace SMVC.Quest
 		GameObject mTurn;
 		GameObject mPopup;
 		bool mIsSetup;
+		Room mRoom;
 
 		string message( string key )
 		{
@@ -31,7 +32,10 @@ namespace SMVC.Quest
 			global::Quest quest = global::Quest.getInstance();
 			if( !mIsSetup && quest != null && quest.matchingflg && Messages.isLoaded( typeof( QuestMainMenu ).ToString() ) ) {
 				mIsSetup = true;
-				transform.Find( "chat" ).gameObject.AddComponent<WSMatchingBattleUI>();
+				mRoom = quest.wsClient;
+				GameObject chat = transform.Find( "chat" ).gameObject;
+				chat.SetActive( true );
+				chat.AddComponent<WSMatchingBattleUI>();
 				gameObject.AddComponent<WSCoopBattle>();
 			}
 			if( mTurn.activeSelf ) {
@@ -39,6 +43,12 @@ namespace SMVC.Quest
 				mTurn.transform.Find( "Label_turn" ).GetComponent<UILabel>().text = message( coop.mIsMyTurn ? "MyTurn" : "OtherTurn" );
 				mTurn.transform.Find( "Label_time" ).GetComponent<UILabel>().text = Mathf.CeilToInt( coop.mOperationTimer ).ToString();
 			}
+		}
+
+		//	クエストを出る: 部屋も閉じる (相手には退室が伝わる)
+		void OnDestroy()
+		{
+			if( mRoom != null ) mRoom.requestDestroyRoom( Room.RoomDestroyReason.normal );
 		}
 
 		/// <summary>

@@ -94,7 +94,7 @@ public class WSNLibWrapper<TDriver, TParser>
 	}
 
 	/// <summary>Awaits receiveId for timeout ms (again from now if already awaited); the check clears
-	/// when a message of receiveId comes, else a SYS_ERR_RESPONSE_TIMEOUT of type "USER" is queued.</summary>
+	/// when a message of receiveId is handed over, else a SYS_ERR_RESPONSE_TIMEOUT of type "USER" is queued.</summary>
 	public void addResponseCheck(string receiveId, string sendId, uint timeout)
 	{
 		lock (gate) {
@@ -114,9 +114,15 @@ public class WSNLibWrapper<TDriver, TParser>
 		}
 	}
 
+	/// <summary>Hands the messages over and clears the checks awaiting them (here, not on arrival: on
+	/// loopback a reply can come before its sender has added the check).</summary>
 	public Queue flushMessageQueue()
 	{
-		lock (gate) return flush(messages);
+		lock (gate) {
+			Queue q = flush(messages);
+			foreach (WSNLibMessage m in q) checks.Remove(m.eventId);
+			return q;
+		}
 	}
 
 	public Queue flushErrorQueue()
@@ -158,7 +164,6 @@ public class WSNLibWrapper<TDriver, TParser>
 				}
 				return;
 			}
-			checks.Remove(msg.eventId);
 			messages.Enqueue(msg);
 		}
 	}

@@ -115,4 +115,137 @@ public class CoopTests : IDisposable
 			&& guest.getMyRoomMember().mIsReady && guest.getRoomMember(1).mIsReady, "both ready");
 		Assert.True(host.getMyRoomMember().mIsReadyOrder);
 	}
+
+	[Fact]
+	public void AimLaunchSkillBreakAndChatCrossOnTheOperatorsTurn()
+	{
+		Room host, guest;
+		CheckStartMenu hostMenu, guestMenu;
+		Match(out host, out guest, out hostMenu, out guestMenu);
+		var field = new GameObject("field");
+		var battle = field.AddComponent<BattleSystem>();
+		field.AddComponent<WSCoopBattle>().enabled = false;
+		var chars = new AppCharacter[4];
+		for (int i = 0; i < 4; i++) {
+			chars[i] = new GameObject("chr" + i).AddComponent<AppCharacter>();
+			chars[i].mUseSPSkillCountMax = 3;
+			battle.AddPlList1(chars[i]);
+		}
+		Pump(() => battle.MainStep == BattleSystem.eMSTEP.INPUT_WAIT, "input wait");
+		battle.ReqPause(true);
+
+		var hostB = (RoomEventBattleCommon)host.attachRoomEvent(new RoomEventBattleCommon(), true);
+		var guestB = (RoomEventBattleCommon)guest.attachRoomEvent(new RoomEventBattleCommon(), true);
+		hostB.startInput();
+		guestB.startInput();
+		// the first character is the host's: the host operates, the guest watches
+		Assert.True(hostB.mIsMyTurn && hostB.mIsOperate);
+		Assert.False(guestB.mIsMyTurn || guestB.mIsOperate);
+		Assert.True(hostB.isMyChara(2) && guestB.isMyChara(1) && guestB.isMyChara(3));
+
+		// aim: the operator streams its DragDir and time left; the watcher takes them
+		battle.DragDir = new Vector3(1, 0, 0);
+		Pump(() => Last<WSUserBCData.OperateDataNotify>(guest, "OperateDataNotify") != null, "aim");
+		var aim = Last<WSUserBCData.OperateDataNotify>(guest, "OperateDataNotify");
+		Assert.Equal(1.0, aim.dir.x, 3);
+		Assert.Equal(host.mMyVsid, aim.vsid);
+		Assert.InRange(aim.time, 0.0, 20.0);
+		Assert.Null(Last<WSUserBCData.OperateDataNotify>(host, "OperateDataNotify"));
+
+		// launch: the watcher turns the same character and shoots it
+		hostB.sendLaunch(new WSUserBCData.ObjVec3(0.6, 0, 0.8));
+		Assert.False(hostB.mIsOperate);
+		Pump(() => battle.MainStep == BattleSystem.eMSTEP.PLAYER_ATTACK, "launch replayed");
+		Assert.Equal(0.8f, chars[0].GetDir().z, 3);
+		Assert.Equal(0.6f, battle.DragDir.x, 3);
+
+		// skill: the watcher's copy of that character uses it though it is not charged
+		chars[1].mUseSPSkillCount = 2;
+		hostB.sendSkillUse(1);
+		Pump(() => chars[1].mUseSPSkillCount == 3, "skill replayed");
+
+		// break impact: the watcher's battle goes to the break shot demo
+		hostB.sendBreakImpact();
+		Pump(() => Last<WSUserBCData.BreakImpactNotify>(guest, "BreakImpactNotify") != null, "break impact");
+		battle.ReqPause(false);
+		Pump(() => battle.MainStep == BattleSystem.eMSTEP.BREAKSHOT_DEMO_WAIT, "break demo");
+		battle.ReqPause(true);
+
+		// preset chat: the partner's chat gets the phrase and the sender's slot (its Awake logs that
+		// QuestMainMenu's messages are not there; the chat fields are what the battle event sets)
+		var chat = new GameObject("chat").AddComponent<WSMatchingBattleUI>();
+		chat.enabled = false;
+		hostB.sendPatternChat(2, 1);
+		Pump(() => chat.RequestMsg, "chat");
+		Assert.Equal(2, chat.Resp_Msg_Id);
+		Assert.Equal(1, chat.Resp_Chara_Id);
+
+		// steps: each waits for the other
+		hostB.sendGameStep(0, (int)BattleSystem.eGSTEP.NEXT_BLOCK, true, false, 3000);
+		Assert.False(hostB.syncCheckStep(0, (int)BattleSystem.eGSTEP.NEXT_BLOCK));
+		guestB.sendGameStep(0, (int)BattleSystem.eGSTEP.NEXT_BLOCK, true, false, 3000);
+		Pump(() => hostB.syncCheckStep(0, (int)BattleSystem.eGSTEP.NEXT_BLOCK) && guestB.syncCheckStep(0, (int)BattleSystem.eGSTEP.NEXT_BLOCK), "step synced");
+
+		// the guest's connection drops: the host's room closes as the partner's leaving, and the host plays alone
+		Room.RoomDestroyReason reason = Room.RoomDestroyReason.normal;
+		host.onRoomDestroy += (m, r) => reason = r;
+		guest.requestDestroyRoom(Room.RoomDestroyReason.applicationQuit);
+		Pump(() => host.mRoomState == Room.RoomState.RoomOut, "host room closed");
+		Assert.Equal(Room.RoomDestroyReason.memberRoomout, reason);
+		Assert.True(hostB.isMyChara(1));
+		Assert.True(hostB.syncCheckStep(0, (int)BattleSystem.eGSTEP.GAME_OVER));
+	}
+
+	[Fact]
+	public void HostLeavingClosesTheGuestsRoomWithItsReason()
+	{
+		Room host, guest;
+		CheckStartMenu hostMenu, guestMenu;
+		Match(out host, out guest, out hostMenu, out guestMenu);
+		hostMenu.mIsFriendConnect = guestMenu.mIsFriendConnect = true;	// as CheckStartMenu.Update mirrors it
+		Room.RoomDestroyReason reason = Room.RoomDestroyReason.normal;
+		guest.onRoomDestroy += (m, r) => reason = r;
+
+		host.requestDestroyRoom(Room.RoomDestroyReason.applicationQuit);
+		Pump(() => guest.mRoomState == Room.RoomState.RoomOut, "guest room closed");
+		Assert.Equal(Room.RoomDestroyReason.memberRoomout, reason);
+		Assert.True(guestMenu.mIsFriendRoomOutOrder);
+		Assert.False(guestMenu.mIsDisconnectOrder);
+		Assert.True(hostMenu.mIsDisconnectOrder);
+		Pump(() => server.Rooms.Members("p1").Count == 0, "both gone");
+	}
+
+	[Fact]
+	public void GuestLeavingKeepsTheHostsRoomOpenForAnother()
+	{
+		Room host, guest;
+		CheckStartMenu hostMenu, guestMenu;
+		Match(out host, out guest, out hostMenu, out guestMenu);
+		hostMenu.mIsFriendConnect = true;
+		WSMatchingView.Instance.mMatchingTimer = 10f;
+
+		guest.roomOutRequest(Room.RoomDestroyReason.normal);
+		Pump(() => host.getRoomMember(1) == null && guest.mRoomState == Room.RoomState.RoomOut, "guest left");
+		Assert.Equal(Room.RoomState.RoomIn, host.mRoomState);
+		Assert.False(host.getMyRoomMember().mIsUserDataReady);
+		Assert.Null(WSMatchingView.Instance.mPlayerView[1]);
+		Assert.Equal(300f, WSMatchingView.Instance.mMatchingTimer);
+		Assert.False(hostMenu.mIsDisconnectOrder || hostMenu.mIsFriendRoomOutOrder);
+		Assert.Single(server.Rooms.Members("p1"));
+	}
+
+	[Fact]
+	public void AReplyInBeforeItsCheckWasAddedStillClearsIt()
+	{
+		var ws = new WSNLibWrapper<WebSocketSharpDriver, WSNLibMessageParserJson>();
+		ws.connect(new WSNLibConnectURL("127.0.0.1", server.WsPort, "1", "p2", false));
+		Assert.True(EngineLoop.RunUntil(() => ws.isConnected, 10f));
+		ws.sendMessage("", "RoomInfo");
+		System.Threading.Thread.Sleep(300);	// on loopback the reply can be in before the sender adds its check
+		ws.addResponseCheck("RoomInfoResp", "RoomInfo", 100);
+		Assert.Single(ws.flushMessageQueue());
+		System.Threading.Thread.Sleep(200);
+		Assert.Empty(ws.flushErrorQueue());
+		ws.close();
+	}
 }

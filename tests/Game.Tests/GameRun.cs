@@ -17,6 +17,7 @@ public sealed class GameRun : IDisposable
 
 	public GameRun(string dataDir = null, GameServer.Server server = null)
 	{
+		Reboot();
 		Server = server ?? new GameServer.Server(Application.dataPath);
 		if (!Server.IsRunning) Server.Start();
 		DataDir = dataDir ?? Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
@@ -49,6 +50,19 @@ public sealed class GameRun : IDisposable
 
 	public void Dispose()
 	{
+		Reboot();
 		Server.Stop();
+	}
+
+	/// <summary>Ends a game still running as the game's own reboot does (OnBoot.Reboot), without loading
+	/// scene 0 again, so that the next run starts from the state a new boot has.</summary>
+	static void Reboot()
+	{
+		OnBoot boot = UnityEngine.Object.FindObjectOfType<OnBoot>();
+		if (boot != null && LocationEntityBase<BackGroundFrame>.getInstance() != null) {
+			bool done = false;
+			boot.Reboot(act => done = true);
+			EngineLoop.RunUntil(() => done, 10f);
+		}
 	}
 }

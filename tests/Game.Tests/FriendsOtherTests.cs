@@ -1,0 +1,124 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The Friend tab's search and the Other menu: nickname, serial code, transfer ID.</summary>
+public class FriendsOtherTests
+{
+	static void Input(string path, string text)
+	{
+		GameObject.Find(path).GetComponent<UIInput>().value = text;
+	}
+
+	static void Dismiss(GameRun run)
+	{
+		run.Tap("BackGroundFrame/Dialog/window/submit");
+	}
+
+	[Fact]
+	public void SearchFindsAUserTheServerKnowsAndRefusesAnUnknownId()
+	{
+		using (var run = LobbyRun.Open()) {
+			var other = run.Server.State.Create("other-app", "pw");
+			other.Profile.nickname = "ライバル";
+			other.Profile.level = 7;
+			APEvent_Lobby_ChildBase.changeState(typeof(LLState_Lobby_Friend));
+			run.Until("Lobby_Friend/UILayerNonCamera/btn_search");
+			run.Tap("Lobby_Friend/UILayerNonCamera/btn_search");
+			const string screen = "Lobby_FriendSearch/UILayerNonCamera/";
+			run.Until(screen + "btn_search");
+			Input(screen + "input_uid", other.GameuserId);
+			run.Tap(screen + "btn_search");
+			run.Until(screen + "result");
+			Assert.Equal("ライバル", LobbyRun.Label(screen + "result/Label_name"));
+			Assert.Equal("7", LobbyRun.Label(screen + "result/Label_level"));
+
+			Input(screen + "input_uid", "999999");
+			run.Tap(screen + "btn_search");
+			Assert.Equal("検索,ID 999999 のユーザーは見つかりません。", run.DialogText());
+			Assert.Equal(150012, run.Server.Requests.Last(r => r.Path == "/api/SearchUserFromUid").DataStatus);
+			Assert.Null(GameObject.Find(screen + "result"));
+		}
+	}
+
+	[Fact]
+	public void NicknameIsChangedAndARefusedOneKeepsTheOldName()
+	{
+		using (var run = LobbyRun.Open()) {
+			APEvent_Lobby_ChildBase.changeState(typeof(LLState_Lobby_Other));
+			run.Until("Lobby_Other/UILayerNonCamera/btn_name");
+			run.Tap("Lobby_Other/UILayerNonCamera/btn_name");
+			const string screen = "Lobby_OtherNameModify/UILayerNonCamera/";
+			run.Until(screen + "btn_decide");
+			Input(screen + "input_name", "新しい名前");
+			run.Tap(screen + "btn_decide");
+			Assert.Equal("ニックネーム変更,新しい名前學園に変更しました。", run.DialogText());
+			Assert.Equal("新しい名前", run.ServerAccount().Profile.nickname);
+			Assert.Equal("新しい名前", ParameterUserProfile.OwnerProfile.nickname);
+			Assert.Equal("新しい名前學園", LobbyRun.Label(screen + "Label_name"));
+			Dismiss(run);
+
+			Input(screen + "input_name", "とてもとてもながいなまえですよ");
+			run.Tap(screen + "btn_decide");
+			Assert.Equal("ニックネーム変更,名前が長すぎます。", run.DialogText());
+			Assert.Equal("新しい名前", run.ServerAccount().Profile.nickname);
+			Assert.Equal("新しい名前", ParameterUserProfile.OwnerProfile.nickname);
+		}
+	}
+
+	[Fact]
+	public void SerialCodeIsAcceptedOnceAndAnUnknownOneRefused()
+	{
+		using (var run = LobbyRun.Open()) {
+			APEvent_Lobby_ChildBase.changeState(typeof(LLState_Lobby_Other));
+			run.Until("Lobby_Other/UILayerNonCamera/btn_serial");
+			run.Tap("Lobby_Other/UILayerNonCamera/btn_serial");
+			const string screen = "Lobby_OtherSerial/UILayerNonCamera/";
+			run.Until(screen + "btn_send");
+			Assert.Equal(1, LocationEntityBase<Lobby_OtherSerial>.getInstance().cp_id);
+			Input(screen + "input_code", "gbs-0002");
+			run.Tap(screen + "btn_send");
+			Assert.Equal("シリアルコード,受け付けました。報酬はプレゼントボックスに届きます。", run.DialogText());
+			var box = GameServer.ShopApis.Of(new GameServer.ApiRequest { Server = run.Server, Account = run.ServerAccount() }).Presents;
+			Assert.Contains(box, p => (string)p["message"] == "シリアルコードの報酬");
+			Dismiss(run);
+
+			run.Tap(screen + "btn_send");
+			Assert.Equal("シリアルコード,使用済みのコードです。", run.DialogText());
+			Dismiss(run);
+			Input(screen + "input_code", "NO-SUCH");
+			run.Tap(screen + "btn_send");
+			Assert.Equal("シリアルコード,コードが見つかりません。", run.DialogText());
+			Assert.Equal(3, box.Count);
+		}
+	}
+
+	[Fact]
+	public void TransferIdIsIssuedAndShown()
+	{
+		using (var run = LobbyRun.Open()) {
+			APEvent_Lobby_ChildBase.changeState(typeof(LLState_Lobby_Other));
+			run.Until("Lobby_Other/UILayerNonCamera/btn_takeover");
+			run.Tap("Lobby_Other/UILayerNonCamera/btn_takeover");
+			const string screen = "Lobby_OtherIdUnissued/UILayerNonCamera/";
+			run.Until(screen + "btn_issue");
+			Input(screen + "input_password", "ab");
+			run.Tap(screen + "btn_issue");
+			Assert.StartsWith("引き継ぎ ID,発行できませんでした。", run.DialogText());
+			Dismiss(run);
+			Input(screen + "input_password", "secret1");
+			run.Tap(screen + "btn_issue");
+			run.Until("Lobby_OtherIdResult/UILayerNonCamera/Label_id");
+			var rec = GameServer.FriendApis.Of(run.ServerAccount());
+			Assert.Equal(10, rec.TakeoverId.Length);
+			Assert.Equal(rec.TakeoverId, LobbyRun.Label("Lobby_OtherIdResult/UILayerNonCamera/Label_id"));
+			Assert.Equal("secret1", rec.TakeoverPassword);
+
+			// the next visit finds it issued
+			APEvent_Lobby_ChildBase.changeState(typeof(LLState_Lobby_Other));
+			run.Tap("Lobby_Other/UILayerNonCamera/btn_takeover");
+			run.Until("Lobby_OtherIdIssued/UILayerNonCamera/Label_id");
+			Assert.Equal(rec.TakeoverId, LobbyRun.Label("Lobby_OtherIdIssued/UILayerNonCamera/Label_id"));
+		}
+	}
+}
