@@ -28,6 +28,60 @@ public class APEvent_Lobby : APEvent_Lobby_ChildBase
 		select(typeof(LLState_Lobby_QuestMode));
 	}
 
+	void Event_Select_Monster()
+	{
+		SystemBase<AudioManager2>.Instance.ReqSE("se_Accept");
+		select(typeof(LLState_Lobby_Monster));
+	}
+
+	void Event_Select_Shop()
+	{
+		SystemBase<AudioManager2>.Instance.ReqSE("se_Accept");
+		select(typeof(LLState_Lobby_Shop));
+	}
+
+	void Event_Select_Gasha()
+	{
+		SystemBase<AudioManager2>.Instance.ReqSE("se_Accept");
+		select(typeof(LLState_Lobby_Gasha));
+	}
+
+	void Event_Select_Friend()
+	{
+		SystemBase<AudioManager2>.Instance.ReqSE("se_Accept");
+		select(typeof(LLState_Lobby_Friend));
+	}
+
+	void Event_Select_Other()
+	{
+		SystemBase<AudioManager2>.Instance.ReqSE("se_Accept");
+		select(typeof(LLState_Lobby_Other));
+	}
+
+	void Event_Select_Raid()
+	{
+		SystemBase<AudioManager2>.Instance.ReqSE("se_Accept");
+		select(typeof(LLState_Lobby_RaidBattle));
+	}
+
+	void Event_Select_Lobi()
+	{
+		SystemBase<AudioManager2>.Instance.ReqSE("se_Accept");
+		select(typeof(LLState_Lobby_Lobi));
+	}
+
+	void Event_Select_Mission()
+	{
+		SystemBase<AudioManager2>.Instance.ReqSE("se_Accept");
+		select(typeof(LLState_Lobby_MissionList));
+	}
+
+	void Event_Select_MedalExchange()
+	{
+		SystemBase<AudioManager2>.Instance.ReqSE("se_Accept");
+		select(typeof(LLState_Lobby_MedalExchange));
+	}
+
 	protected static void select(Type t)
 	{
 		if (InterPredicate != null && !InterPredicate(t)) {

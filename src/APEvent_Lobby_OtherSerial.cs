@@ -13,9 +13,13 @@ class APEvent_Lobby_OtherSerial : APEvent_Lobby_ChildBase
 		return typeof(LLState_Lobby_Other);
 	}
 
-	void Start()
+	// メッセージの表は画面と並んで読まれるので、読めるまで待って出す
+	void Update()
 	{
-		transform.Find("Label_limit").GetComponent<UILabel>().text = Messages.get(transform, "APEvent_Lobby_OtherSerial.Limit", LocationEntityBase<Lobby_OtherSerial>.getInstance().limit_date_string);
+		UILabel label = transform.Find("Label_limit").GetComponent<UILabel>();
+		if (label.text == "") {
+			label.text = Messages.get(transform, "APEvent_Lobby_OtherSerial.Limit", LocationEntityBase<Lobby_OtherSerial>.getInstance().limit_date_string);
+		}
 	}
 
 	private void Event_Select_Send()

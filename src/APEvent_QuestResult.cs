@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// クエスト結果画面：報酬（EndQuest の答え）と、累計経験値からのユーザーレベルを出す。次へでロビーへ戻る
+/// クエスト結果画面：報酬（EndQuest の答え）と、累計経験値からのユーザーレベルを出す。次へでクリア後のストーリーを通ってロビーへ戻る
 /// </summary>
 public class APEvent_QuestResult : AttachPrefabEvent_Base
 {
@@ -18,6 +18,6 @@ public class APEvent_QuestResult : AttachPrefabEvent_Base
 
 	void Event_Select_Next()
 	{
-		BackGroundFrame.next_state = new LLState_Lobby();
+		BackGroundFrame.next_state = new LLState_QuestCheck(Quest.getInstance());
 	}
 }

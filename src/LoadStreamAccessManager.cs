@@ -123,6 +123,7 @@ public class LoadStreamAccessManager : MonoBehaviour
 				}
 
 				if (hundle == null || hundle.Count == 0) {
+					LoadBase.isLoading(false, loading);
 					break;
 				}
 				

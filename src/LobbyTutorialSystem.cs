@@ -29,7 +29,7 @@ public class LobbyTutorialSystem : SystemBase<LobbyTutorialSystem>
 			TutorialWindowController.mTextStep++;
 			TutorialWindowController.mFrameStep++;
 			TutorialWindowController.isNextStep = true;
-		} else if (TutorialWindowController.mStep == Step.GACHAENTER && LocationEntityBase<GetCard>.getInstance() != null) {
+		} else if (TutorialWindowController.mStep == Step.GACHAENTER && LocationEntityBase<GetCard>.getInstance() != null && LocationEntityBase<GetCard>.getInstance().isProgressFinish) {
 			// ガチャで出たのがチュートリアルのカード
 			Account.GetTutorialCard();
 			TutorialWindowController.mStep = Step.GACHAGET;

@@ -12,8 +12,8 @@ public class CoopTests : IDisposable
 {
 	readonly GameServer.Server server = new GameServer.Server(Application.dataPath);
 	readonly List<Room> rooms = new List<Room>();
-	// what each side received: eventId -> bodies
 	readonly Dictionary<Room, RoomEventMatching> matching = new Dictionary<Room, RoomEventMatching>();
+	// what each side received: (eventId, body)
 	readonly Dictionary<Room, List<KeyValuePair<string, string>>> got = new Dictionary<Room, List<KeyValuePair<string, string>>>();
 
 	public CoopTests()

@@ -22,7 +22,7 @@ public class FriendsOtherTests
 			var other = run.Server.State.Create("other-app", "pw");
 			other.Profile.nickname = "ライバル";
 			other.Profile.level = 7;
-			APEvent_Lobby_ChildBase.changeState(typeof(LLState_Lobby_Friend));
+			run.Tap("Lobby_Home/home/btn_friend");
 			run.Until("Lobby_Friend/UILayerNonCamera/btn_search");
 			run.Tap("Lobby_Friend/UILayerNonCamera/btn_search");
 			const string screen = "Lobby_FriendSearch/UILayerNonCamera/";
@@ -45,7 +45,7 @@ public class FriendsOtherTests
 	public void NicknameIsChangedAndARefusedOneKeepsTheOldName()
 	{
 		using (var run = LobbyRun.Open()) {
-			APEvent_Lobby_ChildBase.changeState(typeof(LLState_Lobby_Other));
+			run.Tap("Lobby_Home/home/btn_other");
 			run.Until("Lobby_Other/UILayerNonCamera/btn_name");
 			run.Tap("Lobby_Other/UILayerNonCamera/btn_name");
 			const string screen = "Lobby_OtherNameModify/UILayerNonCamera/";
@@ -70,12 +70,13 @@ public class FriendsOtherTests
 	public void SerialCodeIsAcceptedOnceAndAnUnknownOneRefused()
 	{
 		using (var run = LobbyRun.Open()) {
-			APEvent_Lobby_ChildBase.changeState(typeof(LLState_Lobby_Other));
+			run.Tap("Lobby_Home/home/btn_other");
 			run.Until("Lobby_Other/UILayerNonCamera/btn_serial");
 			run.Tap("Lobby_Other/UILayerNonCamera/btn_serial");
 			const string screen = "Lobby_OtherSerial/UILayerNonCamera/";
 			run.Until(screen + "btn_send");
 			Assert.Equal(1, LocationEntityBase<Lobby_OtherSerial>.getInstance().cp_id);
+			run.Until(() => LobbyRun.Label(screen + "Label_limit") == "1月1日 09:00まで" || LobbyRun.Label(screen + "Label_limit").EndsWith("まで"), "limit shown");
 			Input(screen + "input_code", "gbs-0002");
 			run.Tap(screen + "btn_send");
 			Assert.Equal("シリアルコード,受け付けました。報酬はプレゼントボックスに届きます。", run.DialogText());
@@ -97,7 +98,7 @@ public class FriendsOtherTests
 	public void TransferIdIsIssuedAndShown()
 	{
 		using (var run = LobbyRun.Open()) {
-			APEvent_Lobby_ChildBase.changeState(typeof(LLState_Lobby_Other));
+			run.Tap("Lobby_Home/home/btn_other");
 			run.Until("Lobby_Other/UILayerNonCamera/btn_takeover");
 			run.Tap("Lobby_Other/UILayerNonCamera/btn_takeover");
 			const string screen = "Lobby_OtherIdUnissued/UILayerNonCamera/";
@@ -115,7 +116,8 @@ public class FriendsOtherTests
 			Assert.Equal("secret1", rec.TakeoverPassword);
 
 			// the next visit finds it issued
-			APEvent_Lobby_ChildBase.changeState(typeof(LLState_Lobby_Other));
+			run.Tap("Lobby_OtherIdResult/UILayerNonCamera/btn_back");
+			run.Until("Lobby_Other/UILayerNonCamera/btn_takeover");
 			run.Tap("Lobby_Other/UILayerNonCamera/btn_takeover");
 			run.Until("Lobby_OtherIdIssued/UILayerNonCamera/Label_id");
 			Assert.Equal(rec.TakeoverId, LobbyRun.Label("Lobby_OtherIdIssued/UILayerNonCamera/Label_id"));

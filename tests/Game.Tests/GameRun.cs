@@ -35,6 +35,15 @@ public sealed class GameRun : IDisposable
 		Assert.True(EngineLoop.RunUntil(condition, seconds), "not reached in time: " + what);
 	}
 
+	/// <summary>Waits for the title to fade in and taps it.</summary>
+	public void TapTitle()
+	{
+		Until("BootFrame/Title");
+		var title = UnityEngine.Object.FindObjectOfType<LPDBootFrameCoroutine_Title>();
+		Until(() => title.isPlayed, "title faded in");
+		Tap("BootFrame/Title");
+	}
+
 	public void Tap(string path)
 	{
 		GameObject go = GameObject.Find(path);

@@ -7,19 +7,12 @@ using Xunit;
 /// <summary>The lobby: home, tabs, back key, notice and web pages, the bundle check; and the rules they rest on.</summary>
 public class LobbyTests
 {
-	static void TapTitle(GameRun run)
-	{
-		run.Until("BootFrame/Title");
-		var title = UnityEngine.Object.FindObjectOfType<LPDBootFrameCoroutine_Title>();
-		run.Until(() => title.isPlayed, "title faded in");
-		run.Tap("BootFrame/Title");
-	}
 
 	/// <summary>A player past the tutorial (server on the given assets) goes back to the title, logs in again and reaches the lobby.</summary>
 	static GameRun ToLobby(string assets = null)
 	{
 		var run = new GameRun(null, assets != null ? new GameServer.Server(assets) : null);
-		TapTitle(run);
+		run.TapTitle();
 		run.Until(() => LocationEntityBase<BackGroundFrame>.getInstance().state is LLState_Tutorial, "tutorial");
 		Account.FinishTutorial();
 		var save = new SaveGame("BackGroundFrame", LoaderSetting.instance.SAVEGAME_ACCOUNT);
@@ -34,7 +27,7 @@ public class LobbyTests
 	static void Relogin(GameRun run)
 	{
 		BackGroundFrame.next_state = new LLState_BootFrame(true);
-		TapTitle(run);
+		run.TapTitle();
 		Func<bool> prize = () => GameObject.Find("LoginBonus/LoginBonus/Label_message") != null && GameObject.Find("LoginBonus/LoginBonus/Label_message").GetComponent<UILabel>().text != "";
 		run.Until(() => GameObject.Find("Lobby_Home/home") != null || prize(), "today's prize or the lobby");
 		if (prize()) {

@@ -6,13 +6,6 @@ using Xunit;
 /// <summary>From the title to the tutorial (new player) or the lobby (returning player), and the rules they rest on.</summary>
 public class LoginTests
 {
-	static void TapTitle(GameRun run)
-	{
-		run.Until("BootFrame/Title");
-		var title = Object.FindObjectOfType<LPDBootFrameCoroutine_Title>();
-		run.Until(() => title.isPlayed, "title faded in");
-		run.Tap("BootFrame/Title");
-	}
 
 	static void UntilState<T>(GameRun run)
 	{
@@ -23,7 +16,7 @@ public class LoginTests
 	public void NewPlayerGetsAnAccountSavedWithTheServersIdAndTheTutorial()
 	{
 		using (var run = new GameRun()) {
-			TapTitle(run);
+			run.TapTitle();
 			UntilState<LLState_Tutorial>(run);
 			var a = run.Server.State.Accounts.Single();
 			// saved: the server's id with the client's own credentials, no session; Param adds the session
@@ -42,7 +35,7 @@ public class LoginTests
 	public void SessionErrorAndAccountNeedingFixAreRecoveredByTheirOwnBranches()
 	{
 		using (var run = new GameRun()) {
-			TapTitle(run);
+			run.TapTitle();
 			UntilState<LLState_Tutorial>(run);
 			string old = Account.Param.session_key;
 			run.Server.State.ExpireSessions();
@@ -81,7 +74,7 @@ public class LoginTests
 		}
 		try {
 			using (var run = new GameRun(null, new GameServer.Server(root))) {
-				TapTitle(run);
+				run.TapTitle();
 				UntilState<LLState_Tutorial>(run);
 				Account.FinishTutorial();
 				var a = run.Server.State.Accounts.Single();
@@ -90,7 +83,7 @@ public class LoginTests
 				string password = a.Password;
 				a.Password = "changed";
 				BackGroundFrame.next_state = new LLState_BootFrame(true);
-				TapTitle(run);
+				run.TapTitle();
 				run.Until(() => DialogController.IsActiveDialog, "login failed dialog");
 				Assert.Equal(40000, run.Server.Requests.Last(r => r.Path == "/api/Login").ResultCode);
 				a.Password = password;
@@ -108,7 +101,7 @@ public class LoginTests
 				File.WriteAllText(list, File.ReadAllText(list).Replace("value=\"Lobby\" version=\"1\"", "value=\"Lobby\" version=\"2\""));
 				run.Server.ClearRequests();
 				BackGroundFrame.next_state = new LLState_BootFrame(true);
-				TapTitle(run);
+				run.TapTitle();
 				UntilState<LLState_Lobby>(run);
 				run.Until("Lobby_Home/home");
 				Assert.Equal(110002, run.Server.Requests.Single(r => r.Path == "/api/GetLoginBonus").ResultCode);

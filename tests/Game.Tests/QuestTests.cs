@@ -20,7 +20,7 @@ public class QuestTests
 	static GameRun ToLobby()
 	{
 		var run = new GameRun();
-		TapTitle(run);
+		run.TapTitle();
 		run.Until(() => LocationEntityBase<BackGroundFrame>.getInstance().state is LLState_Tutorial, "tutorial");
 		Account.FinishTutorial();
 		var save = new SaveGame("BackGroundFrame", LoaderSetting.instance.SAVEGAME_ACCOUNT);
@@ -28,7 +28,7 @@ public class QuestTests
 		log.Step = (int)LobbyTutorialSystem.step.EVOLUTION;
 		save.Store(log);
 		BackGroundFrame.next_state = new LLState_BootFrame(true);
-		TapTitle(run);
+		run.TapTitle();
 		const string ok = "LoginBonus/LoginBonus/btn_ok", close = "LoginNotice/LoginNotice/btn_close";
 		run.Until(() => GameObject.Find(ok) != null && GameObject.Find("LoginBonus/LoginBonus/Label_message").GetComponent<UILabel>().text != "", "today's prize");
 		run.Tap(ok);
@@ -38,13 +38,6 @@ public class QuestTests
 		return run;
 	}
 
-	static void TapTitle(GameRun run)
-	{
-		run.Until("BootFrame/Title");
-		var title = Object.FindObjectOfType<LPDBootFrameCoroutine_Title>();
-		run.Until(() => title.isPlayed, "title faded in");
-		run.Tap("BootFrame/Title");
-	}
 
 	/// <summary>From the story map's first spot, the quest of the row, the team select with a helper.</summary>
 	static void ChooseQuest(GameRun run, string row)
@@ -86,7 +79,7 @@ public class QuestTests
 			run.Tap(Team + "btn_start");
 			run.Until(() => SystemBase<BattleSystem>.Instance != null && SystemBase<BattleSystem>.Instance.GameStep == BattleSystem.eGSTEP.MAIN, "battle");
 			Assert.Equal(45, GameServer.QuestApis.Of(a).Stamina);
-			Assert.True(LLState_VSequence.isFirsttimeSequence(101001) == false);	// seen now
+			Assert.False(LLState_VSequence.isFirsttimeSequence(101001));	// its story scene (0101001) is logged as seen
 
 			// continue: refused without stones, then paid, then refused as already used
 			a.Profile.totalPaidPoint = 0;

@@ -135,7 +135,7 @@ public class ShopTests
 	public void ReceivingAPresentCreditsWhatTheServerSays()
 	{
 		using (var run = LobbyRun.Open()) {
-			APEvent_Lobby_ChildBase.changeState(typeof(LLState_Lobby_PresentBox));
+			run.Tap("Lobby_Home/home/btn_giftbox");
 			const string item = "Lobby_PresentBox/UILayerNonCamera/PresentBox/scroll_view/grid/item_0000";
 			run.Until(item);
 			Assert.Equal("激鬥玉", LobbyRun.Label(item + "/Label_name"));
