@@ -18,9 +18,15 @@ public class APEvent_VSequence_UI : AttachPrefabEvent_Base
 		instance = this;
 	}
 
+	// ストーリーが閉じた後に表を作り直さないよう、ロケーションがある間だけ見る
+	static bool isLoaded
+	{
+		get { return LocationEntityBase<VSequence>.getInstance() != null && Messages.isLoaded(typeof(VSequence).ToString()); }
+	}
+
 	IEnumerator Start()
 	{
-		while (!Messages.isLoaded(typeof(VSequence).ToString())) {
+		while (!isLoaded) {
 			yield return null;
 		}
 		Event_The_Touch();
@@ -28,7 +34,7 @@ public class APEvent_VSequence_UI : AttachPrefabEvent_Base
 
 	void Event_The_Touch()
 	{
-		if (isEnd || !Messages.isLoaded(typeof(VSequence).ToString())) {
+		if (isEnd || !isLoaded) {
 			return;
 		}
 		string text = Messages.table(typeof(VSequence).ToString()).get((++page).ToString());

@@ -1,5 +1,5 @@
-// Stand-in for the in-app billing plugin (InAppPurchaseManager): it is set up and nothing is ever
-// paid on this player. Not the plugin itself.
+// Stand-in for the in-app billing plugin (InAppPurchaseManager): it is set up and every purchase
+// answers unpaid (only a test's own PayNextForTest makes the next one paid). Not the plugin itself.
 public class InAppPurchaseManager
 {
 	static readonly InAppPurchaseManager instance = new InAppPurchaseManager();

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The Friend tab's search and the Other menu: nickname, serial code, transfer ID.</summary>
+/// <summary>The Friend tab's search, the Other menu (nickname, serial code, transfer ID) and the boot menu's viewers.</summary>
 public class FriendsOtherTests
 {
 	static void Input(string path, string text)
@@ -76,7 +76,7 @@ public class FriendsOtherTests
 			const string screen = "Lobby_OtherSerial/UILayerNonCamera/";
 			run.Until(screen + "btn_send");
 			Assert.Equal(1, LocationEntityBase<Lobby_OtherSerial>.getInstance().cp_id);
-			run.Until(() => LobbyRun.Label(screen + "Label_limit") == "1月1日 09:00まで" || LobbyRun.Label(screen + "Label_limit").EndsWith("まで"), "limit shown");
+			run.Until(() => LobbyRun.Label(screen + "Label_limit").EndsWith("まで"), "limit shown");
 			Input(screen + "input_code", "gbs-0002");
 			run.Tap(screen + "btn_send");
 			Assert.Equal("シリアルコード,受け付けました。報酬はプレゼントボックスに届きます。", run.DialogText());
@@ -121,6 +121,22 @@ public class FriendsOtherTests
 			run.Tap("Lobby_Other/UILayerNonCamera/btn_takeover");
 			run.Until("Lobby_OtherIdIssued/UILayerNonCamera/Label_id");
 			Assert.Equal(rec.TakeoverId, LobbyRun.Label("Lobby_OtherIdIssued/UILayerNonCamera/Label_id"));
+		}
+	}
+
+	[Fact]
+	public void ViewersOpenFromTheBootMenuAndTheirBackKeyReturnsToBoot()
+	{
+		using (var run = new GameRun()) {
+			foreach (string v in new[] { "sound:SoundPlayer", "assetbundle:AssetBundleViewer", "vsequence:VSequenceViewer" }) {
+				string[] b = v.Split(':');
+				run.Until("BootFrame/debug/btn_" + b[0]);
+				run.Tap("BootFrame/debug/btn_" + b[0]);
+				run.Until(b[1]);
+				Assert.Equal("LLState_" + b[1], LocationEntityBase<BackGroundFrame>.getInstance().state.GetType().Name);
+				UnityEngine.Input.Press(KeyCode.Escape);
+				run.Until("BootFrame/debug");
+			}
 		}
 	}
 }

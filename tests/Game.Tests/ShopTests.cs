@@ -10,12 +10,14 @@ static class LobbyRun
 		var run = new GameRun();
 		TapTitle(run);
 		run.Until(() => LocationEntityBase<BackGroundFrame>.getInstance().state is LLState_Tutorial, "tutorial");
-		Account.FinishTutorial();
+		Account.ForceEndTutorial();
 		BackGroundFrame.next_state = new LLState_LoginCheck();
 		run.Until("LoginBonus/LoginBonus/btn_ok");
 		run.Tap("LoginBonus/LoginBonus/btn_ok");
-		run.Until("Lobby_Home/home");
-		run.Until(() => LLState_Lobby.isProgressFinishAll() && !LoadStreamAccessManager.isLoading(), "lobby loaded");
+		// the lobby has opened when the day's notice shows; closed, Home is left
+		run.Until("LoginNotice/LoginNotice/btn_close");
+		run.Tap("LoginNotice/LoginNotice/btn_close");
+		run.Until("Lobby_Home/home/btn_giftbox");
 		return run;
 	}
 
@@ -50,7 +52,7 @@ public class ShopTests
 	/// <summary>Shop tab → stone purchase → age → the product list.</summary>
 	static void OpenProducts(GameRun run, string age)
 	{
-		APEvent_Lobby_ChildBase.changeState(typeof(LLState_Lobby_Shop));
+		run.Tap("Lobby/footer/btn_shop");
 		run.Until("Lobby_Shop/UILayerNonCamera/btn_purchase");
 		run.Tap("Lobby_Shop/UILayerNonCamera/btn_purchase");
 		run.Until("PurchaseConfirmAge/UILayerNonCamera/" + age);
@@ -126,8 +128,17 @@ public class ShopTests
 			run.Tap("PurchaseConfirmAge/UILayerNonCamera/btn_history");
 			run.Until("PurchaseHistory/UILayerNonCamera/grid/item_0");
 			Assert.Equal("激鬥玉 30個", LobbyRun.Label("PurchaseHistory/UILayerNonCamera/grid/item_0/Label_name"));
-			APEvent_Lobby_ChildBase.changeState(typeof(LLState_Lobby_Home));
+
+			// the shop's menu; the medal exchange, whose back key returns to the shop
+			run.Tap("Lobby/footer/btn_shop");
 			run.Until(() => LocationEntityBase<PurchaseHistory>.getInstance() == null, "history closed with the purchase");
+			Assert.Equal("スタミナ回復", LobbyRun.Label("Lobby_Shop/UILayerNonCamera/shop_menu/item_1/Label_name"));
+			run.Tap("Lobby_Shop/UILayerNonCamera/btn_medal");
+			run.Until("Lobby_MedalExchange/UILayerNonCamera");
+			Assert.Contains("GetMedalExchangeInfo", run.Apis);
+			Input.Press(KeyCode.Escape);
+			run.Until("Lobby_Shop/UILayerNonCamera/btn_medal");
+			Assert.Null(GameObject.Find("Lobby_MedalExchange/UILayerNonCamera"));
 		}
 	}
 
