@@ -23,6 +23,12 @@ class APEvent_Lobby_Other : APEvent_Lobby_ChildBase
 		changeState(typeof(LLState_Lobby_OtherAdvSelect));
 	}
 
+	private void Event_Select_Inquiry()
+	{
+		SystemBase<AudioManager2>.Instance.ReqSE("se_Accept");
+		BackGroundFrame.additive_state = new LLState_Inquiry();
+	}
+
 	private void Event_Select_Takeover()
 	{
 		SystemBase<AudioManager2>.Instance.ReqSE("se_Accept");

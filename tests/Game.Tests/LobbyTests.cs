@@ -178,7 +178,9 @@ public class LobbyTests
 	{
 		using (var run = ToLobby()) {
 			CloseNotice(run);
-			BackGroundFrame.additive_state = new LLState_Inquiry();
+			run.Tap("Lobby_Home/home/btn_other");
+			run.Until("Lobby_Other/UILayerNonCamera/btn_inquiry");
+			run.Tap("Lobby_Other/UILayerNonCamera/btn_inquiry");
 			var page = Page(run, "Inquiry/Inquiry/page");
 			Assert.Equal(run.Server.BaseUrl + "/data/inquiry.html", page.url);
 			Assert.True(page.visibility);
