@@ -64,7 +64,8 @@ public sealed class GameRun : IDisposable
 	}
 
 	/// <summary>Ends a game still running as the game's own reboot does (OnBoot.Reboot), without loading
-	/// scene 0 again, so that the next run starts from the state a new boot has.</summary>
+	/// scene 0 again, so that the next run starts from the state a new boot has. The game's reboot keeps
+	/// the gacha tab's static reload flag; a new process starts with it unset, so it is unset here.</summary>
 	static void Reboot()
 	{
 		OnBoot boot = UnityEngine.Object.FindObjectOfType<OnBoot>();
@@ -73,5 +74,6 @@ public sealed class GameRun : IDisposable
 			boot.Reboot(act => done = true);
 			EngineLoop.RunUntil(() => done, 10f);
 		}
+		APEvent_Lobby_ChildBase.isReloadFinish = false;
 	}
 }

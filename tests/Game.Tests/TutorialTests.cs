@@ -123,7 +123,7 @@ public class TutorialTests
 		run.Until(() => GuideStep != before, "guide step after " + before);
 	}
 
-	[Fact(Skip = "passes alone, failed once in four full runs: state left by an earlier test in the same process; to find")]
+	[Fact]
 	public void LobbyGuideRunsThroughQuestPresentAndGachaToItsEnd()
 	{
 		using (var run = new GameRun()) {
