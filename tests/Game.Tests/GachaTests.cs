@@ -22,10 +22,7 @@ public class GachaTests
 		save.Store(new LoginCheckparams { gameuser_id = account.GameuserId, app_id = account.AppId, password = account.Password });
 		save.Store(new TutorialLog { isFinish = true, isConvert = true, Step = (int)LobbyTutorialSystem.step.EVOLUTION });
 		var run = new GameRun(dir, server);
-		run.Until("BootFrame/Title");
-		var title = UnityEngine.Object.FindObjectOfType<LPDBootFrameCoroutine_Title>();
-		run.Until(() => title.isPlayed, "title faded in");
-		run.Tap("BootFrame/Title");
+		run.TapTitle();
 		run.Until("LoginBonus/LoginBonus/btn_ok");
 		run.Until(() => GameObject.Find("LoginBonus/LoginBonus/Label_message").GetComponent<UILabel>().text != "", "today's prize");
 		run.Tap("LoginBonus/LoginBonus/btn_ok");

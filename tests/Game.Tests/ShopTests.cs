@@ -8,7 +8,7 @@ static class LobbyRun
 	public static GameRun Open()
 	{
 		var run = new GameRun();
-		TapTitle(run);
+		run.TapTitle();
 		run.Until(() => LocationEntityBase<BackGroundFrame>.getInstance().state is LLState_Tutorial, "tutorial");
 		Account.ForceEndTutorial();
 		BackGroundFrame.next_state = new LLState_LoginCheck();
@@ -19,14 +19,6 @@ static class LobbyRun
 		run.Tap("LoginNotice/LoginNotice/btn_close");
 		run.Until("Lobby_Home/home/btn_giftbox");
 		return run;
-	}
-
-	static void TapTitle(GameRun run)
-	{
-		run.Until("BootFrame/Title");
-		var title = Object.FindObjectOfType<LPDBootFrameCoroutine_Title>();
-		run.Until(() => title.isPlayed, "title faded in");
-		run.Tap("BootFrame/Title");
 	}
 
 	public static GameServer.UserAccount ServerAccount(this GameRun run)

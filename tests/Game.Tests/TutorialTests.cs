@@ -10,10 +10,7 @@ public class TutorialTests
 
 	static void ToNameChoice(GameRun run)
 	{
-		run.Until("BootFrame/Title");
-		var title = Object.FindObjectOfType<LPDBootFrameCoroutine_Title>();
-		run.Until(() => title.isPlayed, "title faded in");
-		run.Tap("BootFrame/Title");
+		run.TapTitle();
 		run.Until(() => GameObject.Find(NAME + "field_name/Label_name") != null && GameObject.Find("Tutorial/UI/CharacterSelect") == null, "name choice");
 	}
 
