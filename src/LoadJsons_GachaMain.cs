@@ -61,6 +61,12 @@ public class LoadJsons_GachaMain : ILoadJsonUserNlib<JsonData_GachaMain, JsonDat
 		if (onError != null) { onError(); }
 	}
 
+	// 通信エラーは onError が答える
+	protected override bool isErrorDialogView()
+	{
+		return onError == null && base.isErrorDialogView();
+	}
+
 	/// <summary>
 	/// data_status のダイアログ (Lobby_Gasha の "LoadJsons_GachaMain.DataStatus.{status}")。閉じると onOutOfDataError
 	/// </summary>

@@ -18,4 +18,10 @@ public class LoadJsons_LoginBonus : ILoadJsonUserNlib<JsonData, LoginBonusSeet>
 		json = val as JsonData;
 		seet = JsonMapper.ToObject<LoginBonusSeet>(json.ToJson());
 	}
+
+	// 受け取り済み (110002) はエラー画面にせず、seet のないまま次へ
+	protected override bool isErrorDialogView()
+	{
+		return response_container.result_code != 110002 && base.isErrorDialogView();
+	}
 }

@@ -105,6 +105,7 @@ public class LoginTests
 				UntilState<LLState_Lobby>(run);
 				run.Until("Lobby_Home/home");
 				Assert.Equal(110002, run.Server.Requests.Single(r => r.Path == "/api/GetLoginBonus").ResultCode);
+				Assert.False(DialogController.IsActiveDialog);
 				var bundles = run.Server.Requests.Where(r => r.Path.StartsWith("/bundles/")).Select(r => r.Path).ToArray();
 				Assert.Contains("/bundles/Standalone/Lobby", bundles);
 				Assert.DoesNotContain("/bundles/Standalone/Quest", bundles);

@@ -135,6 +135,25 @@ public class ShopTests
 	}
 
 	[Fact]
+	public void AShopRequestWithNoAnswerShowsTheErrorScreenWhoseRetryOpensTheShop()
+	{
+		using (var run = LobbyRun.Open()) {
+			int port = run.Server.HttpPort, wsPort = run.Server.WsPort;
+			run.Server.Stop();
+			run.Tap("Lobby/footer/btn_shop");
+			Assert.Equal("エラー,データを読み込めませんでした。(0 GetShopProductList)", run.DialogText());
+			EngineLoop.RunUntil(() => false, 1f);
+			Assert.Null(GameObject.Find("Lobby_Shop/UILayerNonCamera/btn_purchase"));
+
+			run.Server.Start(port, wsPort);
+			run.Tap("BackGroundFrame/Dialog/window/yes");
+			run.Until("Lobby_Shop/UILayerNonCamera/shop_menu/item_1");
+			Assert.False(DialogController.IsActiveDialog);
+			Assert.Equal("スタミナ回復", LobbyRun.Label("Lobby_Shop/UILayerNonCamera/shop_menu/item_1/Label_name"));
+		}
+	}
+
+	[Fact]
 	public void ReceivingAPresentCreditsWhatTheServerSays()
 	{
 		using (var run = LobbyRun.Open()) {
