@@ -57,6 +57,7 @@ namespace GameServer
 				case ".json": return "application/json; charset=utf-8";
 				case ".xml": return "text/xml; charset=utf-8";
 				case ".txt": return "text/plain; charset=utf-8";
+				case ".html": return "text/html; charset=utf-8";
 				case ".zip": return "application/zip";
 				default: return "application/octet-stream";
 			}
