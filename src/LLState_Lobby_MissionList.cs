@@ -10,6 +10,7 @@ public class LLState_Lobby_MissionList : LLState_Lobby_Base<Lobby_MissionList>
 	public override void OnBackButton()
 	{
 		SystemBase<AudioManager2>.Instance.ReqSE("se_Cancel");
+		APEvent_Lobby_Home.callInformationWindow(typeof(LLState_Lobby_Home));
 		APEvent_Lobby_ChildBase.changeState(typeof(LLState_Lobby_Home));
 	}
 }
