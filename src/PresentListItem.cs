@@ -2,7 +2,8 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// プレゼントボックスの一行。OnReceiptPresent で受け取り (GetPresent)、サーバーが返したプロフィールに置き換えて行を消す
+/// プレゼントボックスの一行。OnReceiptPresent で受け取り (GetPresent)、サーバーが返したプロフィールに置き換えて行を消す。
+/// カードなら所持モンスターを読み直す
 /// </summary>
 public class PresentListItem : MonoBehaviour
 {
@@ -33,6 +34,9 @@ public class PresentListItem : MonoBehaviour
 				return;
 			}
 			ParameterUserProfile.OwnerProfile = profile;
+			if (present.category == (int)Category.character) {
+				MonsterManager.Reload();
+			}
 			Transform grid = transform.parent;
 			Destroy(gameObject);
 			grid.GetComponent<UIGrid>().repositionNow = true;
