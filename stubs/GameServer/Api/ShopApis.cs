@@ -1,8 +1,9 @@
 // Part of the game-server stand-in (not the real server): stones and the shop. The product list, the
 // receipt check of a purchase (the billing stand-in's receipts are taken as paid; each counts once),
 // the payment history, the shop's display list, the medal exchange list, the present box and the
-// mission details. Products, shop items, medals, a new player's presents and missions come from
-// Data/PaymentProduct.json, ShopProduct.json, MedalExchange.json, PresentBox.json, MissionDetail.json.
+// mission details (their progress counted from the player's state). Products, shop items, medals, a
+// new player's presents and missions come from Data/PaymentProduct.json, ShopProduct.json,
+// MedalExchange.json, PresentBox.json, MissionDetail.json.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -51,9 +52,26 @@ namespace GameServer
 			t.Add("GetPaymentHistoryList", true, r => ApiReply.Ok(new JsonArray(Of(r).History.AsEnumerable().Reverse().Select(h => h.DeepClone()).ToArray())));
 			t.Add("GetShopProductList", true, r => ApiReply.Ok(Files.ReadJson(r.Server, "ShopProduct", true)));
 			t.Add("GetMedalExchangeInfo", true, r => ApiReply.Ok(Files.ReadJson(r.Server, "MedalExchange", true)));
-			t.Add("GetMissionDetailInfo", true, r => ApiReply.Ok(Files.ReadJson(r.Server, "MissionDetail", true)));
+			t.Add("GetMissionDetailInfo", true, r => ApiReply.Ok(Missions(r)));
 			t.Add("GetPresentBoxData", true, r => ApiReply.Ok(new JsonArray(Of(r).Presents.Select(p => p.DeepClone()).ToArray())));
 			t.Add("GetPresent", true, GetPresent);
+		}
+
+		/// <summary>
+		/// The missions of Data/MissionDetail.json [{mission_id, name, progress, goal}], each one's progress
+		/// (up to its goal) counted from the player's state by its "count": "quest" the quests cleared,
+		/// "monster" the monsters owned.
+		/// </summary>
+		public static JsonArray Missions(ApiRequest r)
+		{
+			var list = (JsonArray)Files.ReadJson(r.Server, "MissionDetail", true).DeepClone();
+			foreach (JsonObject m in list) {
+				string count = (string)m["count"];
+				int have = count == "quest" ? QuestApis.Of(r.Account).Cleared.Count : count == "monster" ? r.Account.Inventory.Count : 0;
+				m.Remove("count");
+				m["progress"] = Math.Min(have, (int)m["goal"]);
+			}
+			return list;
 		}
 
 		/// <summary>
@@ -92,7 +110,7 @@ namespace GameServer
 				case 4: p.money += num; break;
 				case 6: p.awakePoint += num; break;
 			}
-			return ApiReply.Ok(p.ToJson(r.Account.GameuserId));
+			return ApiReply.Ok(UserApis.Profile(r));
 		}
 	}
 }
