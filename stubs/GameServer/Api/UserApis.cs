@@ -1,5 +1,6 @@
 // Part of the game-server stand-in (not the real server): the player's own data, read and changed
-// with a session: profile, nickname, game start, owned monsters.
+// with a session: profile (with the counts of the home badges), nickname, game start, owned monsters.
+using System.Linq;
 using System.Text.Json.Nodes;
 
 namespace GameServer
@@ -20,7 +21,20 @@ namespace GameServer
 		/// <summary>Out: the profile (UserProfile members).</summary>
 		static ApiReply GetUserData(ApiRequest r)
 		{
-			return ApiReply.Ok(r.Account.Profile.ToJson(r.Account.GameuserId));
+			return ApiReply.Ok(Profile(r));
+		}
+
+		/// <summary>
+		/// The profile with the counts the home badges show: presents waiting, missions done (to
+		/// collect) and friend requests waiting.
+		/// </summary>
+		public static JsonObject Profile(ApiRequest r)
+		{
+			var p = r.Account.Profile.ToJson(r.Account.GameuserId);
+			p["presentCount"] = ShopApis.Of(r).Presents.Count;
+			p["missionCount"] = ShopApis.Missions(r).Count(m => (int)m["progress"] >= (int)m["goal"]);
+			p["friendRequestCount"] = FriendApis.Of(r.Account).Requests.Count;
+			return p;
 		}
 
 		/// <summary>
