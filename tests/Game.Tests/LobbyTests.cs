@@ -71,6 +71,65 @@ public class LobbyTests
 		return GameObject.Find("Lobby/information").GetComponentInChildren<UILabel>(true).text;
 	}
 
+	static bool Badge(string button)
+	{
+		return GameObject.Find("Lobby_Home/home/" + button + "/badge") != null;
+	}
+
+	[Fact]
+	public void HomeBadgesShowPresentsMissionsDoneAndFriendRequestsAndATakenCardReachesTheBox()
+	{
+		using (var run = ToLobby()) {
+			CloseNotice(run);
+			Assert.True(Badge("btn_giftbox"));
+			Assert.False(Badge("btn_mission"));
+			Assert.False(Badge("btn_friend"));
+
+			// on the server: a quest cleared and a friend request; the profile each present brings shows them
+			var a = run.Server.State.Accounts.Single();
+			var other = run.Server.State.Create("friend", "pw");
+			lock (run.Server.State.Gate) {
+				GameServer.QuestApis.Of(a).Cleared.Add(GameServer.QuestApis.Key(1, 1, 1));
+				GameServer.FriendApis.Of(a).Requests.Add(other.GameuserId);
+			}
+			run.Tap("Lobby_Home/home/btn_giftbox");
+			const string grid = "Lobby_PresentBox/UILayerNonCamera/PresentBox/scroll_view/grid/";
+			foreach (string item in new[] { "item_0001", "item_0000" }) {
+				run.Until(grid + item);
+				run.Tap(grid + item);
+				run.Until(() => GameObject.Find(grid + item) == null, "present taken");
+			}
+			Input.Press(KeyCode.Escape);
+			run.Until("Lobby_Home/home");
+			Assert.False(Badge("btn_giftbox"));
+			Assert.True(Badge("btn_mission"));
+			Assert.True(Badge("btn_friend"));
+			run.Until(() => ISettingGetter<JsonData_LobbyMonster, TrnMonster>.GetAll().Values.Any(m => m.inventoryId == "1"), "the card among the owned monsters");
+		}
+	}
+
+	[Fact]
+	public void MissionListShowsTheProgressTheServerCountsAndTheBackKeyGivesHomesLine()
+	{
+		using (var run = ToLobby()) {
+			CloseNotice(run);
+			var a = run.Server.State.Accounts.Single();
+			lock (run.Server.State.Gate) {
+				GameServer.QuestApis.Of(a).Cleared.Add(GameServer.QuestApis.Key(1, 1, 1));
+			}
+			run.Tap("Lobby_Home/home/btn_mission");
+			const string list = "Lobby_MissionList/UILayerNonCamera/grid/";
+			run.Until(list + "item_2");
+			Assert.Equal("クエストを1回クリア", GameObject.Find(list + "item_1/Label_name").GetComponent<UILabel>().text);
+			Assert.Equal("1/1", GameObject.Find(list + "item_1/Label_progress").GetComponent<UILabel>().text);
+			Assert.Equal(a.Inventory.Count + "/5", GameObject.Find(list + "item_2/Label_progress").GetComponent<UILabel>().text);
+			Assert.Equal("ミッションを確認しよう", InfoLine());
+			Input.Press(KeyCode.Escape);
+			run.Until("Lobby_Home/home");
+			Assert.Equal("ホーム", InfoLine());
+		}
+	}
+
 	[Fact]
 	public void HomeShowsTheServersBannersAndRaidBannerAndABannerOpensItsPage()
 	{

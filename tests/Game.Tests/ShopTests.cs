@@ -126,8 +126,9 @@ public class ShopTests
 			run.Until(() => LocationEntityBase<PurchaseHistory>.getInstance() == null, "history closed with the purchase");
 			Assert.Equal("スタミナ回復", LobbyRun.Label("Lobby_Shop/UILayerNonCamera/shop_menu/item_1/Label_name"));
 			run.Tap("Lobby_Shop/UILayerNonCamera/btn_medal");
-			run.Until("Lobby_MedalExchange/UILayerNonCamera");
-			Assert.Contains("GetMedalExchangeInfo", run.Apis);
+			run.Until("Lobby_MedalExchange/UILayerNonCamera/grid/item_2");
+			Assert.Equal("ホノオ", LobbyRun.Label("Lobby_MedalExchange/UILayerNonCamera/grid/item_1/Label_name"));
+			Assert.Equal("10", LobbyRun.Label("Lobby_MedalExchange/UILayerNonCamera/grid/item_1/Label_medal"));
 			Input.Press(KeyCode.Escape);
 			run.Until("Lobby_Shop/UILayerNonCamera/btn_medal");
 			Assert.Null(GameObject.Find("Lobby_MedalExchange/UILayerNonCamera"));
