@@ -1,5 +1,6 @@
 // Part of the game-server stand-in (not the real server): friends and the Other menu. Friend list,
-// requests and invites per player (empty for a new one), user search by id, serial codes (from
+// requests received (a request waits in the asked player's Requests until accepted or refused) and
+// invites per player (empty for a new one), user search by id, serial codes (from
 // Data/SerialCode.json; a code is taken once on this server), account transfer IDs, and the quests a
 // player cleared (for the story replay).
 using System;
@@ -13,9 +14,15 @@ namespace GameServer
 {
 	public static class FriendApis
 	{
+		/// <summary>Friends a player can have (a rule of this stand-in).</summary>
+		public static int FriendMax = 30;
+
 		// data_status (ApiDataStatus.DataStatus)
-		public const int friend_no_data = 150012, serial_code_expiration = 250002, serial_code_not_found = 250003,
-			serial_code_userd = 250004, takeover_error = 310000;
+		public const int friend_my_data_max = 150001, friend_data_max = 150002, friend_already_frined = 150003,
+			friend_already_request = 150004, friend_no_friend_request = 150006, friend_no_friend = 150007, friend_no_data = 150012,
+			serial_code_expiration = 250002, serial_code_not_found = 250003, serial_code_userd = 250004, takeover_error = 310000;
+		// result_code FRIEND_TARGET_OWN_USER (LoadJsonsNlib_ErrorCode, noAction)
+		public const int FRIEND_TARGET_OWN_USER = 159988;
 
 		public sealed class Record
 		{
@@ -35,6 +42,9 @@ namespace GameServer
 			t.Add("GetFriendList", true, r => Users(r, Of(r.Account).Friends));
 			t.Add("GetFriendRequestData", true, r => Users(r, Of(r.Account).Requests));
 			t.Add("SearchUserFromUid", true, SearchUserFromUid);
+			t.Add("RequestFriend", true, RequestFriend);
+			t.Add("ReplyRequestFriend", true, ReplyRequestFriend);
+			t.Add("FriendRelease", true, FriendRelease);
 			t.Add("GetInviteTopData", true, r => ApiReply.Ok(new JsonObject { ["invite_code"] = "GBS" + r.Account.GameuserId, ["invite_count"] = 0 }));
 			t.Add("GetSerialCodeList", true, r => ApiReply.Ok(new JsonArray(Campaigns(r).Where(c => (long)c["limit_date"] > Now(r))
 				.Select(c => (JsonNode)new JsonObject { ["cp_id"] = (int)c["cp_id"], ["name"] = (string)c["name"], ["limit_date"] = (long)c["limit_date"] }).ToArray())));
@@ -58,11 +68,69 @@ namespace GameServer
 			return ApiReply.Ok(new JsonArray(ids.Select(r.State.Find).Where(a => a != null).Select(a => (JsonNode)Public(a)).ToArray()));
 		}
 
-		/// <summary>In: uid (a gameuser_id). Out: the user's public profile. Refusal: 150012 no such user.</summary>
+		/// <summary>
+		/// In: uid (a gameuser_id). Out: the user's public profile. Refusal: 150012 no such user;
+		/// result_code 159988 for the player's own id.
+		/// </summary>
 		static ApiReply SearchUserFromUid(ApiRequest r)
 		{
 			var a = r.State.Find((r.Field("uid") ?? "").Trim());
-			return a == null ? ApiReply.Refuse(friend_no_data) : ApiReply.Ok(Public(a));
+			return a == null ? ApiReply.Refuse(friend_no_data) : a == r.Account ? ApiReply.Error(FRIEND_TARGET_OWN_USER) : ApiReply.Ok(Public(a));
+		}
+
+		/// <summary>
+		/// In: uid. The request waits in that player's Requests. Out: {}. Refusals: 150012 no such user,
+		/// 150003 already friends, 150004 already requested, 150001 / 150002 my / their list full;
+		/// result_code 159988 for the player's own id.
+		/// </summary>
+		static ApiReply RequestFriend(ApiRequest r)
+		{
+			var a = r.State.Find(r.Field("uid") ?? "");
+			if (a == r.Account) return ApiReply.Error(FRIEND_TARGET_OWN_USER);
+			if (a == null) return ApiReply.Refuse(friend_no_data);
+			Record mine = Of(r.Account), theirs = Of(a);
+			if (mine.Friends.Contains(a.GameuserId)) return ApiReply.Refuse(friend_already_frined);
+			if (theirs.Requests.Contains(r.Account.GameuserId)) return ApiReply.Refuse(friend_already_request);
+			if (Full(mine, theirs) != 0) return ApiReply.Refuse(Full(mine, theirs));
+			theirs.Requests.Add(r.Account.GameuserId);
+			return ApiReply.Ok(new JsonObject());
+		}
+
+		static int Full(Record mine, Record theirs)
+		{
+			return mine.Friends.Count >= FriendMax ? friend_my_data_max : theirs.Friends.Count >= FriendMax ? friend_data_max : 0;
+		}
+
+		/// <summary>
+		/// In: uid (who asked), accept (1 accept, 0 refuse). The request goes; accepted, each is in the
+		/// other's Friends. Out: {}. Refusals: 150006 no such request, 150001 / 150002 my / their list
+		/// full (the request stays).
+		/// </summary>
+		static ApiReply ReplyRequestFriend(ApiRequest r)
+		{
+			string uid = r.Field("uid") ?? "";
+			var a = r.State.Find(uid);
+			Record mine = Of(r.Account);
+			if (a == null || !mine.Requests.Contains(uid)) return ApiReply.Refuse(friend_no_friend_request);
+			if (r.Int("accept") == 1) {
+				Record theirs = Of(a);
+				if (Full(mine, theirs) != 0) return ApiReply.Refuse(Full(mine, theirs));
+				mine.Friends.Add(uid);
+				theirs.Friends.Add(r.Account.GameuserId);
+				theirs.Requests.Remove(r.Account.GameuserId);
+			}
+			mine.Requests.Remove(uid);
+			return ApiReply.Ok(new JsonObject());
+		}
+
+		/// <summary>In: uid. Each leaves the other's Friends. Out: {}. Refusal: 150007 not a friend.</summary>
+		static ApiReply FriendRelease(ApiRequest r)
+		{
+			string uid = r.Field("uid") ?? "";
+			var a = r.State.Find(uid);
+			if (a == null || !Of(r.Account).Friends.Remove(uid)) return ApiReply.Refuse(friend_no_friend);
+			Of(a).Friends.Remove(r.Account.GameuserId);
+			return ApiReply.Ok(new JsonObject());
 		}
 
 		/// <summary>Data/SerialCode.json: [{cp_id, name, limit_date, codes: [..], present: {category, item_id, num, message}}].</summary>

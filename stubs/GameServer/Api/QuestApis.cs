@@ -97,12 +97,15 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// In: mode (1 guild, 2 friend, 3 other). Out: [{gameuserId, type, point}]. Other players for
-		/// mode 3; this stand-in has no guilds or friends. A guest helper when nobody else is there.
+		/// In: mode (1 guild, 2 friend, 3 other). Out: [{gameuserId, type, point}]. The player's friends
+		/// for mode 2, other players for mode 3; this stand-in has no guilds. A guest helper when nobody
+		/// else is there.
 		/// </summary>
 		static ApiReply GetHelperList(ApiRequest r)
 		{
 			var list = new JsonArray();
+			if (r.Int("mode") == 2)
+				foreach (string id in FriendApis.Of(r.Account).Friends) list.Add(Helper(id, 2));
 			if (r.Int("mode") == 3)
 				foreach (var a in r.State.Accounts)
 					if (a != r.Account && a.Initialized) list.Add(Helper(a.GameuserId, 3));
