@@ -1,8 +1,9 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The Friend tab's search, the Other menu (nickname, serial code, transfer ID) and the boot menu's viewers.</summary>
+/// <summary>The Friend tab's search, requests and list, the Other menu (nickname, serial code, transfer ID) and the boot menu's viewers.</summary>
 public class FriendsOtherTests
 {
 	static void Input(string path, string text)
@@ -38,6 +39,75 @@ public class FriendsOtherTests
 			Assert.Equal("検索,ID 999999 のユーザーは見つかりません。", run.DialogText());
 			Assert.Equal(150012, run.Server.Requests.Last(r => r.Path == "/api/SearchUserFromUid").DataStatus);
 			Assert.Null(GameObject.Find(screen + "result"));
+		}
+	}
+
+	/// <summary>Home → Friend tab → one of its screens.</summary>
+	static void OpenFriend(GameRun run, string button, string screen)
+	{
+		run.Tap("Lobby/footer/btn_friend");
+		run.Until("Lobby_Friend/UILayerNonCamera/" + button);
+		run.Tap("Lobby_Friend/UILayerNonCamera/" + button);
+		run.Until(screen);
+	}
+
+	[Fact]
+	public void RequestIsAcceptedFromTheNoticesThenBothListEachOtherAndARowRemovesTheFriend()
+	{
+		using (var run = LobbyRun.Open()) {
+			var me = run.ServerAccount();
+			var other = run.Server.State.Create("other-app", "pw");
+			other.Profile.nickname = "ライバル";
+			run.Server.State.Login(other);
+			// the other player's game sends the request
+			Assert.Equal(0, run.Server.Api.Dispatch(run.Server, "RequestFriend", new Dictionary<string, string> {
+				["gameuser_id"] = other.GameuserId, ["session_key"] = other.SessionKey, ["uid"] = me.GameuserId }).DataStatus);
+
+			string row = "Lobby_FriendNotice/UILayerNonCamera/grid/item_" + other.GameuserId + "/";
+			OpenFriend(run, "btn_notice", row + "btn_accept");
+			Assert.Equal("ライバル", LobbyRun.Label(row + "Label_name"));
+			run.Tap(row + "btn_accept");
+			Assert.Equal("フレンド申請,ライバル さんとフレンドになりました。", run.DialogText());
+			Assert.Equal(new[] { me.GameuserId }, GameServer.FriendApis.Of(other).Friends);
+			Assert.Empty(GameServer.FriendApis.Of(me).Requests);
+			Dismiss(run);
+			Assert.Equal("0", LobbyRun.Label("Lobby_FriendNotice/UILayerNonCamera/Label_count"));
+
+			row = "Lobby_FriendList/UILayerNonCamera/grid/item_" + other.GameuserId + "/";
+			OpenFriend(run, "btn_list", row + "btn_release");
+			Assert.Equal("ライバル", LobbyRun.Label(row + "Label_name"));
+			Assert.Equal("1", LobbyRun.Label("Lobby_FriendList/UILayerNonCamera/Label_count"));
+			run.Tap(row + "btn_release");
+			Assert.Equal("フレンド解除,ライバル さんとのフレンドを解除しました。", run.DialogText());
+			Assert.Empty(GameServer.FriendApis.Of(other).Friends);
+			Assert.Empty(GameServer.FriendApis.Of(me).Friends);
+		}
+	}
+
+	[Fact]
+	public void SearchingYourselfAndRequestingTwiceGetTheGamesAnswer()
+	{
+		using (var run = LobbyRun.Open()) {
+			var other = run.Server.State.Create("other-app", "pw");
+			other.Profile.nickname = "ライバル";
+			const string screen = "Lobby_FriendSearch/UILayerNonCamera/";
+			OpenFriend(run, "btn_search", screen + "btn_search");
+			Input(screen + "input_uid", Account.Param.gameuser_id);
+			run.Tap(screen + "btn_search");
+			Assert.Equal("検索,ID " + Account.Param.gameuser_id + " はあなたの ID です。", run.DialogText());
+			Assert.Null(GameObject.Find(screen + "result"));
+			Dismiss(run);
+
+			Input(screen + "input_uid", other.GameuserId);
+			run.Tap(screen + "btn_search");
+			run.Until(screen + "result/btn_request");
+			run.Tap(screen + "result/btn_request");
+			Assert.Equal("フレンド申請,ライバル さんにフレンド申請しました。", run.DialogText());
+			Dismiss(run);
+			run.Tap(screen + "result/btn_request");
+			Assert.Equal("フレンド申請,ライバル さんには申請済みです。", run.DialogText());
+			Assert.Equal(150004, run.Server.Requests.Last(r => r.Path == "/api/RequestFriend").DataStatus);
+			Assert.Equal(new[] { Account.Param.gameuser_id }, GameServer.FriendApis.Of(other).Requests);
 		}
 	}
 
