@@ -1,6 +1,9 @@
 // Stand-in for the game's battle (BattleSystem: physics, turns, enemies), which is not in this code.
-// It holds only the members the code calls. The player's first shot defeats every enemy, and the
-// battle then hands over to the result (LLState_QuestResult) as the game's battle would.
+// It holds only the members the code calls: no damage, physics or skills. Each shot defeats one enemy
+// (the first the field holds, which leaves the field) and the turn passes to the next living player
+// (in coop, the partner: WSCoopBattle.startInput lets the owner shoot and the other side replay its
+// launch). When no enemy is left the battle is won and hands over to the result (LLState_QuestResult)
+// as the game's battle would.
 using UnityEngine;
 using System.Collections.Generic;
 
@@ -84,26 +87,40 @@ public class BattleSystem : SystemBase<BattleSystem>
 		{
 		case eGSTEP.INIT:
 			if (AlivePlList1.Count > 0 && SyncStep(eGSTEP.MAIN)) {
-				GameStep = eGSTEP.MAIN; MainStep = eMSTEP.INPUT_WAIT;
-				if (Coop != null) { Coop.startInput(); }
+				GameStep = eGSTEP.MAIN; MainStep = eMSTEP.PLAYER_TURN;
 			}
 			break;
 		case eGSTEP.MAIN:
-			if (MainStep == eMSTEP.PLAYER_ATTACK)
+			switch (MainStep)
 			{
+			case eMSTEP.PLAYER_TURN:
+				// 行動するキャラの番: 協力プレイなら自分のキャラは操作、相手のキャラは相手の発射を待つ
+				MainStep = eMSTEP.INPUT_WAIT;
+				if (Coop != null) { Coop.startInput(); }
+				break;
+			case eMSTEP.PLAYER_ATTACK:
 				if (Coop != null) { Coop.forceInputEnd(); }
-				// 打ち出したキャラが全ての敵を倒す
-				AppCharacter chr = AlivePlList1[mPlChr1Index];
-				foreach (AppCharacter em in EmList)
-				{
-					Debug.Log("BattleSystem: {0} defeats {1}", chr.mChrName, em.mChrName);
+				// 打ち出したキャラがフィールドの最初の敵を倒す
+				if (EmList.Count > 0) {
+					AppCharacter em = EmList[0];
+					Debug.Log("BattleSystem: {0} defeats {1}", AlivePlList1[mPlChr1Index].mChrName, em.mChrName);
 					GetMoney += em.mTreasureMoney;
+					EmList.RemoveAt(0);
+					em.gameObject.SetActive(false);
 				}
-				EmList.Clear();
 				mBreakShotGauge = BREAKSHOT_GAUGE_MAX;
 				MainStep = eMSTEP.TURN_END;
-				GameStep = eGSTEP.STAGE_CLEAR;
-				IsClear = true;
+				break;
+			case eMSTEP.TURN_END:
+				// 敵がいなければクリア、いれば次のキャラの番
+				if (EmList.Count == 0) {
+					GameStep = eGSTEP.STAGE_CLEAR;
+					IsClear = true;
+					break;
+				}
+				mPlChr1Index = (mPlChr1Index + 1) % AlivePlList1.Count;
+				MainStep = eMSTEP.PLAYER_TURN;
+				break;
 			}
 			break;
 		case eGSTEP.STAGE_CLEAR:

@@ -117,7 +117,7 @@ public class CoopTests : IDisposable
 	}
 
 	[Fact]
-	public void AimLaunchSkillBreakAndChatCrossOnTheOperatorsTurn()
+	public void AimLaunchSkillBreakAndChatCrossOnTheOperatorsTurnAndTheTurnPasses()
 	{
 		Room host, guest;
 		CheckStartMenu hostMenu, guestMenu;
@@ -131,6 +131,7 @@ public class CoopTests : IDisposable
 			chars[i].mUseSPSkillCountMax = 3;
 			battle.AddPlList1(chars[i]);
 		}
+		for (int i = 0; i < 2; i++) battle.AddEmList(new GameObject("em" + i).AddComponent<AppCharacter>());
 		Pump(() => battle.MainStep == BattleSystem.eMSTEP.INPUT_WAIT, "input wait");
 		battle.ReqPause(true);
 
@@ -159,14 +160,33 @@ public class CoopTests : IDisposable
 		Assert.Equal(0.8f, chars[0].GetDir().z, 3);
 		Assert.Equal(0.6f, battle.DragDir.x, 3);
 
+		// the shot defeats one enemy and the next character's turn begins: each side's start of input
+		// (WSCoopBattle.startInput) makes the guest the operator and the host the watcher
+		battle.ReqPause(false);
+		Pump(() => battle.mPlChr1Index == 1 && battle.MainStep == BattleSystem.eMSTEP.INPUT_WAIT, "next turn");
+		battle.ReqPause(true);
+		Assert.Single(battle.EmList);
+		hostB.startInput();
+		guestB.startInput();
+		Assert.True(guestB.mIsMyTurn && guestB.mIsOperate);
+		Assert.False(hostB.mIsMyTurn || hostB.mIsOperate);
+
+		// the host's launch on the guest's turn is not sent; the guest's reaches the host, which shoots the guest's character
+		hostB.sendLaunch(new WSUserBCData.ObjVec3(1, 0, 0));
+		guestB.sendLaunch(new WSUserBCData.ObjVec3(0, 0, 1));
+		Pump(() => battle.MainStep == BattleSystem.eMSTEP.PLAYER_ATTACK, "guest's launch replayed");
+		Assert.Equal(guest.mMyVsid, Last<WSUserBCData.LaunchNotify>(host, "LaunchNotify").vsid);
+		Assert.Equal(1f, chars[1].GetDir().z, 3);
+		Assert.Single(got[guest], m => m.Key == "LaunchNotify");
+
 		// skill: the watcher's copy of that character uses it though it is not charged
 		chars[1].mUseSPSkillCount = 2;
-		hostB.sendSkillUse(1);
+		guestB.sendSkillUse(1);
 		Pump(() => chars[1].mUseSPSkillCount == 3, "skill replayed");
 
 		// break impact: the watcher's battle goes to the break shot demo
-		hostB.sendBreakImpact();
-		Pump(() => Last<WSUserBCData.BreakImpactNotify>(guest, "BreakImpactNotify") != null, "break impact");
+		guestB.sendBreakImpact();
+		Pump(() => Last<WSUserBCData.BreakImpactNotify>(host, "BreakImpactNotify") != null, "break impact");
 		battle.ReqPause(false);
 		Pump(() => battle.MainStep == BattleSystem.eMSTEP.BREAKSHOT_DEMO_WAIT, "break demo");
 		battle.ReqPause(true);

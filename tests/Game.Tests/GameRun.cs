@@ -51,6 +51,20 @@ public sealed class GameRun : IDisposable
 		UICamera.Tap(go);
 	}
 
+	/// <summary>Taps the battle field on each turn until the quest's result shows; gives the number of taps.</summary>
+	public int TapBattleToResult()
+	{
+		const string result = "QuestResult/ResultPanel/btn_next";
+		Func<bool> input = () => SystemBase<BattleSystem>.Instance != null && SystemBase<BattleSystem>.Instance.GameStep == BattleSystem.eGSTEP.MAIN
+			&& SystemBase<BattleSystem>.Instance.MainStep == BattleSystem.eMSTEP.INPUT_WAIT;
+		for (int taps = 0; ; taps++) {
+			Until(() => GameObject.Find(result) != null || input(), "a turn or the result");
+			if (GameObject.Find(result) != null) return taps;
+			UICamera.Tap(UnityEngine.Object.FindObjectOfType<PlInputSystem>().gameObject);
+			Until(() => !input(), "the shot");
+		}
+	}
+
 	/// <summary>The API names the server answered, in order.</summary>
 	public string[] Apis
 	{

@@ -88,11 +88,14 @@ public class QuestTests
 			Assert.Equal(0, Continue(run, "c1"));
 			Assert.Equal(160015, Continue(run, "c1"));
 
-			// the first shot clears the quest; the result shows what EndQuest gave
+			// each shot defeats one enemy and the next player shoots: two enemies, two taps, the second
+			// player's last; the result shows what EndQuest gave
 			int before = a.Profile.money;
-			UICamera.Tap(Object.FindObjectOfType<PlInputSystem>().gameObject);
-			run.Until("QuestResult/ResultPanel/btn_next");
-			int money = SystemBase<BattleSystem>.Instance.GetMoney;
+			BattleSystem battle = SystemBase<BattleSystem>.Instance;
+			Assert.Equal(2, battle.EmList.Count);
+			Assert.Equal(2, run.TapBattleToResult());
+			Assert.Equal(1, battle.mPlChr1Index);
+			int money = battle.GetMoney;
 			Assert.Equal(120, a.Profile.exp);
 			Assert.Equal(before + 100 + money, a.Profile.money);
 			Assert.Equal("120", GameObject.Find("QuestResult/ResultPanel/Label_get_exp").GetComponent<UILabel>().text);

@@ -89,8 +89,7 @@ public class TutorialTests
 			// the first battle (the chosen character) won: step 2; its clear scene is the last tutorial scene
 			run.Until(() => SystemBase<BattleSystem>.Instance != null && SystemBase<BattleSystem>.Instance.GameStep == BattleSystem.eGSTEP.MAIN, "first battle");
 			Assert.Equal(31, SystemBase<BattleSystem>.Instance.PlList1.Single().InventryId);
-			UICamera.Tap(Object.FindObjectOfType<PlInputSystem>().gameObject);
-			run.Until("QuestResult/ResultPanel/btn_next");
+			run.TapBattleToResult();
 			Assert.Equal((int)LobbyTutorialSystem.step.BREAK, Account.getTutorial.Step);
 			run.Tap("QuestResult/ResultPanel/btn_next");
 			run.Until(() => LocationEntityBase<VSequence>.getInstance() != null && LocationEntityBase<VSequence>.getInstance().eventid == 100, "clear scene");
@@ -151,8 +150,7 @@ public class TutorialTests
 			Assert.Equal(TutorialWindowController.eTutorialStep.TEAMENTER, TutorialWindowController.mStep);
 			run.Tap(FRAME + "13");
 			run.Until(() => SystemBase<BattleSystem>.Instance != null && SystemBase<BattleSystem>.Instance.GameStep == BattleSystem.eGSTEP.MAIN, "second battle");
-			UICamera.Tap(Object.FindObjectOfType<PlInputSystem>().gameObject);
-			run.Until("QuestResult/ResultPanel/btn_next");
+			run.TapBattleToResult();
 			Assert.Equal((int)LobbyTutorialSystem.step.FRIEND, Account.getTutorial.Step);
 			run.Tap("QuestResult/ResultPanel/btn_next");
 
