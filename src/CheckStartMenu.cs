@@ -33,7 +33,7 @@ public class CheckStartMenu : MonoBehaviour
 		setMyStatus();
 		label("Label_quest").text = current.current_questsub.name;
 		label("my/Label_name").text = status.mUserName;
-		label("my/Label_unit").text = status.mInventoryIdLeader + " Lv" + status.mLevelLeader + " / " + status.mInventoryIdSub + " Lv" + status.mLevelSub;
+		label("my/Label_unit").text = units(status.mInventoryIdLeader, status.mLevelLeader, status.mInventoryIdSub, status.mLevelSub);
 		if (entryHost) {
 			LoadJsons_StartMatching load = gameObject.AddComponent<LoadJsons_StartMatching>();
 			load.map_id = current.current_quest.map_id;
@@ -60,25 +60,43 @@ public class CheckStartMenu : MonoBehaviour
 		}
 	}
 
-	// 自分のカード: 名前と主催デッキの先頭二体
+	// 自分のカード: 名前と主催デッキの先頭二体。HP と攻撃力はデッキの全員の合計
 	void setMyStatus()
 	{
 		status.mUserName = ParameterUserProfile.OwnerProfile.nickname;
 		DeckData deck = ISettingGetter<JsonData_GetDeckDataAll, DeckData>.GetAll().Values.FirstOrDefault(d => d.isMain);
 		if (deck == null || deck.userInventoryIds == null) { return; }
 		status.mDeckId = deck.deckId.ToString();
+		foreach (string id in deck.userInventoryIds) {
+			TrnMonster trn = ISettingGetter<JsonData_LobbyMonster, TrnMonster>.table(id);
+			MstMonster mst = trn != null ? ISettingGetter<LitJson.JsonData, MstMonster>.table(trn.inventoryId) : null;
+			if (mst == null) { continue; }
+			status.mHpTotal += UtilityGame.CalcHp(mst.index, trn.level, mst.min_hp, mst.max_hp1, mst.max_hp2, mst.chara_rare, mst.grow_type, trn.limitBreak);
+			status.mAttackTotal += UtilityGame.CalcAtk(mst.index, trn.level, mst.min_atk, mst.max_atk1, mst.max_atk2, mst.chara_rare, mst.grow_type, trn.limitBreak);
+		}
 		TrnMonster leader = ISettingGetter<JsonData_LobbyMonster, TrnMonster>.table(deck.userInventoryIds.ElementAtOrDefault(0));
 		TrnMonster sub = ISettingGetter<JsonData_LobbyMonster, TrnMonster>.table(deck.userInventoryIds.ElementAtOrDefault(1));
 		if (leader != null) {
 			status.mInventoryIdLeader = int.Parse(leader.inventoryId);
 			status.mLevelLeader = leader.level;
+			status.mLimitBreakLeader = leader.limitBreak;
+			status.mAwakeLevelLeader = leader.awakeLevel;
+			status.mAwRank = leader.awakeRank;
 			MstMonster mst = ISettingGetter<LitJson.JsonData, MstMonster>.table(leader.inventoryId);
 			status.mLeaderSkillId = mst != null ? mst.chara_leader_s_id : null;
 		}
 		if (sub != null) {
 			status.mInventoryIdSub = int.Parse(sub.inventoryId);
 			status.mLevelSub = sub.level;
+			status.mLimitBreakSub = sub.limitBreak;
+			status.mAwakeLevelSub = sub.awakeLevel;
 		}
+	}
+
+	// 二体の表示。サブの枠が空 (ID 0) なら何も出さない
+	static string units(int leaderId, int leaderLevel, int subId, int subLevel)
+	{
+		return leaderId + " Lv" + leaderLevel + (subId != 0 ? " / " + subId + " Lv" + subLevel : string.Empty);
 	}
 
 	// 部屋が決まった。部屋のサーバーは LoaderSetting のもの。mHost を最後に入れる (WSMatchingView がつなぎ始める)
@@ -110,7 +128,7 @@ public class CheckStartMenu : MonoBehaviour
 		WSUserBCData.MatchingUserDataNotify friend = view.friendPlayerViewInfo;
 		label("friend/Label_role").text = mIsFriendConnect ? (status.mUserHost ? TextConst.CHECKSTARTMENU_GUEST : TextConst.CHECKSTARTMENU_FRIEND_HOST) : string.Empty;
 		label("friend/Label_name").text = mIsFriendConnect ? friend.name : string.Empty;
-		label("friend/Label_unit").text = mIsFriendConnect ? friend.unit1.id + " Lv" + friend.unit1.level + " / " + friend.unit2.id + " Lv" + friend.unit2.level : string.Empty;
+		label("friend/Label_unit").text = mIsFriendConnect ? units(friend.unit1.id, friend.unit1.level, friend.unit2.id, friend.unit2.level) : string.Empty;
 		label("Label_state").text = message(view.isQuestReady ? "Start" : view.isMyReadyOrder ? "Ready" : mIsFriendConnect ? "Friend" : "Wait");
 
 		// 二人とも準備ができた: 協力クエストを始める (相手は助っ人になる)

@@ -2,7 +2,7 @@ using System;
 
 /// <summary>
 /// 所持モンスターのロケーション (画面はない)。Reload で作り直して読み込み直す。
-/// 所持モンスター (LoadJsons_LobbyMonster) と、一覧・進化が読むマスタ (共通定義を含む) を読む
+/// 所持モンスター (LoadJsons_LobbyMonster) と、一覧・進化・協力のカードが読むマスタ (共通定義を含む) を読む
 /// </summary>
 public class MonsterManager : LocationDefault<MonsterManager>
 {
@@ -33,7 +33,7 @@ public class MonsterManager : LocationDefault<MonsterManager>
 	{
 		public override Type[] List()
 		{
-			return new Type[] { typeof(LoadJsons_MstMonster), typeof(LoadJsons_MstEvolution), typeof(LoadJsons_MstLimitBreakMaterial), typeof(LoadJsons_MstDefines), typeof(LoadJsons_LobbyMonster) };
+			return new Type[] { typeof(LoadJsons_MstMonster), typeof(LoadJsons_MstEvolution), typeof(LoadJsons_MstLimitBreakMaterial), typeof(LoadJsons_MstGrowCoef), typeof(LoadJsons_MstDefines), typeof(LoadJsons_LobbyMonster) };
 		}
 	}
 }

@@ -24,6 +24,13 @@ public class MstMonster : ISetting
 	public string chara_leader_s_id { get; set; }	// LeaderSkillSetting のキー
 	public int chara_max_lv { get; set; }
 	public int sell_base { get; set; }
+	public int min_hp { get; set; }	// レベル1の HP (UtilityGame.CalcHp)
+	public int max_hp1 { get; set; }
+	public int max_hp2 { get; set; }
+	public int min_atk { get; set; }	// レベル1の攻撃力 (UtilityGame.CalcAtk)
+	public int max_atk1 { get; set; }
+	public int max_atk2 { get; set; }
+	public int grow_type { get; set; }	// UtilityGame.GrowType (1 fast, 2 normal, 3 slow)
 
 	public static Dictionary<string, MstMonster> GetAll()
 	{

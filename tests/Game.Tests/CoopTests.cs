@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using LitJson;
 using SMVC.Quest;
 using UnityEngine;
 using Xunit;
@@ -24,7 +26,14 @@ public class CoopTests : IDisposable
 		EngineLoop.Scene0 = null;
 		EngineLoop.PlayScene0();
 		ParameterUserProfile.SetOwnerProfile(new UserProfile { gameuserId = "100001" });
+		ISettingGetter<JsonData, MstMonster>.Set(Data("MstMonster"));
+		ISettingGetter<JsonData, MstLimitBreakMaterial>.Set(Data("MstLimitBreakMaterial"));
 		new GameObject("view").AddComponent<WSMatchingView>().enabled = false;
+	}
+
+	static JsonData Data(string name)
+	{
+		return JsonMapper.ToObject(File.ReadAllText(Path.Combine(Application.dataPath, "Data", name + ".json")));
 	}
 
 	public void Dispose()
@@ -46,14 +55,17 @@ public class CoopTests : IDisposable
 		return found;
 	}
 
-	CheckStartMenu Menu(string name, int leader)
+	/// <summary>A player's card as setMyStatus fills it from the name and the main deck's cards (userInventoryId → TrnMonster).</summary>
+	CheckStartMenu Menu(string name, string cards)
 	{
 		var go = new GameObject("UI_" + name);
 		var menu = go.AddComponent<CheckStartMenu>();
 		menu.enabled = false;
-		menu.status.mUserName = name;
-		menu.status.mInventoryIdLeader = leader;
-		menu.status.mLevelLeader = 5;
+		ParameterUserProfile.OwnerProfile.nickname = name;
+		JsonData trn = JsonMapper.ToObject(cards);
+		ISettingGetter<JsonData_LobbyMonster, TrnMonster>.Set(trn);
+		ISettingGetter<JsonData_GetDeckDataAll, DeckData>.Set(JsonMapper.ToObject("[{\"deckId\":1,\"isMain\":true,\"userInventoryIds\":[\"" + string.Join("\",\"", trn.Keys) + "\"]}]"));
+		go.SendMessage("setMyStatus");
 		return menu;
 	}
 
@@ -76,8 +88,9 @@ public class CoopTests : IDisposable
 	void Match(out Room host, out Room guest, out CheckStartMenu hostMenu, out CheckStartMenu guestMenu)
 	{
 		server.Rooms.SetRoomId("p1", "room1");
-		hostMenu = Menu("host", 1);
-		guestMenu = Menu("guest", 2);
+		// the host: one card (1, twice limit-broken, awakened); the guest: two (2, then 1)
+		hostMenu = Menu("host", "{\"10\":{\"inventoryId\":\"1\",\"level\":1,\"limitBreak\":2,\"awakeRank\":1,\"awakeLevel\":3}}");
+		guestMenu = Menu("guest", "{\"20\":{\"inventoryId\":\"2\",\"level\":1},\"21\":{\"inventoryId\":\"1\",\"level\":1}}");
 		host = Open(hostMenu, true);
 		guest = Open(guestMenu, false);
 		Room h = host, g = guest;
@@ -101,8 +114,18 @@ public class CoopTests : IDisposable
 		var guestCard = Last<WSUserBCData.MatchingUserDataNotify>(host, "MatchingUserDataNotify");
 		Assert.Equal("host", hostCard.name);
 		Assert.Equal(1, hostCard.unit1.id);
+		// HP and attack: MstMonster's level 1 values, plus 10 % (MstLimitBreakMaterial) of max_hp1/max_atk1 a limit break
+		Assert.Equal(1000 + 600, hostCard.hp);
+		Assert.Equal(800 + 480, hostCard.attack);
+		Assert.Equal(2, hostCard.unit1.lCount);
+		Assert.Equal(3, hostCard.unit1.awLv);
+		Assert.Equal(1, hostCard.awRank);
+		Assert.Equal("ls_1", hostCard.lsId);
+		Assert.Equal(0, hostCard.unit2.id);
 		Assert.Equal("guest", guestCard.name);
 		Assert.Equal(2, guestCard.unit1.id);
+		Assert.Equal(1, guestCard.unit2.id);
+		Assert.Equal(1000 + 1000, guestCard.hp);
 		Assert.Equal(guest.mMyVsid, guestCard.vsid);
 		// the room's settings came (3 s), stretched by the measured round trip to at most twice that
 		Assert.InRange(host.mRoomInfo.responseTimeout, 3000u, 6000u);
