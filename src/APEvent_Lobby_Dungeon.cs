@@ -40,14 +40,17 @@ public class APEvent_Lobby_Dungeon : APEvent_Lobby_ChildBase
 	}
 
 	/// <summary>
-	/// マップ (カテゴリ) を読み直して currentData.categories に入れる
+	/// マップ (カテゴリ) を読み直し、今のモード (current_type) のものを currentData.categories に入れる
 	/// </summary>
 	public static void Event_Select_ChangeCategory()
 	{
 		Lobby_Dungeon dungeon = LocationEntityBase<Lobby_Dungeon>.getInstance();
 		if (dungeon == null) { return; }
 		QuestCategTrn.LoadToQuestListMerge(dungeon.gameObject, () => {
-			if (dungeon != null) { dungeon.currentData.categories = QuestCategTrn.mergeMaster(); showCategories(dungeon.currentData); }
+			if (dungeon == null) { return; }
+			dungeon.currentData.categories = QuestCategTrn.mergeMaster()
+				.Where(c => c.Value.isEvent == (current_type == eSingleType.EVENT)).ToDictionary(c => c.Key, c => c.Value);
+			showCategories(dungeon.currentData);
 		});
 	}
 

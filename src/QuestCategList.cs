@@ -8,4 +8,5 @@ public class QuestCategList : QuestInfo
 {
 	public string name { get; set; }
 	public bool active { get; set; }
+	public bool isEvent { get; set; }	// イベントのマップ (でなければストーリー)
 }

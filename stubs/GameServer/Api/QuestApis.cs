@@ -63,13 +63,13 @@ namespace GameServer
 
 		static JsonObject Quest(ApiRequest r, string key) { return Files.ReadJson(r.Server, "QuestList")[key] as JsonObject; }
 
-		/// <summary>A map is open when it is active in the master and is map 1 or a quest of the map before it was cleared.</summary>
+		/// <summary>A map is open when it is active in the master and is an event map, map 1 or a quest of the map before it was cleared.</summary>
 		static bool MapOpen(ApiRequest r, string index)
 		{
 			var categ = Files.ReadJson(r.Server, "QuestCategList")[index] as JsonObject;
 			if (categ == null || !(bool)categ["active"]) return false;
 			int map = int.Parse(index);
-			if (map <= 1) return true;
+			if (map <= 1 || (bool?)categ["isEvent"] == true) return true;
 			foreach (string k in Of(r.Account).Cleared) if (k.StartsWith((map - 1).ToString("00"), StringComparison.Ordinal)) return true;
 			return false;
 		}
