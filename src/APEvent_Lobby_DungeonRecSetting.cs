@@ -16,12 +16,12 @@ class APEvent_Lobby_DungeonRecSetting : APEvent_Lobby_ChildBase
 		show();
 	}
 
-	// 設定画面を開くボタン (ダンジョンタブ) にはラベルが無い
+	// 設定画面を開くボタン (ダンジョンタブ) にはラベルが無い。Start の時はまだ画面の下に付いていないこともあるので、文言は設定画面のものを読む
 	void show()
 	{
 		UnityEngine.Transform label = transform.Find("Label_rec");
 		if (label != null) {
-			label.GetComponent<UILabel>().text = Messages.get(transform, "APEvent_Lobby_DungeonRecSetting.Rec").Split(',')[LobiRecSetting.isRec ? 1 : 0];
+			label.GetComponent<UILabel>().text = Messages.get(LocationEntityBase<Lobby_DungeonRecSetting>.getInstance().transform, "APEvent_Lobby_DungeonRecSetting.Rec").Split(',')[LobiRecSetting.isRec ? 1 : 0];
 		}
 	}
 
