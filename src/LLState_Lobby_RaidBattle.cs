@@ -7,6 +7,9 @@ public class LLState_Lobby_RaidBattle : LLState_Lobby_ParentBase<Lobby_RaidBattl
 
 	public LLState_Lobby_RaidBattle(bool startup_setactive = false) : base(startup_setactive)
 	{
+		sub_states = new ILocationLoaderOnState[] {
+			new LLState_Lobby_RaidBattleTeamSelect(),
+		};
 	}
 
 	public static void ClearImmediateChange()

@@ -68,6 +68,7 @@ namespace GameServer
 			UserApis.Register(t);
 			LoginApis.Register(t);
 			QuestApis.Register(t);
+			RaidApis.Register(t);
 			GachaApis.Register(t);
 			MonsterApis.Register(t);
 			LobbyApis.Register(t);

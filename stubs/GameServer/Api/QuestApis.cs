@@ -35,8 +35,9 @@ namespace GameServer
 		static int nextInstance = 1;
 
 		public static Record Of(UserAccount a) { return records.GetValue(a, k => new Record()); }
+		public static List<RaidBoss> RaidBosses(GameState state) { return raids.GetValue(state, k => new List<RaidBoss>()); }
 
-		/// <summary>A raid boss the player can fight (the raid screens' server side would make these).</summary>
+		/// <summary>A raid boss the player can fight (RaidApis makes them from its data).</summary>
 		public static RaidBoss AddRaidBoss(GameState state, UserAccount owner, int map, int part, int quest)
 		{
 			lock (state.Gate) {
