@@ -104,25 +104,99 @@ public class QuestTests
 		}
 	}
 
+	const string Anchor = "Lobby_Dungeon/UILayerNonCamera/MapAnchor/", Rec = "Lobby_DungeonRecSetting/UILayerNonCamera/";
+
+	static string Label(string path)
+	{
+		return GameObject.Find(path).GetComponent<UILabel>().text;
+	}
+
 	[Fact]
-	public void RaidStartRefusedForAGoneBossGoesBackToTheRaidTopAndAFoundBossIsFought()
+	public void EventModeListsTheEventMapsStoryModeTheStoryMapsAndTheRecSettingShowsOnEachOpen()
 	{
 		using (var run = ToLobby()) {
-			var a = run.Server.State.Accounts.Single();
-			// as the raid team select does, with its messages loaded
-			LocationEntityBase<Lobby_RaidBattleTeamSelect>.LoadLocation(null);
-			run.Until(() => Messages.isLoaded("Lobby_RaidBattleTeamSelect"), "raid messages");
-			var helper = new QuestCooper { gameuserId = "0" };
-			BackGroundFrame.additive_state = new LLState_QuestCheck(new RaidBossInstanceInfo { instanceId = 999, mapId = 1, partId = 1, questId = 1 }, 0, 1, helper);
-			run.Until(() => DialogController.IsActiveDialog, "refusal dialog");
-			Assert.Equal(330002, run.Server.Requests.Last(r => r.Path == "/api/StartRaidBattle").DataStatus);
-			run.Tap("BackGroundFrame/Dialog/window/submit");
-			run.Until(() => State<LLState_Lobby_RaidBattle>() != null && State<LLState_Lobby_RaidBattle>().isActive(), "raid top");
+			run.Tap("Lobby/footer/btn_quest");
+			run.Until("Lobby_QuestMode/questmode/btn_event");
+			run.Tap("Lobby_QuestMode/questmode/btn_event");
+			run.Until(Anchor + "categ_3");
+			Assert.Equal("イベント", Label(Anchor + "categ_3/Label_name"));
+			Assert.Null(GameObject.Find(Anchor + "categ_1"));
 
-			var boss = GameServer.QuestApis.AddRaidBoss(run.Server.State, a, 1, 1, 1);
-			BackGroundFrame.additive_state = new LLState_QuestCheck(new RaidBossInstanceInfo { instanceId = boss.InstanceId, mapId = 1, partId = 1, questId = 1, isOwn = true }, 0, 1, helper);
-			run.Until(() => Quest.getInstance() != null && Quest.getInstance().questtelegram != null && Quest.getInstance().questtelegram.RaidBattleMode, "raid quest");
-			Assert.Equal(boss.InstanceId, Quest.getInstance().questtelegram.RaidInstanceId);
+			// the record setting's label, at first and when reopened with recording on
+			foreach (string shown in new[] { "バトルを録画しない", "バトルを録画する" }) {
+				run.Tap("Lobby_Dungeon/UILayerNonCamera/btn_rec");
+				run.Until(() => GameObject.Find(Rec + "Label_rec") != null && Label(Rec + "Label_rec") != "", "record setting's label");
+				Assert.Equal(shown, Label(Rec + "Label_rec"));
+				run.Tap(Rec + "btn_on");
+				run.Tap(Rec + "btn_back");
+				run.Until(() => State<LLState_Lobby_DungeonRecSetting>() == null, "record setting closed");
+			}
+
+			run.Tap("Lobby_Dungeon/UILayerNonCamera/btn_back");
+			run.Until("Lobby_QuestMode/questmode/btn_story");
+			run.Tap("Lobby_QuestMode/questmode/btn_story");
+			run.Until(Anchor + "categ_1");
+			Assert.Null(GameObject.Find(Anchor + "categ_3"));
+		}
+	}
+
+	const string Raid = "Lobby_RaidBattle/raidbattle/boss_grid/", RaidTeam = "Lobby_RaidBattleTeamSelect/teamselect/";
+
+	/// <summary>From the raid list, the boss's team select with a helper, then its start.</summary>
+	static void StartRaid(GameRun run, GameServer.QuestApis.RaidBoss boss)
+	{
+		run.Until(Raid + "boss_" + boss.InstanceId);
+		run.Tap(Raid + "boss_" + boss.InstanceId);
+		run.Until(() => GameObject.Find(RaidTeam + "Label_helper") != null && Label(RaidTeam + "Label_helper") != "", "helper chosen");
+		run.Tap(RaidTeam + "btn_start");
+	}
+
+	static void RaidRefused(GameRun run, int status, string message)
+	{
+		run.Until(() => DialogController.IsActiveDialog, "refusal dialog");
+		Assert.Equal(status, run.Server.Requests.Last(r => r.Path == "/api/StartRaidBattle").DataStatus);
+		Assert.Equal(message, Label("BackGroundFrame/Dialog/window/message"));
+		run.Tap("BackGroundFrame/Dialog/window/submit");
+		run.Until(() => State<LLState_QuestCheck>() == null, "check removed");
+	}
+
+	[Fact]
+	public void RaidListIsTheServersBossesAndABossIsFoughtToItsResultOrRefusedWithTheRaidMessages()
+	{
+		using (var run = ToLobby()) {
+			run.Tap("Lobby_Home/menu/btn_raid");
+			run.Until(() => GameServer.QuestApis.RaidBosses(run.Server.State).Count == 2, "the player's bosses");
+			var bosses = GameServer.QuestApis.RaidBosses(run.Server.State).ToArray();
+			run.Until(Raid + "boss_" + bosses[1].InstanceId);
+			Assert.Equal("森の入口", Label(Raid + "boss_" + bosses[0].InstanceId + "/Label_name"));
+			Assert.Equal("森の奥", Label(Raid + "boss_" + bosses[1].InstanceId + "/Label_name"));
+
+			// 森の奥 needs 60 stamina: refused, the team select stays
+			StartRaid(run, bosses[1]);
+			Assert.Equal("森の奥", Label(RaidTeam + "Label_quest"));
+			RaidRefused(run, 330013, "スタミナが足りません。");
+			Assert.NotNull(GameObject.Find(RaidTeam + "btn_start"));
+
+			// beaten meanwhile: refused, back to the raid top, whose list no longer has it
+			bosses[1].Finished = true;
+			run.Tap(RaidTeam + "btn_start");
+			RaidRefused(run, 330007, "このボスとのバトルは終わっています。");
+			run.Until(() => State<LLState_Lobby_RaidBattleTeamSelect>() == null && State<LLState_Lobby_RaidBattle>().isActive(), "raid top");
+			run.Until(() => GameObject.Find(Raid + "boss_" + bosses[1].InstanceId) == null && GameObject.Find(Raid + "boss_" + bosses[0].InstanceId) != null, "list read again");
+
+			// 森の入口: the raid battle, played to its result
+			StartRaid(run, bosses[0]);
+			run.Until(() => SystemBase<BattleSystem>.Instance != null && SystemBase<BattleSystem>.Instance.GameStep == BattleSystem.eGSTEP.MAIN, "raid battle");
+			Assert.True(Quest.getInstance().questtelegram.RaidBattleMode);
+			Assert.Equal(bosses[0].InstanceId, Quest.getInstance().questtelegram.RaidInstanceId);
+			run.Until(() => {
+				if (GameObject.Find("QuestResult/ResultPanel/btn_next") != null) return true;
+				PlInputSystem input = Object.FindObjectOfType<PlInputSystem>();
+				if (input != null) UICamera.Tap(input.gameObject);
+				return false;
+			}, "result");
+			Assert.True(bosses[0].Finished);
+			Assert.Equal("120", Label("QuestResult/ResultPanel/Label_get_exp"));
 		}
 	}
 
