@@ -192,12 +192,7 @@ public class QuestTests
 			run.Until(() => SystemBase<BattleSystem>.Instance != null && SystemBase<BattleSystem>.Instance.GameStep == BattleSystem.eGSTEP.MAIN, "raid battle");
 			Assert.True(Quest.getInstance().questtelegram.RaidBattleMode);
 			Assert.Equal(bosses[0].InstanceId, Quest.getInstance().questtelegram.RaidInstanceId);
-			run.Until(() => {
-				if (GameObject.Find("QuestResult/ResultPanel/btn_next") != null) return true;
-				PlInputSystem input = Object.FindObjectOfType<PlInputSystem>();
-				if (input != null) UICamera.Tap(input.gameObject);
-				return false;
-			}, "result");
+			run.TapBattleToResult();
 			Assert.True(bosses[0].Finished);
 			Assert.Equal("120", Label("QuestResult/ResultPanel/Label_get_exp"));
 		}
