@@ -49,8 +49,8 @@ public class Purchase : LocationDefault<Purchase> {
 
 		if(limit > 0 && price > limit) {
 			// The message shows the amount already spent in the period, formatted with thousands
-			// separators.
-			showDialogOk("Purchase.LimitPayment", '|', null, PeriodPaymentPrice.ToString("#,#"));
+			// separators ("#,0" so that nothing spent shows 0).
+			showDialogOk("Purchase.LimitPayment", '|', null, PeriodPaymentPrice.ToString("#,0"));
 			return;
 		}
 

@@ -76,7 +76,7 @@ public class ShopTests
 			profile.totalPaidPoint = ParameterUserProfile.OwnerProfile.totalPaidPoint = 0;
 			OpenProducts(run, "under16");
 			Buy(run, 3);
-			Assert.Equal("購入できません,今月の購入の上限を超えます。(今月の購入額 円)", run.DialogText());
+			Assert.Equal("購入できません,今月の購入の上限を超えます。(今月の購入額 0円)", run.DialogText());
 			run.Tap("BackGroundFrame/Dialog/window/submit");
 
 			// billing answers unpaid: the game's own failure dialog, nothing sent, nothing credited
