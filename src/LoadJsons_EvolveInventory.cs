@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using LitJson;
 
 /// <summary>
-/// 進化実行 (EvolveInventory)。素材とお金はサーバーが引く。進化後のモンスターを onFinish に渡す
+/// 進化実行 (EvolveInventory)。素材とお金はサーバーが引く。進化後のモンスターを onFinish に渡す (断られたら null)
 /// </summary>
 public class LoadJsons_EvolveInventory : ILoadJsonUserNlib<JsonData_EvolveInventory, TrnMonster>
 {
@@ -30,8 +30,9 @@ public class LoadJsons_EvolveInventory : ILoadJsonUserNlib<JsonData_EvolveInvent
 	public override void OnLoad()
 	{
 		base.OnLoad();
-		if (onFinish != null && response_container.result_code == 0 && response_container.data_status == 0) {
-			onFinish(JsonMapper.ToObject<TrnMonster>(json.ToJson()));
+		if (onFinish != null) {
+			bool ok = response_container.result_code == 0 && response_container.data_status == 0;
+			onFinish(ok ? JsonMapper.ToObject<TrnMonster>(json.ToJson()) : null);
 		}
 	}
 }

@@ -56,26 +56,36 @@ public class MonsterTests
 	}
 
 	[Fact]
-	public void EvolutionConfirmationShowsTheLimitBreakRatesAndYesEvolvesOnTheServer()
+	public void EvolutionConfirmationShowsRatesMaterialsAndPriceYesEvolvesAndARefusalShowsItsMessage()
 	{
 		UserAccount a;
-		using (var run = ToMonster("Shinka", out a, "1", "101", "101", "2")) {
+		using (var run = ToMonster("Shinka", out a, "1", "101", "101", "2", "1")) {
 			a.Profile.money = 1500;
 			const string screen = "Lobby_MonsterShinka/UILayerNonCamera";
-			// only the monster with an evolution (1 -> 3) is listed
-			run.Until(screen + "/grid/card_1/card");
+			// only the monsters with an evolution (1 -> 3) are listed
+			run.Until(screen + "/grid/card_5/card");
 			Assert.Null(GameObject.Find(screen + "/grid/card_2"));
 			run.Tap(screen + "/grid/card_1");
 			const string conf = screen + "/evolution_confirmation";
 			run.Until(conf + "/offset_grid/SellCard01/rebirth");
 			Assert.Equal("進化", Text(conf + "/title"));
 			Assert.Equal(new[] { "100%", "50%" }, new[] { "SellCard00", "SellCard01" }.Select(c => Text(conf + "/offset_grid/" + c + "/rebirth")));
+			Assert.Equal("素材: スライム、スライム　お金: 1,000", Text(conf + "/Label_cost"));
 
 			run.Tap(conf + "/btn_left");
 			run.Until(() => Text(screen + "/Label_result") == "ホノオ+", "evolved");
-			Assert.Equal(new[] { "3", "2" }, a.Inventory.Values.Select(m => (string)m["inventoryId"]));
+			Assert.Equal(new[] { "3", "2", "1" }, a.Inventory.Values.Select(m => (string)m["inventoryId"]));
 			Assert.Equal(500, a.Profile.money);
 			run.Until(() => ISettingGetter<JsonData_LobbyMonster, TrnMonster>.GetAll().Values.Any(m => m.inventoryId == "3"), "box reloaded");
+
+			// the other 1 has no materials left: the server refuses (139000), the old result goes
+			run.Until(() => GameObject.Find(screen + "/grid/card_1") == null, "list redrawn");
+			run.Tap(screen + "/grid/card_5");
+			run.Tap(conf + "/btn_left");
+			Assert.Equal("進化,進化できませんでした。素材かお金が足りません。(139000)", run.DialogText());
+			Assert.Equal("", Text(screen + "/Label_result"));
+			Assert.Equal(new[] { "3", "2", "1" }, a.Inventory.Values.Select(m => (string)m["inventoryId"]));
+			run.Until(() => GameObject.Find(screen).GetComponent<LoadJsons_EvolveInventory>() == null, "loader removed");
 		}
 	}
 
