@@ -125,6 +125,39 @@ public class FriendsOtherTests
 	}
 
 	[Fact]
+	public void StoryReplayListsTheClearedQuestsScenesAndOnePlaysToItsEndBackToTheList()
+	{
+		using (var run = LobbyRun.Open()) {
+			GameServer.QuestApis.Of(run.ServerAccount()).Cleared.Add("01000101");
+			run.Tap("Lobby_Home/home/btn_other");
+			run.Until("Lobby_Other/UILayerNonCamera/btn_adv");
+			run.Tap("Lobby_Other/UILayerNonCamera/btn_adv");
+			run.Until("Lobby_OtherAdvSelect/UILayerNonCamera/btn_story");
+			run.Tap("Lobby_OtherAdvSelect/UILayerNonCamera/btn_story");
+			const string chapters = "Lobby_OtherAdvList/UILayerNonCamera/grid/", scenes = "Lobby_OtherAdvSubList/UILayerNonCamera/grid/";
+			run.Until(chapters + "item_2");
+			run.Tap(chapters + "item_1");
+			run.Until(scenes + "item_101101");
+			Assert.Equal("森の入口 激突的開始", LobbyRun.Label(scenes + "item_101001/Label_name"));
+
+			run.Tap(scenes + "item_101101");
+			run.Until(() => GameObject.Find("VSequence_UI/UI/window/Label") != null && LobbyRun.Label("VSequence_UI/UI/window/Label") != "", "first line");
+			Assert.Equal("森の入口の魔物を追い払った！", LobbyRun.Label("VSequence_UI/UI/window/Label"));
+			run.UntilPastScenes(() => LocationEntityBase<BackGroundFrame>.getInstance().getAdditionStateInstance<LLState_VSequence>() == null, "scene ended");
+			Assert.False(LLState_VSequence.isFirsttimeSequence(101101));
+			Assert.NotNull(GameObject.Find(scenes + "item_101101"));
+
+			// chapter 2's quest is not cleared: none of its scenes is listed
+			UnityEngine.Input.Press(KeyCode.Escape);
+			run.Until(chapters + "item_2");
+			run.Tap(chapters + "item_2");
+			run.Until(() => GameObject.Find(scenes + "item_101001") == null && GameObject.Find("Lobby_OtherAdvSubList/UILayerNonCamera/grid") != null && !LoadStreamAccessManager.isLoading(), "chapter 2");
+			EngineLoop.RunUntil(() => false, 0.5f);
+			Assert.Null(GameObject.Find(scenes + "item_201001"));
+		}
+	}
+
+	[Fact]
 	public void ViewersOpenFromTheBootMenuAndTheirBackKeyReturnsToBoot()
 	{
 		using (var run = new GameRun()) {

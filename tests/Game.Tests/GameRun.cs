@@ -35,6 +35,17 @@ public sealed class GameRun : IDisposable
 		Assert.True(EngineLoop.RunUntil(condition, seconds), "not reached in time: " + what);
 	}
 
+	/// <summary>Runs until the condition holds with no story scene left, tapping through the scenes shown on the way
+	/// (a quest's scene plays the first time it is entered or cleared).</summary>
+	public void UntilPastScenes(Func<bool> condition, string what)
+	{
+		Until(() => {
+			GameObject touch = GameObject.Find("VSequence_UI/UI/touch");
+			if (touch != null) UICamera.Tap(touch);
+			return touch == null && condition();
+		}, what);
+	}
+
 	/// <summary>Waits for the title to fade in and taps it.</summary>
 	public void TapTitle()
 	{

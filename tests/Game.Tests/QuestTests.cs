@@ -70,14 +70,14 @@ public class QuestTests
 			run.Until(() => State<LLState_QuestCheck>() == null, "check removed");
 			Assert.NotNull(GameObject.Find(Team + "btn_start"));
 
-			// 1-1-1: accepted, the story scene (none written for it) passes to the quest
+			// 1-1-1: accepted, its story scene plays into the quest
 			run.Tap(Team + "btn_back");
 			run.Until(Quests + ":item.0001");
 			run.Tap(Quests + ":item.0001");
 			run.Until(() => GameObject.Find(Team + "Label_quest") != null && GameObject.Find(Team + "Label_quest").GetComponent<UILabel>().text == "森の入口", "quest 1 chosen");
 			run.Until(() => GameObject.Find(Team + "Label_helper").GetComponent<UILabel>().text != "", "helper chosen");
 			run.Tap(Team + "btn_start");
-			run.Until(() => SystemBase<BattleSystem>.Instance != null && SystemBase<BattleSystem>.Instance.GameStep == BattleSystem.eGSTEP.MAIN, "battle");
+			run.UntilPastScenes(() => SystemBase<BattleSystem>.Instance != null && SystemBase<BattleSystem>.Instance.GameStep == BattleSystem.eGSTEP.MAIN, "battle");
 			Assert.Equal(45, GameServer.QuestApis.Of(a).Stamina);
 			Assert.False(LLState_VSequence.isFirsttimeSequence(101001));	// its story scene (0101001) is logged as seen
 
@@ -100,7 +100,7 @@ public class QuestTests
 			Assert.Equal("2", GameObject.Find("QuestResult/ResultPanel/Label_level").GetComponent<UILabel>().text);
 			Assert.Null(GameObject.Find("QuestMainMenu/UILayer/Panel/BattleUI"));
 			run.Tap("QuestResult/ResultPanel/btn_next");
-			run.Until("Lobby_Home/home");
+			run.UntilPastScenes(() => GameObject.Find("Lobby_Home/home") != null, "its clear scene, then home");
 		}
 	}
 
@@ -121,7 +121,7 @@ public class QuestTests
 
 			var boss = GameServer.QuestApis.AddRaidBoss(run.Server.State, a, 1, 1, 1);
 			BackGroundFrame.additive_state = new LLState_QuestCheck(new RaidBossInstanceInfo { instanceId = boss.InstanceId, mapId = 1, partId = 1, questId = 1, isOwn = true }, 0, 1, helper);
-			run.Until(() => Quest.getInstance() != null && Quest.getInstance().questtelegram != null && Quest.getInstance().questtelegram.RaidBattleMode, "raid quest");
+			run.UntilPastScenes(() => Quest.getInstance() != null && Quest.getInstance().questtelegram != null && Quest.getInstance().questtelegram.RaidBattleMode, "raid quest");
 			Assert.Equal(boss.InstanceId, Quest.getInstance().questtelegram.RaidInstanceId);
 		}
 	}

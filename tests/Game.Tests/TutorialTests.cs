@@ -150,14 +150,14 @@ public class TutorialTests
 			Next(run, WALL);
 			Assert.Equal(TutorialWindowController.eTutorialStep.TEAMENTER, TutorialWindowController.mStep);
 			run.Tap(FRAME + "13");
-			run.Until(() => SystemBase<BattleSystem>.Instance != null && SystemBase<BattleSystem>.Instance.GameStep == BattleSystem.eGSTEP.MAIN, "second battle");
+			run.UntilPastScenes(() => SystemBase<BattleSystem>.Instance != null && SystemBase<BattleSystem>.Instance.GameStep == BattleSystem.eGSTEP.MAIN, "second battle");
 			UICamera.Tap(Object.FindObjectOfType<PlInputSystem>().gameObject);
 			run.Until("QuestResult/ResultPanel/btn_next");
 			Assert.Equal((int)LobbyTutorialSystem.step.FRIEND, Account.getTutorial.Step);
 			run.Tap("QuestResult/ResultPanel/btn_next");
 
-			// back in the lobby: the present box, then the gacha; its card is the tutorial card
-			run.Until(WALL);
+			// back in the lobby (after the quest's clear scene): the present box, then the gacha; its card is the tutorial card
+			run.UntilPastScenes(() => GameObject.Find(WALL) != null, "lobby guide");
 			Next(run, WALL);
 			Next(run, WALL);
 			Next(run, FRAME + "14");
