@@ -1,6 +1,8 @@
 // Part of the game-server stand-in (not the real server): quests. It keeps each player's stamina,
 // the quest being played, the continues used and the quests cleared; the quests' costs and rewards
-// come from Data/QuestList.json, the maps from Data/QuestCategList.json. The battle is the client's.
+// come from Data/QuestList.json, the maps from Data/QuestCategList.json, the minutes a stamina point
+// takes to come back from Data/Stamina.json, the user level of an exp from Data/MstUserLevel.json.
+// The battle is the client's.
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
@@ -10,7 +12,7 @@ namespace GameServer
 {
 	public static class QuestApis
 	{
-		/// <summary>Stamina of a new player (a rule of this stand-in; it does not refill by time).</summary>
+		/// <summary>Stamina of a new player and the most it comes back to (a rule of this stand-in).</summary>
 		public static int StaminaMax = 50;
 		/// <summary>Stones one continue costs.</summary>
 		public static int ContinueCost = 1;
@@ -26,6 +28,7 @@ namespace GameServer
 		public sealed class Record
 		{
 			public int Stamina = StaminaMax;
+			public DateTime StaminaTime;	// from when the points below the maximum come back
 			public Play Current;
 			public readonly HashSet<string> Cleared = new HashSet<string>();
 		}
@@ -126,14 +129,26 @@ namespace GameServer
 			if (!raid && (categ == null || !(bool)categ["active"])) return ApiReply.Refuse(quest_event_schedule_error);
 			if (!raid && !MapOpen(r, map)) return ApiReply.Refuse(quest_locked);
 			var rec = Of(r.Account);
+			RefillStamina(r, rec);
 			int cost = (int)q["stamina"];
 			if (rec.Stamina < cost) return ApiReply.Refuse(raid ? raid_need_stamina : quest_need_stamina);
+			if (rec.Stamina >= StaminaMax) rec.StaminaTime = r.State.Clock();
 			rec.Stamina -= cost;
 			rec.Current = new Play { InstanceId = (nextInstance++).ToString(), QuestKey = key };
 			return ApiReply.Ok(new JsonObject {
 				["instanceId"] = rec.Current.InstanceId,
 				["helperList"] = Helper(r.Field("partner_ids") ?? "0", 3),
 			});
+		}
+
+		/// <summary>One point back for each recover_minutes (Data/Stamina.json) since StaminaTime, up to StaminaMax.</summary>
+		static void RefillStamina(ApiRequest r, Record rec)
+		{
+			int minutes = (int)Files.ReadJson(r.Server, "Stamina")["recover_minutes"];
+			int back = Math.Min(StaminaMax - rec.Stamina, (int)((r.State.Clock() - rec.StaminaTime).TotalMinutes / minutes));
+			if (back <= 0) return;
+			rec.Stamina += back;
+			rec.StaminaTime = rec.StaminaTime.AddMinutes(back * minutes);
 		}
 
 		/// <summary>In: instance_id (a raid boss), select_deck, lose_soul, partner_ids. Refusals: 330002 no such boss, 330007 already beaten.</summary>
@@ -150,15 +165,18 @@ namespace GameServer
 
 		/// <summary>
 		/// In: instance_id, map_id, part_id, quest_id, is_clear, money (picked up in battle).
-		/// On a clear the quest's exp and money (plus the money picked up) go to the profile.
+		/// On a clear the quest's exp and money (plus the money picked up) go to the profile, and the
+		/// level follows the exp. The tutorial's first battle (0-0-0) starts without StartQuest: until
+		/// it is cleared, its end is answered as that quest's.
 		/// Out: {get_exp, get_money, exp, money}. Refusals: 160010 not the quest being played,
 		/// 160009 other quest ids than at the start.
 		/// </summary>
 		static ApiReply EndQuest(ApiRequest r)
 		{
 			var rec = Of(r.Account);
-			if (rec.Current == null || rec.Current.InstanceId != r.Field("instance_id")) return ApiReply.Refuse(quest_illegal_instance);
 			string key = Key(r.Int("map_id"), r.Int("part_id"), r.Int("quest_id"));
+			if (rec.Current == null && key == Key(0, 0, 0) && !rec.Cleared.Contains(key)) rec.Current = new Play { InstanceId = r.Field("instance_id"), QuestKey = key };
+			if (rec.Current == null || rec.Current.InstanceId != r.Field("instance_id")) return ApiReply.Refuse(quest_illegal_instance);
 			if (rec.Current.QuestKey != key) return ApiReply.Refuse(quest_quest_id_mismatch);
 			Play play = rec.Current;
 			rec.Current = null;
@@ -172,8 +190,18 @@ namespace GameServer
 				if (play.Raid != null) play.Raid.Finished = true;
 				p.exp += exp;
 				p.money += money;
+				p.level = UserLevel(r, p.exp);
 			}
 			return ApiReply.Ok(new JsonObject { ["get_exp"] = exp, ["get_money"] = money, ["exp"] = p.exp, ["money"] = p.money });
+		}
+
+		/// <summary>The level of a total exp by Data/MstUserLevel.json: the last row it reaches (a 0 past level 1 ends the table).</summary>
+		static int UserLevel(ApiRequest r, int exp)
+		{
+			var table = Files.ReadJson(r.Server, "MstUserLevel");
+			int lv = 1;
+			for (var row = table["2"]; row != null && (int)row["user_exp"] != 0 && (int)row["user_exp"] <= exp; row = table[(lv + 1).ToString()]) lv++;
+			return lv;
 		}
 
 		/// <summary>
