@@ -106,65 +106,6 @@ public class QuestTests
 		}
 	}
 
-	/// <summary>Taps the battle until its result shows (each shot defeats one enemy).</summary>
-	static void WinBattle(GameRun run)
-	{
-		const string next = "QuestResult/ResultPanel/btn_next";
-		run.Until(() => SystemBase<BattleSystem>.Instance != null && SystemBase<BattleSystem>.Instance.GameStep == BattleSystem.eGSTEP.MAIN, "battle");
-		for (int i = 0; i < 10 && !EngineLoop.RunUntil(() => GameObject.Find(next) != null, 2f); i++) {
-			var input = Object.FindObjectOfType<PlInputSystem>();
-			if (input != null) UICamera.Tap(input.gameObject);
-		}
-		run.Until(next);
-	}
-
-	[Fact]
-	public void SecondMapOpensOnceTheFirstIsClearedAndItsQuestIsPlayedToTheResult()
-	{
-		using (var run = ToLobby()) {
-			GameServer.QuestApis.Of(run.Server.State.Accounts.Single()).Cleared.Add("01000101");
-			run.Tap("Lobby/footer/btn_quest");
-			run.Until("Lobby_QuestMode/questmode/btn_story");
-			run.Tap("Lobby_QuestMode/questmode/btn_story");
-			run.Until("Lobby_Dungeon/UILayerNonCamera/MapAnchor/categ_2");
-			run.Tap("Lobby_Dungeon/UILayerNonCamera/MapAnchor/categ_2");
-			string spot = Map.Replace("page_01", "page_02");
-			run.Until(spot);
-			ChooseQuest(run, ":item.0001", spot);
-			Assert.Equal("山のふもと", GameObject.Find(Team + "Label_quest").GetComponent<UILabel>().text);
-			run.Tap(Team + "btn_start");
-			WinBattle(run);
-			Assert.Equal("300", GameObject.Find("QuestResult/ResultPanel/Label_get_exp").GetComponent<UILabel>().text);
-		}
-	}
-
-	[Fact]
-	public void StaminaComesBackAPointEveryThreeMinutes()
-	{
-		using (var run = ToLobby()) {
-			var rec = GameServer.QuestApis.Of(run.Server.State.Accounts.Single());
-			System.DateTime t = System.DateTime.UtcNow;
-			run.Server.State.Clock = () => t.AddMinutes(2);
-			rec.Stamina = 4;
-			rec.StaminaTime = t;
-			run.Tap("Lobby/footer/btn_quest");
-			run.Until("Lobby_QuestMode/questmode/btn_story");
-			run.Tap("Lobby_QuestMode/questmode/btn_story");
-			run.Until(Map);
-			ChooseQuest(run, ":item.0001");
-			// 1-1-1 needs 5: two minutes on, still 4 (Data/Stamina.json: a point every 3 minutes)
-			run.Tap(Team + "btn_start");
-			run.Until(() => DialogController.IsActiveDialog, "refusal dialog");
-			Assert.Equal(160004, run.Server.Requests.Last(r => r.Path == "/api/StartQuest").DataStatus);
-			run.Tap("BackGroundFrame/Dialog/window/submit");
-			run.Until(() => State<LLState_QuestCheck>() == null, "check removed");
-			run.Server.State.Clock = () => t.AddMinutes(3);
-			run.Tap(Team + "btn_start");
-			run.Until(() => SystemBase<BattleSystem>.Instance != null && SystemBase<BattleSystem>.Instance.GameStep == BattleSystem.eGSTEP.MAIN, "battle");
-			Assert.Equal(0, rec.Stamina);
-		}
-	}
-
 	[Fact]
 	public void RaidStartRefusedForAGoneBossGoesBackToTheRaidTopAndAFoundBossIsFought()
 	{
@@ -233,6 +174,65 @@ public class QuestTests
 		t.onclear = true;
 		Assert.Equal("0102105", VSequence.parseEventIdFromQuest(t));
 		Assert.Equal("01000205", UtilityGame.GetQuestId(t));
+	}
+
+	/// <summary>Taps the battle until its result shows (each shot defeats one enemy).</summary>
+	static void WinBattle(GameRun run)
+	{
+		const string next = "QuestResult/ResultPanel/btn_next";
+		run.Until(() => SystemBase<BattleSystem>.Instance != null && SystemBase<BattleSystem>.Instance.GameStep == BattleSystem.eGSTEP.MAIN, "battle");
+		for (int i = 0; i < 10 && !EngineLoop.RunUntil(() => GameObject.Find(next) != null, 2f); i++) {
+			var input = Object.FindObjectOfType<PlInputSystem>();
+			if (input != null) UICamera.Tap(input.gameObject);
+		}
+		run.Until(next);
+	}
+
+	[Fact]
+	public void SecondMapOpensOnceTheFirstIsClearedAndItsQuestIsPlayedToTheResult()
+	{
+		using (var run = ToLobby()) {
+			GameServer.QuestApis.Of(run.Server.State.Accounts.Single()).Cleared.Add("01000101");
+			run.Tap("Lobby/footer/btn_quest");
+			run.Until("Lobby_QuestMode/questmode/btn_story");
+			run.Tap("Lobby_QuestMode/questmode/btn_story");
+			run.Until("Lobby_Dungeon/UILayerNonCamera/MapAnchor/categ_2");
+			run.Tap("Lobby_Dungeon/UILayerNonCamera/MapAnchor/categ_2");
+			string spot = Map.Replace("page_01", "page_02");
+			run.Until(spot);
+			ChooseQuest(run, ":item.0001", spot);
+			Assert.Equal("山のふもと", GameObject.Find(Team + "Label_quest").GetComponent<UILabel>().text);
+			run.Tap(Team + "btn_start");
+			WinBattle(run);
+			Assert.Equal("300", GameObject.Find("QuestResult/ResultPanel/Label_get_exp").GetComponent<UILabel>().text);
+		}
+	}
+
+	[Fact]
+	public void StaminaComesBackAPointEveryThreeMinutes()
+	{
+		using (var run = ToLobby()) {
+			var rec = GameServer.QuestApis.Of(run.Server.State.Accounts.Single());
+			System.DateTime t = System.DateTime.UtcNow;
+			run.Server.State.Clock = () => t.AddMinutes(2);
+			rec.Stamina = 4;
+			rec.StaminaTime = t;
+			run.Tap("Lobby/footer/btn_quest");
+			run.Until("Lobby_QuestMode/questmode/btn_story");
+			run.Tap("Lobby_QuestMode/questmode/btn_story");
+			run.Until(Map);
+			ChooseQuest(run, ":item.0001");
+			// 1-1-1 needs 5: two minutes on, still 4 (Data/Stamina.json: a point every 3 minutes)
+			run.Tap(Team + "btn_start");
+			run.Until(() => DialogController.IsActiveDialog, "refusal dialog");
+			Assert.Equal(160004, run.Server.Requests.Last(r => r.Path == "/api/StartQuest").DataStatus);
+			run.Tap("BackGroundFrame/Dialog/window/submit");
+			run.Until(() => State<LLState_QuestCheck>() == null, "check removed");
+			run.Server.State.Clock = () => t.AddMinutes(3);
+			run.Tap(Team + "btn_start");
+			run.Until(() => SystemBase<BattleSystem>.Instance != null && SystemBase<BattleSystem>.Instance.GameStep == BattleSystem.eGSTEP.MAIN, "battle");
+			Assert.Equal(0, rec.Stamina);
+		}
 	}
 
 	static int Continue(GameRun run, string id)

@@ -91,8 +91,8 @@ public class TutorialTests
 			Assert.Equal(31, SystemBase<BattleSystem>.Instance.PlList1.Single().InventryId);
 			UICamera.Tap(Object.FindObjectOfType<PlInputSystem>().gameObject);
 			run.Until("QuestResult/ResultPanel/btn_next");
-			Assert.Equal("50", GameObject.Find("QuestResult/ResultPanel/Label_get_exp").GetComponent<UILabel>().text);	// the server answers its end from QuestList
 			Assert.Equal((int)LobbyTutorialSystem.step.BREAK, Account.getTutorial.Step);
+			Assert.Equal("50", GameObject.Find("QuestResult/ResultPanel/Label_get_exp").GetComponent<UILabel>().text);	// the server answers its end from QuestList
 			run.Tap("QuestResult/ResultPanel/btn_next");
 			run.Until(() => LocationEntityBase<VSequence>.getInstance() != null && LocationEntityBase<VSequence>.getInstance().eventid == 100, "clear scene");
 			while (!(LocationEntityBase<BackGroundFrame>.getInstance().state is LLState_LoginCheck)) {
