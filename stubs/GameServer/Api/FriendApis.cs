@@ -91,7 +91,8 @@ namespace GameServer
 			Record mine = Of(r.Account), theirs = Of(a);
 			if (mine.Friends.Contains(a.GameuserId)) return ApiReply.Refuse(friend_already_frined);
 			if (theirs.Requests.Contains(r.Account.GameuserId)) return ApiReply.Refuse(friend_already_request);
-			if (Full(mine, theirs) != 0) return ApiReply.Refuse(Full(mine, theirs));
+			int full = Full(mine, theirs);
+			if (full != 0) return ApiReply.Refuse(full);
 			theirs.Requests.Add(r.Account.GameuserId);
 			return ApiReply.Ok(new JsonObject());
 		}
@@ -114,7 +115,8 @@ namespace GameServer
 			if (a == null || !mine.Requests.Contains(uid)) return ApiReply.Refuse(friend_no_friend_request);
 			if (r.Int("accept") == 1) {
 				Record theirs = Of(a);
-				if (Full(mine, theirs) != 0) return ApiReply.Refuse(Full(mine, theirs));
+				int full = Full(mine, theirs);
+				if (full != 0) return ApiReply.Refuse(full);
 				mine.Friends.Add(uid);
 				theirs.Friends.Add(r.Account.GameuserId);
 				theirs.Requests.Remove(r.Account.GameuserId);
