@@ -86,7 +86,9 @@ public class BattleSystem : SystemBase<BattleSystem>
 		switch (GameStep)
 		{
 		case eGSTEP.INIT:
-			if (AlivePlList1.Count > 0 && SyncStep(eGSTEP.MAIN)) {
+			// フィールド（プレイヤー・敵）を読み終えてから最初のターン
+			Quest field = Quest.getInstance();
+			if (AlivePlList1.Count > 0 && (field == null || field.isProgressFinish) && SyncStep(eGSTEP.MAIN)) {
 				GameStep = eGSTEP.MAIN; MainStep = eMSTEP.PLAYER_TURN;
 			}
 			break;

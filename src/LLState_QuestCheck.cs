@@ -185,6 +185,7 @@ public class LLState_QuestCheck : LLState_Base<DummyLocation>
 						
 						// 正常に取得できた場合、queにセーブしておく
 						this.telegram.QuestStartResultData = retObj;
+						LLState_Lobby_RaidBattle.IsImmediateChange = true;	// 結果の後は大乱闘のタブへ
 						
 						Action sequenceExpireCallback = ()=>{
 							Debug.Log("Quest jump from VSequence.");

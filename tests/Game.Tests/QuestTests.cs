@@ -60,7 +60,10 @@ public class QuestTests
 			Assert.Equal("はじまりの森", GameObject.Find("Lobby_Dungeon/UILayerNonCamera/MapAnchor/categ_1/Label_name").GetComponent<UILabel>().text);
 			Assert.Null(GameObject.Find("Lobby_Dungeon/UILayerNonCamera/MapAnchor/categ_2"));	// map 2 opens after map 1
 
-			// 1-1-2 needs 60 stamina: the server refuses, the dialog's OK goes back to the team select
+			// 1-1-2 needs 40 stamina, 30 left: the server refuses, the dialog's OK goes back to the team select
+			var rec = GameServer.QuestApis.Of(a);
+			rec.Stamina = 30;
+			rec.StaminaTime = run.Server.State.Clock();
 			ChooseQuest(run, ":item.0002");
 			Assert.Equal("森の奥", GameObject.Find(Team + "Label_quest").GetComponent<UILabel>().text);
 			run.Tap(Team + "btn_start");
@@ -71,6 +74,7 @@ public class QuestTests
 			Assert.NotNull(GameObject.Find(Team + "btn_start"));
 
 			// 1-1-1: accepted, its story scene plays into the quest
+			rec.Stamina = 50;
 			run.Tap(Team + "btn_back");
 			run.Until(Quests + ":item.0001");
 			run.Tap(Quests + ":item.0001");
@@ -176,7 +180,10 @@ public class QuestTests
 			Assert.Equal("森の入口", Label(Raid + "boss_" + bosses[0].InstanceId + "/Label_name"));
 			Assert.Equal("森の奥", Label(Raid + "boss_" + bosses[1].InstanceId + "/Label_name"));
 
-			// 森の奥 needs 60 stamina: refused, the team select stays
+			// 森の奥 needs 40 stamina, 30 left: refused, the team select stays
+			var rec = GameServer.QuestApis.Of(run.Server.State.Accounts.Single());
+			rec.Stamina = 30;
+			rec.StaminaTime = run.Server.State.Clock();
 			StartRaid(run, bosses[1]);
 			Assert.Equal("森の奥", Label(RaidTeam + "Label_quest"));
 			RaidRefused(run, 330013, "スタミナが足りません。");
@@ -304,5 +311,30 @@ public class QuestTests
 		int status = c.mDataStatus;
 		Object.Destroy(c);
 		return status;
+	}
+
+	[Fact]
+	public void AFieldTappedFromTheFirstPlayersArrivalStillNeedsAShotForEachEnemy()
+	{
+		using (var run = ToLobby()) {
+			run.Tap("Lobby/footer/btn_quest");
+			run.Until("Lobby_QuestMode/questmode/btn_story");
+			run.Tap("Lobby_QuestMode/questmode/btn_story");
+			run.Until(Map);
+			ChooseQuest(run, ":item.0001");
+			run.Tap(Team + "btn_start");
+			System.Func<BattleSystem> battle = () => SystemBase<BattleSystem>.Instance;
+			run.UntilPastScenes(() => battle() != null && battle().AlivePlList1.Count > 0, "the first player on the field");
+			// tapped every frame while its enemies are still being placed: 1-1-1's two enemies take two shots
+			int shots = 0;
+			run.Until(() => {
+				if (GameObject.Find("QuestResult/ResultPanel/btn_next") != null) return true;
+				bool waiting = battle() != null && battle().MainStep == BattleSystem.eMSTEP.INPUT_WAIT;
+				UICamera.Tap(Object.FindObjectOfType<PlInputSystem>().gameObject);
+				if (waiting && battle().MainStep == BattleSystem.eMSTEP.PLAYER_ATTACK) shots++;
+				return false;
+			}, "the result");
+			Assert.Equal(2, shots);
+		}
 	}
 }
