@@ -34,6 +34,7 @@ class APEvent_Lobby_OtherSerial : APEvent_Lobby_ChildBase
 			int index = 8;
 			if (loader.response_container.result_code == 0 && status == 0) {
 				index = 1;
+				OwnerProfileManager.Reload();	// プレゼントの印を読み直す
 			} else if (status >= (int)ApiDataStatus.DataStatus.serial_code_miss_lock && status <= (int)ApiDataStatus.DataStatus.serial_code_max_limit) {
 				index = 3 + status - (int)ApiDataStatus.DataStatus.serial_code_miss_lock;
 			}

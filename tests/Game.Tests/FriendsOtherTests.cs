@@ -43,7 +43,7 @@ public class FriendsOtherTests
 	}
 
 	/// <summary>Home → Friend tab → one of its screens.</summary>
-	static void OpenFriend(GameRun run, string button, string screen)
+	public static void OpenFriend(GameRun run, string button, string screen)
 	{
 		run.Tap("Lobby/footer/btn_friend");
 		run.Until("Lobby_Friend/UILayerNonCamera/" + button);

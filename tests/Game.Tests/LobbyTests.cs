@@ -77,7 +77,7 @@ public class LobbyTests
 	}
 
 	[Fact]
-	public void HomeBadgesShowPresentsMissionsDoneAndFriendRequestsAndATakenCardReachesTheBox()
+	public void HomeBadgesShowPresentsMissionsDoneAndFriendRequestsUntilAcceptedAndATakenCardReachesTheBox()
 	{
 		using (var run = ToLobby()) {
 			CloseNotice(run);
@@ -105,6 +105,15 @@ public class LobbyTests
 			Assert.True(Badge("btn_mission"));
 			Assert.True(Badge("btn_friend"));
 			run.Until(() => ISettingGetter<JsonData_LobbyMonster, TrnMonster>.GetAll().Values.Any(m => m.inventoryId == "1"), "the card among the owned monsters");
+
+			// the request accepted in the Friend tab: home's badge goes without a new login
+			string accept = "Lobby_FriendNotice/UILayerNonCamera/grid/item_" + other.GameuserId + "/btn_accept";
+			FriendsOtherTests.OpenFriend(run, "btn_notice", accept);
+			run.Tap(accept);
+			run.DialogText();
+			run.Tap("BackGroundFrame/Dialog/window/submit");
+			run.Tap("Lobby/footer/btn_home");
+			run.Until(() => GameObject.Find("Lobby_Home/home") != null && !Badge("btn_friend"), "the friend badge gone");
 		}
 	}
 
