@@ -18,10 +18,11 @@ public class APEvent_LoginBonus : AttachPrefabEvent_Base
 		nowStamp = stamp;
 	}
 
-	// 今日の分が決まり、メッセージが読めたら一度だけ
+	// 今日の分が決まり、メッセージが読めたら一度だけ (ロケーションが消えた後は何もしない)
 	void Update()
 	{
-		ILanguage table = LocationEntityBase<LoginBonus>.getInstance().Messagetable;
+		LoginBonus location = LocationEntityBase<LoginBonus>.getInstance();
+		ILanguage table = location != null ? location.Messagetable : null;
 		if (nowTarget == null || table == null || !table.isLoaded()) {
 			return;
 		}

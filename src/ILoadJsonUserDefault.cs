@@ -29,6 +29,11 @@ public abstract class ILoadJsonUserDefault<TSetting> : ILoadJsonUser
 		return typeof(TSetting).Name;
 	}
 
+	protected override string getLoadName()
+	{
+		return getMyFileName() + ".json";
+	}
+
 	public override LoaderSetting.pathType getStreamType()
 	{
 		return LoaderSetting.pathType.Json;

@@ -55,55 +55,9 @@ public abstract class ILoadJsonUserNlib<TJson, TSetting> : ILoadJsonUser where T
 		ISettingGetter<TJson, TSetting>.Set(json as JsonData);
 	}
 
-	/// <summary>
-	/// ログイン・リトライで復帰中と、エラーのダイアログで選ぶまでは読み込み終了にしない
-	/// </summary>
-	public override bool isLoaded()
+	protected override string getLoadName()
 	{
-		return base.isLoaded() && isUnRecovering() && !isErrorDialog;
-	}
-
-	bool isErrorDialog = false;
-
-	/// <summary>
-	/// 通信・応答の失敗 (toError を含む)。エラー画面 "ILoadJsonUserNlib.getMessage" ({0} result_code, {1} API 名):
-	/// リトライで同じ要求を送り直し、タイトルへで LLState_BootFrame
-	/// </summary>
-	public override void OnError(object message)
-	{
-		base.OnError(message);
-		if (!isErrorDialogView()) {
-			return;
-		}
-		isErrorDialog = true;
-		string[] strtsmessage = getMessage();
-		DialogController.setActive(new string[]{ strtsmessage[0], strtsmessage[1] }, new Dictionary<DialogController.selector, DialogController.Customize>{
-			{ DialogController.selector.yes, new DialogController.Customize(){ text = strtsmessage[2], action = ()=>{
-				isErrorDialog = false;
-				DialogController.setActive(false, false);
-				Reload();
-			} } },
-			{ DialogController.selector.no, new DialogController.Customize(){ text = strtsmessage[3], action = ()=>{
-				isErrorDialog = false;
-				DialogController.setActive(false, false);
-				BackGroundFrame.next_state = new LLState_BootFrame();
-			} } }
-		});
-	}
-
-	string[] getMessage()
-	{
-		return Messages.get(LocationEntityBase<BackGroundFrame>.getInstance().transform, "ILoadJsonUserNlib.getMessage", response_container.result_code, getMyApiName()).Split(',');
-	}
-
-	/// <summary>
-	/// エラー画面を出すか。テーブルの復帰処理 (toLogin / toTitle / toRetry) 中と、呼び出し元が自分で答えるもの (override) は出さない
-	/// </summary>
-	protected virtual bool isErrorDialogView()
-	{
-		return !RecoverActions.Contains(LoadRecoverActions.ActionType.toLogin)
-			&& !RecoverActions.Contains(LoadRecoverActions.ActionType.toTitle)
-			&& !RecoverActions.Contains(LoadRecoverActions.ActionType.toRetry);
+		return getMyApiName();
 	}
 
 	public override void Awake()

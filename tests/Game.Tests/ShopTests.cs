@@ -136,13 +136,13 @@ public class ShopTests
 	}
 
 	[Fact]
-	public void AShopRequestWithNoAnswerShowsTheErrorScreenWhoseRetryOpensTheShop()
+	public void AShopFileWithNoAnswerShowsTheErrorScreenWhoseRetryLoadsItAndOpensTheShop()
 	{
 		using (var run = LobbyRun.Open()) {
 			int port = run.Server.HttpPort, wsPort = run.Server.WsPort;
 			run.Server.Stop();
 			run.Tap("Lobby/footer/btn_shop");
-			Assert.Equal("エラー,データを読み込めませんでした。(0 GetShopProductList)", run.DialogText());
+			Assert.Equal("エラー,データを読み込めませんでした。(0 LobbyShopSetting.json)", run.DialogText());
 			EngineLoop.RunUntil(() => false, 1f);
 			Assert.Null(GameObject.Find("Lobby_Shop/UILayerNonCamera/btn_purchase"));
 
@@ -151,6 +151,8 @@ public class ShopTests
 			run.Until("Lobby_Shop/UILayerNonCamera/shop_menu/item_1");
 			Assert.False(DialogController.IsActiveDialog);
 			Assert.Equal("スタミナ回復", LobbyRun.Label("Lobby_Shop/UILayerNonCamera/shop_menu/item_1/Label_name"));
+			run.Tap("Lobby_Shop/UILayerNonCamera/btn_Law");
+			run.Until(() => LocationEntityBase<OpenWebView>.getInstance() != null && LocationEntityBase<OpenWebView>.getInstance().GetComponent<WebViewObject>() != null, "the law page");
 		}
 	}
 
