@@ -39,6 +39,15 @@ public class QuestTests
 	}
 
 
+	/// <summary>Home → the quest menu → the story map.</summary>
+	static void ToStoryMap(GameRun run)
+	{
+		run.Tap("Lobby/footer/btn_quest");
+		run.Until("Lobby_QuestMode/questmode/btn_story");
+		run.Tap("Lobby_QuestMode/questmode/btn_story");
+		run.Until(Map);
+	}
+
 	/// <summary>From the story map's first spot, the quest of the row, the team select with a helper.</summary>
 	static void ChooseQuest(GameRun run, string row, string spot = Map)
 	{
@@ -53,10 +62,7 @@ public class QuestTests
 	{
 		using (var run = ToLobby()) {
 			var a = run.Server.State.Accounts.Single();
-			run.Tap("Lobby/footer/btn_quest");
-			run.Until("Lobby_QuestMode/questmode/btn_story");
-			run.Tap("Lobby_QuestMode/questmode/btn_story");
-			run.Until(Map);
+			ToStoryMap(run);
 			Assert.Equal("はじまりの森", GameObject.Find("Lobby_Dungeon/UILayerNonCamera/MapAnchor/categ_1/Label_name").GetComponent<UILabel>().text);
 			Assert.Null(GameObject.Find("Lobby_Dungeon/UILayerNonCamera/MapAnchor/categ_2"));	// map 2 opens after map 1
 
@@ -285,10 +291,7 @@ public class QuestTests
 			run.Server.State.Clock = () => t.AddMinutes(2);
 			rec.Stamina = 4;
 			rec.StaminaTime = t;
-			run.Tap("Lobby/footer/btn_quest");
-			run.Until("Lobby_QuestMode/questmode/btn_story");
-			run.Tap("Lobby_QuestMode/questmode/btn_story");
-			run.Until(Map);
+			ToStoryMap(run);
 			ChooseQuest(run, ":item.0001");
 			// 1-1-1 needs 5: two minutes on, still 4 (Data/Stamina.json: a point every 3 minutes)
 			run.Tap(Team + "btn_start");
@@ -317,10 +320,7 @@ public class QuestTests
 	public void AFieldTappedFromTheFirstPlayersArrivalStillNeedsAShotForEachEnemy()
 	{
 		using (var run = ToLobby()) {
-			run.Tap("Lobby/footer/btn_quest");
-			run.Until("Lobby_QuestMode/questmode/btn_story");
-			run.Tap("Lobby_QuestMode/questmode/btn_story");
-			run.Until(Map);
+			ToStoryMap(run);
 			ChooseQuest(run, ":item.0001");
 			run.Tap(Team + "btn_start");
 			System.Func<BattleSystem> battle = () => SystemBase<BattleSystem>.Instance;
