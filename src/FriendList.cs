@@ -70,7 +70,9 @@ public class FriendList : MonoBehaviour
 			if (this == null || !ShowResult(transform, key, loader, name, statuses)) {
 				return;
 			}
-			OwnerProfileManager.Reload();	// ホームの印 (申請の数) を読み直す
+			if (requests) {
+				OwnerProfileManager.Reload();	// ホームの印 (申請の数) を読み直す
+			}
 			Destroy(item);
 			transform.Find("grid").GetComponent<UIGrid>().repositionNow = true;
 			transform.Find("Label_count").GetComponent<UILabel>().text = (--count).ToString();
