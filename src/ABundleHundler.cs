@@ -341,7 +341,7 @@ public class ABundleHundler
 	
 	/// <summary>
 	/// Runs once per instance; after the first result it exits at once. A second entry waits until
-	/// the first has set assetbundle.
+	/// the first has set assetbundle or its result, so a failed or skipped download ends it too.
 	/// </summary>
 	public IEnumerator isToLoadCoroutine()
 	{
@@ -357,7 +357,7 @@ public class ABundleHundler
 		lock(ABundleHundlerLocker){
 			while(true){
 				if(isLoadEntry){
-					while(assetbundle == null){
+					while(assetbundle == null && !isToLoadCoroutine_Loaded){
 						yield return true;
 					}
 					gc = cache_holder;
@@ -471,8 +471,9 @@ public class ABundleHundler
 		if(lastInfoShowBool == LastInfoShowBool.onTrue )return;
 		lastInfoShowBool = LastInfoShowBool.onTrue;
 		// Resets the state through hide before showing; the order matters because hide returns
-		// early when the state is already onFalse.
+		// early when the state is already onFalse. Hide leaves onFalse, so onTrue is set again.
 		information_hidden ();
+		lastInfoShowBool = LastInfoShowBool.onTrue;
 		if( !isToActiveFalse()){
 			DialogLoadingController.setActive (true, hundle);
 		}

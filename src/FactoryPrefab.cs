@@ -338,9 +338,13 @@ public class FactoryPrefabFromUriElement : FactoryPrefab
 	
 	void changeBalloonMark(UriElement element){
 		// Looks up the object by the element's name anywhere in the scene, then its child named
-		// "balloon".
-		Transform target = GameObject.Find (element.name).transform.FindChild ("balloon");
-		AdvBalloonSettings script = target.GetComponent<AdvBalloonSettings>();
-		script.setMark (element.balloon);
+		// "balloon". A missing one is logged, as a failed find is, and the load still ends.
+		try {
+			Transform target = GameObject.Find (element.name).transform.FindChild ("balloon");
+			AdvBalloonSettings script = target.GetComponent<AdvBalloonSettings>();
+			script.setMark (element.balloon);
+		} catch (Exception e) {
+			Debug.LogError ("***** Missing at Balloon *****\nto {0}\n\n {1}", element.name, e);
+		}
 	}
 }

@@ -505,8 +505,8 @@ public abstract class ILoadStreamingAssets
 			yield break;
 		}
 
-		// Neither result arrived within the loop limit; finishing without an error leaves the
-		// requester loaded with no data.
+		// Neither result arrived within the loop limit, or the cached bundle could not be made; this
+		// is reported as an error before finishing, so the requester does not go on with no data.
 		if(wwwfactory.wwwResponse == null) {
 			if(develop){
 				Debug.LogError("wwwResponse is Null!  at {0}, \n CacheRequest.isDone: {1}, \n CacheRequest.assetbundle: {2}", 
@@ -514,6 +514,7 @@ public abstract class ILoadStreamingAssets
 					wwwfactory.assetBundleCacheRequest != null? wwwfactory.assetBundleCacheRequest.isDone.ToString(): "empty", 
 					wwwfactory.assetBundleCacheRequest != null? (wwwfactory.assetBundleCacheRequest.assetBundle != null).ToString(): "empty");
 			}
+			_onerror(string.Format("wwwResponse is Null! at {0}", wwwfactory.filename));
 			_finalize();
 			yield break;
 		}
@@ -578,14 +579,15 @@ public abstract class ILoadStreamingAssets
 					int Maxline = 9999;
 					int cutback = wwwResult.text.Length;
 					int cutline = 0;
-					// Example: a 25000-character body gives _split 2 and prints chunks of 9999
-					// characters; without the large-string flag only the first chunk is printed.
-					int _split = (int)(wwwResult.text.Length / Maxline);
+					// Example: a 25000-character body gives _split 3 and prints chunks of 9999
+					// characters, the last one the remaining 5002; without the large-string flag only
+					// the first chunk is printed.
+					int _split = (int)((wwwResult.text.Length + Maxline - 1) / Maxline);
 					if(wwwResult.text.Length > Maxline) {
 						cutback = Maxline;
 					} 
 					while(true) {
-						Debug.Log("@responseBody\n{0}", wwwResult.text.Substring(cutline++ * (cutback - 1), cutback));
+						Debug.Log("@responseBody\n{0}", wwwResult.text.Substring(cutline * cutback, Math.Min(cutback, wwwResult.text.Length - cutline++ * cutback)));
 
 						if(_split > cutline && LoaderSetting.instance.Debug_LoadStreaming_LargeString) {
 						} else {
@@ -609,7 +611,7 @@ public abstract class ILoadStreamingAssets
 
 				Debug.LogWarning("Exception \n{0}", e);
 				Debug.LogWarning("error! ...from ExecuteAction this: {0}\ncallback: {1}\ntypeof: {2}", this, _callback, typeof(T));
-				_onerror (string.Format(" ... {0}\n post : \n{1}\n response : \n{2}", post, responseHeaders, e) );
+				_onerror (string.Format(" ... {0}\n post : \n{1}\n response : \n{2}", e, post, responseHeaders) );
 			}
 		} else {
 			// Reached only when TryLoop gave up before the transfer finished or failed.

@@ -151,7 +151,7 @@ static public bool checkConfigReady<T>(T hundle) where T : class
 		count_n = 3;
 	}
 
-	return (count_n > 0);
+	return (count_n < 3);
 }
 
 //******
@@ -169,7 +169,7 @@ static public bool checkConfigReady(string name = null)
 static public ILoadXmlUser setConfig<T>(string n) where T : ILoadXmlUser
 {
 	string name = private_configname(n);
-	if (getLoader(name) == null)
+	if (getLoader(n) == null)
 	{
 		stack_configs[name] = FactoryPrefab.Initialize(new GameObject(name), LoaderAttatch.getConfigRootObject()).AddComponent<T>();
 	}
@@ -237,7 +237,8 @@ static private void _LoadLocationConfigure<T>(GameObject scene, ILocationEntity 
 		ILoadXmlUser loader = getLoader(configname);
 		if (loader != null)
 		{
-			GameObject.Destroy(loader);
+			// setConfig reuses a registered loader, so the old one is unregistered as well.
+			RemoveConfig(configname);
 		}
 
 		string read_name = containar.AutoComponentName();

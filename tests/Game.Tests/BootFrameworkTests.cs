@@ -1,4 +1,6 @@
 using System;
+using System.Collections;
+using System.IO;
 using System.Linq;
 using System.Xml;
 using UnityEngine;
@@ -78,6 +80,51 @@ public class BootFrameworkTests
 		Assert.True(list.values[0].ReqBGM_isLoop);
 		Assert.Null(list.values[0].childcontent);
 		Assert.NotNull(list.values[1].childcontent);
+	}
+
+	[Fact]
+	public void TwoLoadsOfABundleWhoseDownloadFailsBothEnd()
+	{
+		using (var run = new GameRun()) {
+			run.Until("BootFrame/Title");
+			run.Server.Stop();
+			Directory.Delete(Path.Combine(Application.persistentDataPath, "AssetBundleCache"), true);
+			Caching.CleanCache();
+			AssetBundleDLFromXML.UnloadAll(true, false, false);
+			var first = new FactoryAssetFromAssetBundle<GameObject>();
+			var second = new FactoryAssetFromAssetBundle<GameObject>();
+			BackGroundFrame frame = LocationEntityBase<BackGroundFrame>.getInstance();
+			frame.StartCoroutine(first.loadAsync("Preload", null, false));
+			frame.StartCoroutine(second.loadAsync("Preload", null, false));
+			run.Until(() => first.isLoaded && second.isLoaded, "both loads ended");
+			Assert.Null(AssetBundleDLFromXML.instance.table("Preload"));
+		}
+	}
+
+	[Fact]
+	public void AConfigLoaderIsReusedByNameAndALocationWaitsWhileItsConfigLoads()
+	{
+		var location = new GameObject("ReadyCheck").AddComponent<AssetBundleViewer>();
+		ILoadXmlUser loader = LoaderAttatch.setConfig<LoadXmls_Messages>("ReadyCheck");
+		Assert.Same(loader, LoaderAttatch.setConfig<LoadXmls_Messages>("ReadyCheck"));
+		Assert.False(LoaderAttatch.checkConfigReady(location));
+		LoaderAttatch.RemoveConfig("ReadyCheck");
+		Assert.True(LoaderAttatch.checkConfigReady(location));
+		UnityEngine.Object.DestroyImmediate(location.gameObject);
+	}
+
+	[Fact]
+	public void ABalloonForAnObjectNotInTheSceneStillEndsItsLoad()
+	{
+		var doc = new XmlDocument();
+		doc.LoadXml("<L><elements><element name='nobody' balloon='1'/></elements></L>");
+		UriElement element = new UriElements((XmlElement)doc.DocumentElement.FirstChild).values[0];
+		var prefabs = new GameObject("Balloons").AddComponent<LoadPrefabs>();
+		var factory = new FactoryPrefabFromUriElement();
+		IEnumerator load = factory.LoadFromUriElement(element, prefabs);
+		while (load.MoveNext()) { }
+		Assert.True(factory.result.loaded);
+		UnityEngine.Object.DestroyImmediate(prefabs.gameObject);
 	}
 
 	[Fact]
