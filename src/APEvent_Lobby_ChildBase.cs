@@ -55,10 +55,12 @@ public class APEvent_Lobby_ChildBase : AttachPrefabEvent_Base
 				changeState(iLocationLoaderOnState.GetType());
 				_toChangeStateType = t;
 				// Only one deferred switch runs at a time; a newer request replaces the pending
-				// one, and _toChangeStateType is overwritten with the newer target.
+				// one, and _toChangeStateType is overwritten with the newer target. The stopped one
+				// never reaches its end, so its loading handle is ended here.
 				if (currentToChangeState != null)
 				{
 					LocationEntityBase<Lobby>.getInstance().StopCoroutine(currentToChangeState);
+					LoadBase.isLoading(false, currentToChangeStateHundle);
 				}
 				currentToChangeState = _toChangeState();
 				LocationEntityBase<Lobby>.getInstance().StartCoroutine(currentToChangeState);
@@ -149,10 +151,11 @@ public class APEvent_Lobby_ChildBase : AttachPrefabEvent_Base
 			{
 				yield return true;
 			}
-			// This re-entry sees isReloadFinish still false, starts another reload and returns;
-			// with the component now present and not flagged for reload, that second run sets
-			// isReloadFinish.
+			// This re-entry starts a second run, which finds the component present and not flagged
+			// for reload and sets isReloadFinish at once, so the switch goes through and clears it;
+			// this run then ends without setting it again.
 			changeState(typeof(LLState_Lobby_Gasha));
+			yield break;
 		}
 		isReloadFinish = true;
 	}
@@ -180,9 +183,11 @@ public class APEvent_Lobby_ChildBase : AttachPrefabEvent_Base
 	private static Type _toChangeStateType;
 
 	private static IEnumerator currentToChangeState;
+	private static string currentToChangeStateHundle;
 	public static IEnumerator _toChangeState()
 	{
 		string hundlestring = "Lobby.changeState." + _toChangeStateType.ToString();
+		currentToChangeStateHundle = hundlestring;
 		// The same handle string is used to end the loading indicator, so _toChangeStateType is
 		// read once here.
 		LoadBase.isLoading(true, hundlestring);

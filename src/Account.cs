@@ -209,8 +209,7 @@ public class Account : MonoBehaviour {
 		get{return Param!=null && !string.IsNullOrEmpty(Param.gameuser_id);}
 	}
 	/// <summary>
-	/// Param is built anew on each read, so these cleared fields are not kept in the session or the
-	/// save.
+	/// Param is built anew on each read, so the cleared fields are handed back to the session.
 	/// </summary>
 	public static void clearSession(){
 		var tmp = Param;
@@ -220,5 +219,6 @@ public class Account : MonoBehaviour {
 		tmp.session_key = null;
 		tmp.session_id = null;
 		tmp.session_id2 = null;
+		UpdateSession (tmp);
 	}
 }

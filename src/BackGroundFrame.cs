@@ -207,8 +207,6 @@ public class BackGroundFrame : LocationDefault<BackGroundFrame>
 				AppLogger.Write(LoaderSetting.LoggerType.CHANGESTATE,next_state);
 			}
 			ChangeLocation(next_state);
-			// additive_state_list always returns the instance list and never null, so the
-			// single-additive branch below is never reached.
 			if(additive_state_list != null){
 				additive_state_list.Clear();
 			}
@@ -218,7 +216,7 @@ public class BackGroundFrame : LocationDefault<BackGroundFrame>
 
 			next_state = null;
 		}
-		else if(additive_state_list != null)
+		else if(additive_state_list.Count > 0)
 		{
 			foreach( var as1 in additive_state_list)
 			{

@@ -90,7 +90,7 @@ public class LPDAppPlayer : LPDAppCharacter
 			}
 		}
 		
-		if (! a.ContainsKey(loadname))
+		if (loadname == null || ! a.ContainsKey(loadname))
 		{
 			// Without a setting the prefab is destroyed before base.PostAction runs, so the player
 			// is never registered.

@@ -162,7 +162,7 @@ public class UtilityGame
 		// totalExp ends the scan, and the level before it is returned. For example, totals of 100
 		// at level 2 and 300 at level 3 give level 2 for 250 exp. A missing row or a 0 total is
 		// treated as past the maximum level.
-		for (int i = 2; i <= dic.Count; ++i)
+		for (int i = 2; i <= dic.Count + 1; ++i)
 		{
 			// 最大レベルを超えてたら最大レベル
 			if (!dic.ContainsKey(i.ToString()))
@@ -201,7 +201,7 @@ public class UtilityGame
 
 			// Walks the same rows as CalcLvFromTotalExp, keeping totalExp minus the last total
 			// reached. With totals of 100 and 300, 250 exp leaves 150 into the current level.
-			for (int i = 2; i <= dic.Count; ++i)
+			for (int i = 2; i <= dic.Count + 1; ++i)
 			{
 				// 最大レベルを超えてたら最大レベルなので残りは０
 				if (!dic.ContainsKey(i.ToString()))
@@ -527,7 +527,7 @@ public class UtilityGame
 	{
 		Dictionary<string, MstUserLevel> dic = ISettingGetter<JsonData, MstUserLevel>.GetAll();
 
-		for (int i = 2; i <= dic.Count; ++i)
+		for (int i = 2; i <= dic.Count + 1; ++i)
 		{
 			// 最大レベルを超えてたら最大レベル
 			if (!dic.ContainsKey(i.ToString()))

@@ -84,6 +84,8 @@ public class GachaTests
 			Assert.Equal("50", Text(Menu + "/page_right/btn_more/Label_more"));
 
 			string[] once = Draw(run, "page_right/btn_once");
+			// the tab comes back once its list has been read again, not before
+			Assert.Equal(2, run.Apis.Count(n => n == "GetGachaList"));
 			Assert.Single(once);
 			Assert.Equal(55, a.Profile.totalPaidPoint);
 			Assert.Single(a.Inventory);

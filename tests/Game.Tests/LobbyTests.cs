@@ -198,6 +198,13 @@ public class LobbyTests
 			run.Until("Lobby_QuestMode/questmode");
 			run.Until(() => State<LLState_Lobby_Lobi>() == null, "Lobi closed");
 			Assert.Equal(new[] { typeof(LLState_Lobby_QuestMode) }, ActiveStates());
+
+			// a second sub-screen asked for while the first still waits for its tab replaces it, and the loading ends
+			APEvent_Lobby_ChildBase.changeState(typeof(LLState_Lobby_MonsterCardBox));
+			APEvent_Lobby_ChildBase.changeState(typeof(LLState_Lobby_FriendList));
+			run.Until(() => State<LLState_Lobby_FriendList>() != null, "friend list");
+			run.Until(() => !LoadBase.isLoading(), "loading ended");
+			Assert.Null(State<LLState_Lobby_MonsterCardBox>());
 		}
 	}
 
