@@ -89,8 +89,11 @@ public class FacebookManager : MonoBehaviour
 	//ログインコールバック
 	static void LoginCallback(FBResult result)
 	{
-		// The branch depends only on the stored action, never on the result. Init matches no
-		// branch, so nothing happens for it.
+		// A login that was cancelled or failed ends here. Otherwise the branch depends only on the
+		// stored action; Init matches no branch, so nothing happens for it.
+		if (!FB.IsLoggedIn) {
+			return;
+		}
 		if (action == FacebookManager.actionType.Share) {
 			//シェアの場合、シェア処理
 			callFacebookShare ();

@@ -357,9 +357,9 @@ public class Room : WSConnect
 			this.mMemberList	= null;
 		}
 		if( this.mEventList != null ) {
-			this.mEventList.Clear();
-			// With the event list null, attachRoomEvent, detachRoomEvent and clearRoomEvent all do
-			// nothing, so handlers already subscribed stay on the events of this instance.
+			// Handlers are unsubscribed first: with the event list null, attachRoomEvent,
+			// detachRoomEvent and clearRoomEvent all do nothing.
+			this.clearRoomEvent();
 			this.mEventList		= null;
 		}
 

@@ -117,6 +117,8 @@ public class RoomEventMatching: IRoomEvent
 				self.mIsReady = false;
 				self.mIsReadyOrder = false;
 				
+				// The dropped retry is ended too, or it would go on sending beside the next one.
+				if( mUserDataRetry != null ) mUserDataRetry.mIsFailed = true;
 				mUserDataRetry = null;
 			}
 			else
@@ -201,7 +203,10 @@ public class RoomEventMatching: IRoomEvent
 			if( member != null )
 			{
 				// 상대 유저 데이터 바인드.
-				WSMatchingView.Instance.mPlayerView[1] = data;
+				if( WSMatchingView.Instance != null )
+				{
+					WSMatchingView.Instance.mPlayerView[1] = data;
+				}
 				member.mIsUserDataReady = true;
 				// The acknowledgement echoes the sender's retry count, so the sender can match it
 				// to its latest attempt. It is sent again for every copy received.
@@ -236,7 +241,7 @@ public class RoomEventMatching: IRoomEvent
 				// An acknowledgement only counts if it echoes the retry count of the latest send.
 				// A late reply to an earlier attempt is ignored, so the latency measured since
 				// that latest send is not paired with an older packet.
-				if( mUserDataRetry.mRetryCount == data.retryCnt )
+				if( mUserDataRetry != null && mUserDataRetry.mRetryCount == data.retryCnt )
 				{
 					member.mIsUserDataReady = true;
 					// 새로운 타임아웃기간 설정. 설정하려는 타임아웃 기간은 새로운 타임아웃 기간보다 길어서는 안된다.
@@ -339,7 +344,7 @@ public class RoomEventMatching: IRoomEvent
 					PublicStatus status = mUI.status;
 					if( status != null )
 					{
-                        WSUserBCData.MatchingUserDataNotify body = WSMatchingView.Instance.mPlayerView[0];
+                        WSUserBCData.MatchingUserDataNotify body = WSMatchingView.Instance != null ? WSMatchingView.Instance.mPlayerView[0] : null;
 						// The value read from mPlayerView[0] is replaced at once. The body is
 						// always built fresh from the UI status.
 						body = new WSUserBCData.MatchingUserDataNotify();
