@@ -582,7 +582,7 @@ public abstract class ILoadStreamingAssets
 					// Example: a 25000-character body gives _split 3 and prints chunks of 9999
 					// characters, the last one the remaining 5002; without the large-string flag only
 					// the first chunk is printed.
-					int _split = (int)((wwwResult.text.Length + Maxline - 1) / Maxline);
+					int _split = (wwwResult.text.Length + Maxline - 1) / Maxline;
 					if(wwwResult.text.Length > Maxline) {
 						cutback = Maxline;
 					} 
