@@ -174,8 +174,7 @@ public class ABundleHundler
 	/// Marks the package as loaded from cache without running isToLoadCoroutine.
 	/// </summary>
 	public void setToLoad(){
-		LoadAssetBundles_Containts tmpHolder = null;
-		tmpHolder = cache_holder;
+		LoadAssetBundles_Containts tmpHolder = cache_holder;
 		tmpHolder.path = tmpHolder.getPath(name);
 		tmpHolder.assetbundle = this;
 		tmpHolder.IsCacheChecked = true;
