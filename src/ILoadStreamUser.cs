@@ -62,9 +62,9 @@ public abstract class ILoadStreamUser : MonoBehaviour
 	/// <summary>
 	/// Load の処理中　load遅延監視中は エラーが無い＆!isLoaded
 	/// </summary>
-	public virtual void setLoaded(bool bl)
+	public virtual void setLoaded(bool loaded)
 	{
-		this._isLoaded = bl;
+		this._isLoaded = loaded;
 	}
 
 	
