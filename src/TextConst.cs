@@ -301,7 +301,7 @@ public class TextConst
     public const string ENEMYHPCONTROL_1_2 = "不能撃破";
 
     /// <summary>
-    /// The fragments 254 to 257 are concatenated to build a longer message, so their leading and
+    /// The first four fragments are concatenated to build a longer message, so their leading and
     /// trailing newlines matter.
     /// </summary>
     public const string ENEMYSKILLEFFECTOUT_1_2 = "們的\n";
