@@ -186,7 +186,7 @@ startDownload();
 		};
 		// The download request waits in a queue keyed by this object's hash until the controller
 		// reports isLoaded.
-		QueboxCollection.createQueboxAndAddQue(GetHashCode().ToString(),() => { bool checked_state = true; return download.isLoaded() == checked_state; },cb);
+		QueboxCollection.createQueboxAndAddQue(GetHashCode().ToString(),() => download.isLoaded(),cb);
 	}
 	/// <summary>
 	/// Marks all assets usable and clears the cache IO state; overrides must call base or isFinish
