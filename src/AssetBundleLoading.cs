@@ -297,7 +297,7 @@ public class IAssetBundleReloadSetting{
 	/// <summary>
 	/// Before login, cache access is turned off regardless of the arguments.
 	/// </summary>
-	public IAssetBundleReloadSetting(bool f = true,loadType isload = 0)
+	public IAssetBundleReloadSetting(bool f = true,loadType isload = loadType.AllReloadAsset)
 	{
 		fromServer = f;
 		type = isload;
