@@ -297,10 +297,10 @@ public class IAssetBundleReloadSetting{
 	/// <summary>
 	/// Before login, cache access is turned off regardless of the arguments.
 	/// </summary>
-	public IAssetBundleReloadSetting(bool f = true,loadType isload = loadType.AllReloadAsset)
+	public IAssetBundleReloadSetting(bool server = true,loadType reloadType = loadType.AllReloadAsset)
 	{
-		fromServer = f;
-		type = isload;
+		fromServer = server;
+		type = reloadType;
 		//ログイン前のリロード。この時点ではキャッシュを読み込まないように
 		if(LoaderSetting.instance.ASSETBUNDLE_isLoginAtReady == false){
 			isCacheAccesss = false;
