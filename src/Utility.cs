@@ -422,6 +422,6 @@ public class Utility
 	{
 		// The small bias absorbs float error before truncation, so 2.99999f becomes 3 and not 2.
 		// Negative values still truncate toward zero.
-		return (int)(f0 + 0.0001f);
+		return (int)(f0 + Epsilon);
 	}
 }
