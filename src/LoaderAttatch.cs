@@ -249,8 +249,7 @@ static private void _LoadLocationConfigure<T>(GameObject scene, ILocationEntity 
 		Func<bool> chk = () =>
 		{
 			// A removed loader also counts as finished, so the callback still fires.
-			bool r = (getLoader(configname) == null || getLoader(configname).isLoaded());
-			return r;
+			return (getLoader(configname) == null || getLoader(configname).isLoaded());
 		};
 		QueboxCollection.createQueboxAndAddQue(quebox_name, chk, callback);
 	}
