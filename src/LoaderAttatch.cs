@@ -166,10 +166,10 @@ static public bool checkConfigReady(string name = null)
 /// <summary>
 /// Existing loaders are reused, so a second call with a different T keeps the first component type.
 /// </summary>
-static public ILoadXmlUser setConfig<T>(string n) where T : ILoadXmlUser
+static public ILoadXmlUser setConfig<T>(string setting_name) where T : ILoadXmlUser
 {
-	string name = private_configname(n);
-	if (getLoader(n) == null)
+	string name = private_configname(setting_name);
+	if (getLoader(setting_name) == null)
 	{
 		stack_configs[name] = FactoryPrefab.Initialize(new GameObject(name), LoaderAttatch.getConfigRootObject()).AddComponent<T>();
 	}
