@@ -69,11 +69,11 @@ public class Messages : Singleton<Messages>
     }
     private static string get_from_frame_methodbase(Transform current_location_transform, MethodBase method)
     {
-        return get_from_index_name(current_location_transform, setMessageIndexFormat(method));
+        return get_from_index_name(current_location_transform, getMessageIndexFormat(method));
     }
-    private static string setMessageIndexFormat(MethodBase r)
+    private static string getMessageIndexFormat(MethodBase method)
     {
-        return string.Format("{0}.{1}", r.DeclaringType, r.Name);
+        return string.Format("{0}.{1}", method.DeclaringType, method.Name);
     }
     /// <summary>
     /// Unknown names create and cache a new Message_ja on first use, so a lookup never finds a
