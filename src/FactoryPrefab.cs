@@ -50,7 +50,7 @@ public class FactoryPrefab
 
 	public static GameObject Create (GameObject original, Transform parent, string name, bool awake)
 	{
-		GameObject go = UnityEngine.Object.Instantiate (original) as GameObject;
+		GameObject go = UnityEngine.Object.Instantiate (original);
 		return Initialize (go, original, parent, name, awake);
 	}
 
