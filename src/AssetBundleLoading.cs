@@ -323,8 +323,7 @@ public static class UtilityAssetBundleLoading
 	/// </summary>
 	public static void CleanCache()
 	{
-		string q = "UtilityAssetBundleLoading.CleanCache";
-		LoadBase.isLoading(true,q);
+		LoadBase.isLoading(true,"UtilityAssetBundleLoading.CleanCache");
 		// Runs on the BackGroundFrame instance, which must exist.
 		LocationEntityBase<BackGroundFrame>.getInstance().StartCoroutine(ClearNowCheck(() =>
 		{
