@@ -418,10 +418,10 @@ public class Utility
 		W,
 	}
 
-	public static int toInt(float f0)
+	public static int toInt(float value)
 	{
 		// The small bias absorbs float error before truncation, so 2.99999f becomes 3 and not 2.
 		// Negative values still truncate toward zero.
-		return (int)(f0 + Epsilon);
+		return (int)(value + Epsilon);
 	}
 }
