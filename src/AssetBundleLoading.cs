@@ -186,7 +186,7 @@ startDownload();
 		};
 		// The download request waits in a queue keyed by this object's hash until the controller
 		// reports isLoaded.
-		QueboxCollection.createQueboxAndAddQue(GetHashCode().ToString(),() => { bool checked_state = true; return download.isLoaded() == checked_state; },cb);
+		QueboxCollection.createQueboxAndAddQue(GetHashCode().ToString(),() => download.isLoaded(),cb);
 	}
 	/// <summary>
 	/// Marks all assets usable and clears the cache IO state; overrides must call base or isFinish
@@ -297,10 +297,10 @@ public class IAssetBundleReloadSetting{
 	/// <summary>
 	/// Before login, cache access is turned off regardless of the arguments.
 	/// </summary>
-	public IAssetBundleReloadSetting(bool f = true,loadType isload = 0)
+	public IAssetBundleReloadSetting(bool server = true,loadType reloadType = loadType.AllReloadAsset)
 	{
-		fromServer = f;
-		type = isload;
+		fromServer = server;
+		type = reloadType;
 		//ログイン前のリロード。この時点ではキャッシュを読み込まないように
 		if(LoaderSetting.instance.ASSETBUNDLE_isLoginAtReady == false){
 			isCacheAccesss = false;
@@ -323,8 +323,7 @@ public static class UtilityAssetBundleLoading
 	/// </summary>
 	public static void CleanCache()
 	{
-		string q = "UtilityAssetBundleLoading.CleanCache";
-		LoadBase.isLoading(true,q);
+		LoadBase.isLoading(true,"UtilityAssetBundleLoading.CleanCache");
 		// Runs on the BackGroundFrame instance, which must exist.
 		LocationEntityBase<BackGroundFrame>.getInstance().StartCoroutine(ClearNowCheck(() =>
 		{
