@@ -27,10 +27,10 @@ public class Lobby_Coop : Lobby_Basic<Lobby_Coop>
 		{
 			if (APEvent_Lobby_Coop.listMainObject.ContainsKey(APEvent_Lobby_Coop.objectMainType.Main))
 			{
-				GameObject gameObject = APEvent_Lobby_Coop.listMainObject[APEvent_Lobby_Coop.objectMainType.Main];
-				if (gameObject != null)
+				GameObject main = APEvent_Lobby_Coop.listMainObject[APEvent_Lobby_Coop.objectMainType.Main];
+				if (main != null)
 				{
-					gameObject.SetActive(true);
+					main.SetActive(true);
 				}
 			}
 		}
