@@ -140,7 +140,7 @@ public class GachaTopDetail : UIControllBase
 						i = rarityInfoList.Count - 1;
 					}
 				}
-				GameObject newitem = Instantiate (probability_origin) as GameObject;
+				GameObject newitem = Instantiate (probability_origin);
 				SetParent(newitem, gridprobabilityList.gameObject);
 				newitem.name = probability_list.ToString();
 				NGUITools.SetActive(newitem, true);
@@ -199,7 +199,7 @@ public class GachaTopDetail : UIControllBase
 				for(int j = 0;j < prizeInfo.ratioInfo.Count;j++){
 					GetGachaPrizeList.PrizeInfo.RatioInfo ratioInfo = prizeInfo.ratioInfo[j];
 
-					GameObject newitem = Instantiate (item_origin) as GameObject;
+					GameObject newitem = Instantiate (item_origin);
 					SetParent(newitem, gridCardNameList.gameObject);
 					newitem.name = item_list.ToString();
 					NGUITools.SetActive(newitem, true);
