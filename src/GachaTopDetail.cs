@@ -117,25 +117,25 @@ public class GachaTopDetail : UIControllBase
 			int probability_list = 0;
 			for(int i = 0;i < rarityInfoList.Count;i++){
 				GetGachaPrizeList.RarityInfo rarityInfo = rarityInfoList[i];
-				int tmp = rarityInfo.ratio;
+				int rowRatio = rarityInfo.ratio;
 				// Rarities above 5 are merged into one row: their ratios are summed until the
 				// first rarity below 5, and i jumps past the merged entries. A rarity of exactly 5
 				// is added to the run without ending it.
 				if(rarityInfoList[i].rarity > 5){
-					bool flag = false;
-					tmp = 0;
+					bool foundLower = false;
+					rowRatio = 0;
 					for(int j = i;j < rarityInfoList.Count;j++){
 						if(rarityInfoList[j].rarity < 5){
 							// Stepping back one lets the loop's i++ land on the first entry below
 							// 5.
 							i = j - 1;
-							flag = true;
+							foundLower = true;
 							break;
 						}else{
-							tmp += rarityInfoList[j].ratio;
+							rowRatio += rarityInfoList[j].ratio;
 						}
 					}
-					if(flag == false){
+					if(foundLower == false){
 						// With no lower rarity left, the merged row is the last one drawn.
 						i = rarityInfoList.Count - 1;
 					}
@@ -158,7 +158,7 @@ public class GachaTopDetail : UIControllBase
 				float Out_probability = 0;
 				// Share of the summed ratio, e.g. ratios 30, 70 with total 100 give 30.00% and
 				// 70.00%; a zero total shows 0 instead of dividing by zero.
-				Out_probability = (total>0)? (float)tmp / (float)total : 0;
+				Out_probability = (total>0)? (float)rowRatio / (float)total : 0;
 				Label_probability.text = Out_probability.ToString("P");
 				probability_list++;
 			}
