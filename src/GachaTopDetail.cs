@@ -150,15 +150,13 @@ public class GachaTopDetail : UIControllBase
 					newitem.transform.FindChild("Label_over").gameObject.SetActive(false);
 				}
 				UILabel Label_rare = newitem.transform.FindChild("Label_rare").GetComponent<UILabel>();
-				string zero = string.Empty;
 				// Stars are drawn as a string of '0' characters, capped at 5; the merged row keeps
 				// the "over" label to mark 5 and above.
-				Label_rare.text = zero.PadLeft( System.Math.Min(rarityInfo.rarity, 5), '0' );
+				Label_rare.text = string.Empty.PadLeft( System.Math.Min(rarityInfo.rarity, 5), '0' );
 				UILabel Label_probability = newitem.transform.FindChild("Label_probability").GetComponent<UILabel>();
-				float Out_probability = 0;
 				// Share of the summed ratio, e.g. ratios 30, 70 with total 100 give 30.00% and
 				// 70.00%; a zero total shows 0 instead of dividing by zero.
-				Out_probability = (total>0)? (float)rowRatio / (float)total : 0;
+				float Out_probability = (total>0)? (float)rowRatio / (float)total : 0;
 				Label_probability.text = Out_probability.ToString("P");
 				probability_list++;
 			}
@@ -210,8 +208,7 @@ public class GachaTopDetail : UIControllBase
 					icon.spriteName = mst[ratioInfo.inventoryId.ToString()].image;
 					icon.GetComponent<UIWidget>().SetDimensions(110, 110);
 					UILabel Label_rare = newitem.transform.FindChild("Label_rare").GetComponent<UILabel>();
-					string zero = string.Empty;
-					Label_rare.text = zero.PadLeft( prizeInfo.rarity, '0' );
+					Label_rare.text = string.Empty.PadLeft( prizeInfo.rarity, '0' );
 
 					UILabel Label_name = newitem.transform.FindChild("Label_name").GetComponent<UILabel>();
 					Label_name.text = mst[ratioInfo.inventoryId.ToString()].name;
