@@ -65,11 +65,10 @@ public class Lobby_MedalExchange : Lobby_Basic<Lobby_MedalExchange>
 		/// </summary>
 		public override System.Type[] List()
 		{
-			System.Type[] result = new System.Type[]
+			return new System.Type[]
 			{
 				typeof(LoadJsons_MedalId)
 			};
-			return result;
 		}
 	}
 }
