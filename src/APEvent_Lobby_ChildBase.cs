@@ -44,8 +44,7 @@ public class APEvent_Lobby_ChildBase : AttachPrefabEvent_Base
 		APEvent_Lobby.InterPredicate = null;
 		LLState_Lobby stateInstance = LocationEntityBase<BackGroundFrame>.getInstance().getStateInstance<LLState_Lobby>();
 		stateInstance.changeSubState(t);
-		ILocationLoaderOnState[] array = stateInstance.subStateArray();
-		foreach (ILocationLoaderOnState iLocationLoaderOnState in array)
+		foreach (ILocationLoaderOnState iLocationLoaderOnState in stateInstance.subStateArray())
 		{
 			// If the target is a sub-screen of a parent that is not yet attached, the parent is
 			// opened first and the target is switched to later by _toChangeState, once transitions
