@@ -87,7 +87,7 @@ public class Account : MonoBehaviour {
 	public static void ConvertTutorial()
 	{
 		TutorialLog tutorial = getTutorial;
-		tutorial.Step = 4;
+		tutorial.Step = (int)LobbyTutorialSystem.step.EVOLUTION;
 		tutorial.isConvert = true;
 		saveInstance.Store(tutorial);
 	}
@@ -124,7 +124,7 @@ public class Account : MonoBehaviour {
 		// クエスト進行管理
 		TutorialLog tutorial = getTutorial;
 		tutorial.isFinish = true;
-		tutorial.Step = 4;
+		tutorial.Step = (int)LobbyTutorialSystem.step.EVOLUTION;
 		saveInstance.Store(tutorial);
 
 		// 協力クエストの進行登録
