@@ -100,10 +100,10 @@ public class Account : MonoBehaviour {
 		saveInstance.Store(tutorial);
 	}
 
-	public static void UpdateTutorial(int num)
+	public static void UpdateTutorial(int lastId)
 	{
 		TutorialLog tutorial = getTutorial;
-		tutorial.lastId = num;
+		tutorial.lastId = lastId;
 		saveInstance.Store(tutorial);
 	}
 
