@@ -27,7 +27,7 @@ public class LLState_OpenWebView : LLState_Base<OpenWebView>
 	}
 	public override void Execute () {
 
-		callback = (System.Action)System.Delegate.Combine(callback, new System.Action(()=> {
+		callback += new System.Action(()=> {
 			OpenWebView go = LocationEntityBase<OpenWebView>.getInstance();
 			if(go != null) {
 				go.Url = Url;
@@ -39,7 +39,7 @@ public class LLState_OpenWebView : LLState_Base<OpenWebView>
 			} else {
 				LoadBase.isLoading (false, ToString ());
 			}
-		}));
+		});
 		base.Execute ();
 	}
 
