@@ -28,12 +28,12 @@ public class LLState_OpenWebView : LLState_Base<OpenWebView>
 	public override void Execute () {
 
 		callback += new System.Action(()=> {
-			OpenWebView go = LocationEntityBase<OpenWebView>.getInstance();
-			if(go != null) {
-				go.Url = Url;
+			OpenWebView webView = LocationEntityBase<OpenWebView>.getInstance();
+			if(webView != null) {
+				webView.Url = Url;
 				// The indicator stays on until the page finishes loading; with no instance it is
 				// cleared at once.
-				go.OnLoaded = new System.Action(()=>{	// webview ロード完了時の
+				webView.OnLoaded = new System.Action(()=>{	// webview ロード完了時の
 								LoadBase.isLoading (false, ToString ());
 							});
 			} else {
