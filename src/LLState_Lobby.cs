@@ -270,14 +270,14 @@ public class LLState_Lobby : LLState_Base<Lobby> {
 				var tag = this.GetHashCode () + ".callback2";
 				
 				Func<bool> func = () => {
-					bool result = isProgressFinishAll ();
-					bool result_b = !LoadStreamAccessManager.isLoading();
-					bool result_c = result && result_b;
-					if(result_c)
+					bool progressFinished = isProgressFinishAll ();
+					bool streamIdle = !LoadStreamAccessManager.isLoading();
+					bool loadEnd = progressFinished && streamIdle;
+					if(loadEnd)
 					{
 						Debug.Log("***************** LLState_Lobby load end ****************");
 					}
-					return result_c;
+					return loadEnd;
 				};
 				
 				// Only Home and QuestMode are loaded at first; the normal states are created on
