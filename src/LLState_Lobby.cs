@@ -84,7 +84,7 @@ public class LLState_Lobby : LLState_Base<Lobby> {
 		if (LocationEntityBase<Lobby>.getInstance ().isProgressFinish == false) {
 						return false;
 				}
-		var li = new List<ILocationLoaderOnState> ();
+		var finished = new List<ILocationLoaderOnState> ();
 		// Only counts as finished while the background frame's current state is a lobby; any other
 		// state returns false even when the Lobby entity itself has finished.
 		var lobby = LocationEntityBase<BackGroundFrame>.getInstance ().state as LLState_Lobby;
@@ -104,16 +104,16 @@ public class LLState_Lobby : LLState_Base<Lobby> {
 				return r != null && r.location_instance != null ? r.location_instance.activeSelf : false;
 			});
 			
-			var a = state.ToList ();
-			foreach (var s in a) {
+			var active = state.ToList ();
+			foreach (var s in active) {
 				if (s.location_hundler != null && s.location_hundler.isProgressFinish) {
-					li.Add (s);
+					finished.Add (s);
 				}
 			}
 			
 			// An empty active set returns false, so the wait keeps polling until at least one
 			// sub-screen is shown and every shown one reports its progress as finished.
-			return a.Count > 0 && li.Count >= a.Count;
+			return active.Count > 0 && finished.Count >= active.Count;
 		}
 		
 		return false;
