@@ -351,23 +351,23 @@ public class LLState_Lobby : LLState_Base<Lobby> {
 		// handler in this pass still gets its own call.
 		var actives = new List<bool>();
 		
-		foreach (var _ in additive_states) {
-			actives.Add(_.isActive());
+		foreach (var state in additive_states) {
+			actives.Add(state.isActive());
 		}
 		
 		for (int i=0; i<additive_states.Count; i++) {
 			
-			var _ = additive_states[i];
+			var state = additive_states[i];
 			// Listed states handle the back button elsewhere and are skipped here.
-			if( backbutton_safe_state.Contains( _.GetType() ) ){
+			if( backbutton_safe_state.Contains( state.GetType() ) ){
 				continue;
 			}
 			
-			Debug.Log("lobby.OnBackButton @ {0}",_);
-			result.Add (_.GetType ());
+			Debug.Log("lobby.OnBackButton @ {0}",state);
+			result.Add (state.GetType ());
 			if(actives[i]){
-				Debug.Log("lobby.OnBackButton Active @ {0}",_);
-				_.OnBackButton ();
+				Debug.Log("lobby.OnBackButton Active @ {0}",state);
+				state.OnBackButton ();
 			}
 		}
 	}
