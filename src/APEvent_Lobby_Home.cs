@@ -254,8 +254,7 @@ class APEvent_Lobby_Home : APEvent_Lobby_ChildBase
 	private void Event_Select_Dungeon(){
 		SystemBase<AudioManager2>.Instance.ReqSE("se_Accept");
 		changeState ( typeof(LLState_Lobby_QuestMode) );
-		var message = "APEvent_Lobby.Event_Select_QuestMode";
-		callInformationWindow ( message );
+		callInformationWindow ( "APEvent_Lobby.Event_Select_QuestMode" );
 	}
 	private void Event_Select_RaidBattle(){
 		SystemBase<AudioManager2>.Instance.ReqSE("se_Accept");
