@@ -87,7 +87,7 @@ public class Account : MonoBehaviour {
 	public static void ConvertTutorial()
 	{
 		TutorialLog tutorial = getTutorial;
-		tutorial.Step = 4;
+		tutorial.Step = (int)LobbyTutorialSystem.step.EVOLUTION;
 		tutorial.isConvert = true;
 		saveInstance.Store(tutorial);
 	}
@@ -100,10 +100,10 @@ public class Account : MonoBehaviour {
 		saveInstance.Store(tutorial);
 	}
 
-	public static void UpdateTutorial(int num)
+	public static void UpdateTutorial(int lastId)
 	{
 		TutorialLog tutorial = getTutorial;
-		tutorial.lastId = num;
+		tutorial.lastId = lastId;
 		saveInstance.Store(tutorial);
 	}
 
@@ -124,7 +124,7 @@ public class Account : MonoBehaviour {
 		// クエスト進行管理
 		TutorialLog tutorial = getTutorial;
 		tutorial.isFinish = true;
-		tutorial.Step = 4;
+		tutorial.Step = (int)LobbyTutorialSystem.step.EVOLUTION;
 		saveInstance.Store(tutorial);
 
 		// 協力クエストの進行登録

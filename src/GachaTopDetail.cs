@@ -117,30 +117,30 @@ public class GachaTopDetail : UIControllBase
 			int probability_list = 0;
 			for(int i = 0;i < rarityInfoList.Count;i++){
 				GetGachaPrizeList.RarityInfo rarityInfo = rarityInfoList[i];
-				int tmp = rarityInfo.ratio;
+				int rowRatio = rarityInfo.ratio;
 				// Rarities above 5 are merged into one row: their ratios are summed until the
 				// first rarity below 5, and i jumps past the merged entries. A rarity of exactly 5
 				// is added to the run without ending it.
 				if(rarityInfoList[i].rarity > 5){
-					bool flag = false;
-					tmp = 0;
+					bool foundLower = false;
+					rowRatio = 0;
 					for(int j = i;j < rarityInfoList.Count;j++){
 						if(rarityInfoList[j].rarity < 5){
 							// Stepping back one lets the loop's i++ land on the first entry below
 							// 5.
 							i = j - 1;
-							flag = true;
+							foundLower = true;
 							break;
 						}else{
-							tmp += rarityInfoList[j].ratio;
+							rowRatio += rarityInfoList[j].ratio;
 						}
 					}
-					if(flag == false){
+					if(foundLower == false){
 						// With no lower rarity left, the merged row is the last one drawn.
 						i = rarityInfoList.Count - 1;
 					}
 				}
-				GameObject newitem = Instantiate (probability_origin) as GameObject;
+				GameObject newitem = Instantiate (probability_origin);
 				SetParent(newitem, gridprobabilityList.gameObject);
 				newitem.name = probability_list.ToString();
 				NGUITools.SetActive(newitem, true);
@@ -150,15 +150,13 @@ public class GachaTopDetail : UIControllBase
 					newitem.transform.FindChild("Label_over").gameObject.SetActive(false);
 				}
 				UILabel Label_rare = newitem.transform.FindChild("Label_rare").GetComponent<UILabel>();
-				string zero = string.Empty;
 				// Stars are drawn as a string of '0' characters, capped at 5; the merged row keeps
 				// the "over" label to mark 5 and above.
-				Label_rare.text = zero.PadLeft( System.Math.Min(rarityInfo.rarity, 5), '0' );
+				Label_rare.text = string.Empty.PadLeft( System.Math.Min(rarityInfo.rarity, 5), '0' );
 				UILabel Label_probability = newitem.transform.FindChild("Label_probability").GetComponent<UILabel>();
-				float Out_probability = 0;
 				// Share of the summed ratio, e.g. ratios 30, 70 with total 100 give 30.00% and
 				// 70.00%; a zero total shows 0 instead of dividing by zero.
-				Out_probability = (total>0)? (float)tmp / (float)total : 0;
+				float Out_probability = (total>0)? (float)rowRatio / (float)total : 0;
 				Label_probability.text = Out_probability.ToString("P");
 				probability_list++;
 			}
@@ -199,7 +197,7 @@ public class GachaTopDetail : UIControllBase
 				for(int j = 0;j < prizeInfo.ratioInfo.Count;j++){
 					GetGachaPrizeList.PrizeInfo.RatioInfo ratioInfo = prizeInfo.ratioInfo[j];
 
-					GameObject newitem = Instantiate (item_origin) as GameObject;
+					GameObject newitem = Instantiate (item_origin);
 					SetParent(newitem, gridCardNameList.gameObject);
 					newitem.name = item_list.ToString();
 					NGUITools.SetActive(newitem, true);
@@ -210,8 +208,7 @@ public class GachaTopDetail : UIControllBase
 					icon.spriteName = mst[ratioInfo.inventoryId.ToString()].image;
 					icon.GetComponent<UIWidget>().SetDimensions(110, 110);
 					UILabel Label_rare = newitem.transform.FindChild("Label_rare").GetComponent<UILabel>();
-					string zero = string.Empty;
-					Label_rare.text = zero.PadLeft( prizeInfo.rarity, '0' );
+					Label_rare.text = string.Empty.PadLeft( prizeInfo.rarity, '0' );
 
 					UILabel Label_name = newitem.transform.FindChild("Label_name").GetComponent<UILabel>();
 					Label_name.text = mst[ratioInfo.inventoryId.ToString()].name;

@@ -84,7 +84,7 @@ public class LLState_Lobby : LLState_Base<Lobby> {
 		if (LocationEntityBase<Lobby>.getInstance ().isProgressFinish == false) {
 						return false;
 				}
-		var li = new List<ILocationLoaderOnState> ();
+		var finished = new List<ILocationLoaderOnState> ();
 		// Only counts as finished while the background frame's current state is a lobby; any other
 		// state returns false even when the Lobby entity itself has finished.
 		var lobby = LocationEntityBase<BackGroundFrame>.getInstance ().state as LLState_Lobby;
@@ -104,16 +104,16 @@ public class LLState_Lobby : LLState_Base<Lobby> {
 				return r != null && r.location_instance != null ? r.location_instance.activeSelf : false;
 			});
 			
-			var a = state.ToList ();
-			foreach (var s in a) {
+			var active = state.ToList ();
+			foreach (var s in active) {
 				if (s.location_hundler != null && s.location_hundler.isProgressFinish) {
-					li.Add (s);
+					finished.Add (s);
 				}
 			}
 			
 			// An empty active set returns false, so the wait keeps polling until at least one
 			// sub-screen is shown and every shown one reports its progress as finished.
-			return a.Count > 0 && li.Count >= a.Count;
+			return active.Count > 0 && finished.Count >= active.Count;
 		}
 		
 		return false;
@@ -270,14 +270,14 @@ public class LLState_Lobby : LLState_Base<Lobby> {
 				var tag = this.GetHashCode () + ".callback2";
 				
 				Func<bool> func = () => {
-					bool result = isProgressFinishAll ();
-					bool result_b = !LoadStreamAccessManager.isLoading();
-					bool result_c = result && result_b;
-					if(result_c)
+					bool progressFinished = isProgressFinishAll ();
+					bool streamIdle = !LoadStreamAccessManager.isLoading();
+					bool loadEnd = progressFinished && streamIdle;
+					if(loadEnd)
 					{
 						Debug.Log("***************** LLState_Lobby load end ****************");
 					}
-					return result_c;
+					return loadEnd;
 				};
 				
 				// Only Home and QuestMode are loaded at first; the normal states are created on
@@ -351,23 +351,23 @@ public class LLState_Lobby : LLState_Base<Lobby> {
 		// handler in this pass still gets its own call.
 		var actives = new List<bool>();
 		
-		foreach (var _ in additive_states) {
-			actives.Add(_.isActive());
+		foreach (var state in additive_states) {
+			actives.Add(state.isActive());
 		}
 		
 		for (int i=0; i<additive_states.Count; i++) {
 			
-			var _ = additive_states[i];
+			var state = additive_states[i];
 			// Listed states handle the back button elsewhere and are skipped here.
-			if( backbutton_safe_state.Contains( _.GetType() ) ){
+			if( backbutton_safe_state.Contains( state.GetType() ) ){
 				continue;
 			}
 			
-			Debug.Log("lobby.OnBackButton @ {0}",_);
-			result.Add (_.GetType ());
+			Debug.Log("lobby.OnBackButton @ {0}",state);
+			result.Add (state.GetType ());
 			if(actives[i]){
-				Debug.Log("lobby.OnBackButton Active @ {0}",_);
-				_.OnBackButton ();
+				Debug.Log("lobby.OnBackButton Active @ {0}",state);
+				state.OnBackButton ();
 			}
 		}
 	}

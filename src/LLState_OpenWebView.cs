@@ -27,19 +27,19 @@ public class LLState_OpenWebView : LLState_Base<OpenWebView>
 	}
 	public override void Execute () {
 
-		callback = (System.Action)System.Delegate.Combine(callback, new System.Action(()=> {
-			OpenWebView go = LocationEntityBase<OpenWebView>.getInstance();
-			if(go != null) {
-				go.Url = Url;
+		callback += new System.Action(()=> {
+			OpenWebView webView = LocationEntityBase<OpenWebView>.getInstance();
+			if(webView != null) {
+				webView.Url = Url;
 				// The indicator stays on until the page finishes loading; with no instance it is
 				// cleared at once.
-				go.OnLoaded = new System.Action(()=>{	// webview ロード完了時の
+				webView.OnLoaded = new System.Action(()=>{	// webview ロード完了時の
 								LoadBase.isLoading (false, ToString ());
 							});
 			} else {
 				LoadBase.isLoading (false, ToString ());
 			}
-		}));
+		});
 		base.Execute ();
 	}
 
