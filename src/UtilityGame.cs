@@ -439,16 +439,16 @@ public class UtilityGame
 			// ここに来るはずはないが、何かしらの理由で来た時のため
 			rate = string.Empty;
 		}
-		int tmp2 = 0;
+		int rateValue = 0;
 		if (!string.IsNullOrEmpty(rate))
 		{
-			tmp2 = int.Parse(rate);
+			rateValue = int.Parse(rate);
 		}
 		else
 		{
-			tmp2 = 0;
+			rateValue = 0;
 		}
-		return tmp2;
+		return rateValue;
 	}
 	public static int GetLimitBreakMax(string mst_id)
 	{
