@@ -88,19 +88,19 @@ public class MonsterCardBoxList : TrnMonsterListBase
 	{
 		base.CardBaseSetting(ref cardBase);
 		MonsterJoin monsterJoin = cardBase.monsterJoin;
-		bool flag = false;
-		bool flag2 = false;
+		bool inDeck = false;
+		bool inRaidDeck = false;
 		if (monsterJoin != null && monsterJoin.mst != null && monsterJoin.trn != null)
 		{
 			// A card counts as in use when its inventory id is in either the regular or the raid
 			// deck set, so one mark covers both decks.
-			flag = this.DeckUseInventoryIds.Contains(monsterJoin.trn.userInventoryId);
-			flag2 = this.RaidDeckUseInventoryIds.Contains(monsterJoin.trn.userInventoryId);
+			inDeck = this.DeckUseInventoryIds.Contains(monsterJoin.trn.userInventoryId);
+			inRaidDeck = this.RaidDeckUseInventoryIds.Contains(monsterJoin.trn.userInventoryId);
 		}
 		UICardControll uiCardControll = cardBase.uiCardControll;
 		if (uiCardControll != null)
 		{
-			uiCardControll.Use = (flag || flag2);
+			uiCardControll.Use = (inDeck || inRaidDeck);
 		}
 	}
 }
