@@ -24,11 +24,11 @@ public class MonsterCardBoxListTopMenu : TrnMonsterListTopMenuBase
         }
 
         // The localized title may hold comma-separated parts; only the first becomes the header.
-        string[] arg = Messages.get(LocationEntityBase<Lobby_Monster>.getInstance().transform, "Monster.CardBoxTitle", new object[0]).Split(new char[] { ',' });
+        string[] titleParts = Messages.get(LocationEntityBase<Lobby_Monster>.getInstance().transform, "Monster.CardBoxTitle", new object[0]).Split(new char[] { ',' });
 
-        if (arg != null)
+        if (titleParts != null)
         {
-            this.SetTitle(arg[0]);
+            this.SetTitle(titleParts[0]);
         }
     }
 
