@@ -12,7 +12,7 @@ public class MonsterEvolutionConfirmation : UIControllBase
     private UICardControll cardData;
 
     /// <summary> ポップアップ表示の親ルート </summary>
-    private MonsterEvolution saleRoot;
+    private MonsterEvolution evolutionRoot;
 
     /// <summary> ポップアップの表示パネル </summary>
     private UIPanel rootPanel;
@@ -51,7 +51,7 @@ public class MonsterEvolutionConfirmation : UIControllBase
     // 表示の親を設定
     public void SetReceiver( MonsterEvolution root )
     {
-        saleRoot = root;
+        evolutionRoot = root;
     }
 
     // モンスター情報
@@ -119,8 +119,8 @@ public class MonsterEvolutionConfirmation : UIControllBase
     {
         SetView(false);
 
-        // saleRoot must have been set through SetReceiver before this button is pressed.
-        saleRoot.evolutionExecution.OnEvolutionStart();
+        // evolutionRoot must have been set through SetReceiver before this button is pressed.
+        evolutionRoot.evolutionExecution.OnEvolutionStart();
         float timer=SystemBase<AudioManager2>.Instance.ReqSE( "se_Accept" , null );
     }
     /// <summary> 限界突破の説明 </summary>
