@@ -69,13 +69,13 @@ public class LoadJsons_QuestContinue : ILoadJsonUserNlib< JsonData_QuestContinue
 		if ( response_container.result_code == 0 &&
 		    response_container.data_status == 0 )
 		{
-			Quest telegram = Quest.getInstance();
+			Quest quest = Quest.getInstance();
 
-			if( telegram != null )
+			if( quest != null )
 			{
 				// Always reports one gem-use event for CONTINUE; the quest id comes from the
 				// current Quest instance's telegram.
-				FiveRocksManager.SendGemUsed( FiveRocksManager.eGemUseType.CONTINUE, 1, UtilityGame.GetQuestId( telegram.questtelegram ) );
+				FiveRocksManager.SendGemUsed( FiveRocksManager.eGemUseType.CONTINUE, 1, UtilityGame.GetQuestId( quest.questtelegram ) );
 			}
 		}
 	}
