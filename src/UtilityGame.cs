@@ -355,12 +355,12 @@ public class UtilityGame
 		}
 		Dictionary<string, MstLimitBreakMaterial> dic = ISettingGetter<JsonData, MstLimitBreakMaterial>.GetAll();
 
-		if (!dic.ContainsKey(mst_id_src.ToString()))
+		if (!dic.ContainsKey(mst_id_src))
 		{
 			return false;
 		}
 
-		MstLimitBreakMaterial tmp = dic[mst_id_src.ToString()];
+		MstLimitBreakMaterial tmp = dic[mst_id_src];
 
 		return ( 
 			tmp.material_inventory_id_1 == mst_id_dist ||
@@ -384,12 +384,12 @@ public class UtilityGame
 		}
 		Dictionary<string, MstLimitBreakMaterial> dic = ISettingGetter<JsonData, MstLimitBreakMaterial>.GetAll();
 
-		if (!dic.ContainsKey(mst_id_src.ToString()))
+		if (!dic.ContainsKey(mst_id_src))
 		{
 			return 0;
 		}
 
-		MstLimitBreakMaterial tmp = dic[mst_id_src.ToString()];
+		MstLimitBreakMaterial tmp = dic[mst_id_src];
 		string rate = string.Empty;
 
 		// Slots are tested in order, so the first slot that matches mst_id_dist supplies the rate.
