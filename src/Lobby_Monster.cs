@@ -39,10 +39,9 @@ public class LSUser_LobbyMonster<T> : ILoadStreamUserCollection<T>
 	/// </summary>
 	public override Type[] List()
 	{
-		Type[] result = new Type[]
+		return new Type[]
 		{
 			typeof(LoadJsons_LobbyMonster)
 		};
-		return result;
 	}
 }

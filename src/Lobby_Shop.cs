@@ -38,11 +38,10 @@ public class LSUser_LobbyShop<T> : ILoadStreamUserCollection<T>
 	/// </summary>
 	public override Type[] List()
 	{
-		Type[] result = new Type[]
+		return new Type[]
 		{
 			typeof(LoadJsons_LobbyShopSetting),
 			typeof(LoadJsons_LobbyShopMenu)
 		};
-		return result;
 	}
 }

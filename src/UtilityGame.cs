@@ -764,7 +764,6 @@ public class UtilityGame
 	{
 		// Zero-padded to 2, 4 and 2 digits. For example, 1, 23 and 4 give "01002304". Values wider
 		// than their pad make the string longer.
-		string result = string.Format( "{0:00}{1:0000}{2:00}", mapid, partid, questid);
-		return result;
+		return string.Format( "{0:00}{1:0000}{2:00}", mapid, partid, questid);
 	}
 }
