@@ -111,7 +111,7 @@ public class MonsterEvolutionConfirmation : UIControllBase
     {
         SetView( false );
 
-        float timer=SystemBase<AudioManager2>.Instance.ReqSE( "se_Cancel", null );
+        SystemBase<AudioManager2>.Instance.ReqSE( "se_Cancel", null );
     }
 
     /// <summary> はい </summary>
@@ -121,7 +121,7 @@ public class MonsterEvolutionConfirmation : UIControllBase
 
         // evolutionRoot must have been set through SetReceiver before this button is pressed.
         evolutionRoot.evolutionExecution.OnEvolutionStart();
-        float timer=SystemBase<AudioManager2>.Instance.ReqSE( "se_Accept" , null );
+        SystemBase<AudioManager2>.Instance.ReqSE( "se_Accept" , null );
     }
     /// <summary> 限界突破の説明 </summary>
     void OnHelpButton()
@@ -129,7 +129,7 @@ public class MonsterEvolutionConfirmation : UIControllBase
         string targetUrl = Messages.get(LocationEntityBase<Lobby>.getInstance().transform, "MonsterEvolution.LimitBreakHelp");
         APEvent_Lobby_ChildBase.SetOpenUrlWebView(targetUrl);
 
-        float timer=SystemBase<AudioManager2>.Instance.ReqSE( "se_Accept" , null );
+        SystemBase<AudioManager2>.Instance.ReqSE( "se_Accept" , null );
     }
 
     /// <summary> 初期化 </summary>
