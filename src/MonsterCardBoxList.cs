@@ -79,7 +79,7 @@ public class MonsterCardBoxList : TrnMonsterListBase
 		{
 			// Only normal card types and the special types 5, 6 and 8 stay listed; a card without
 			// master data keeps the base filter's result.
-			result = (UtilityGame.IsCardTypeNormal(mj.mst.card_type) || mj.mst.card_type == 5 || mj.mst.card_type == 6 || mj.mst.card_type == 8);
+			result = (UtilityGame.IsCardTypeNormal(mj.mst.card_type) || mj.mst.card_type == (int)eCardType.ChrDefine_CARD_TYPE_5 || mj.mst.card_type == (int)eCardType.ChrDefine_CARD_TYPE_6 || mj.mst.card_type == (int)eCardType.ChrDefine_CARD_TYPE_8);
 		}
 		return result;
 	}

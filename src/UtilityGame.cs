@@ -608,7 +608,7 @@ public class UtilityGame
 	public static bool IsCardTypeNormal(int type)
 	{
 		// Card types 1 through 4 inclusive count as normal.
-		if( 1 <= type && 4 >= type )
+		if( (int)ChrDefine.eCardType.ChrDefine_CARD_TYPE_1 <= type && (int)ChrDefine.eCardType.ChrDefine_CARD_TYPE_4 >= type )
 		{
 			return true;
 		}
@@ -622,7 +622,7 @@ public class UtilityGame
 	public static bool IsCardTypeEvolutionPossible(int type)
 	{
 		// Normal types plus type 5 can evolve.
-		if (1 <= type && 4 >= type || type == (int)ChrDefine.eCardType.ChrDefine_CARD_TYPE_5)
+		if ((int)ChrDefine.eCardType.ChrDefine_CARD_TYPE_1 <= type && (int)ChrDefine.eCardType.ChrDefine_CARD_TYPE_4 >= type || type == (int)ChrDefine.eCardType.ChrDefine_CARD_TYPE_5)
 		{
 			return true;
 		}
