@@ -355,12 +355,12 @@ public class UtilityGame
 		}
 		Dictionary<string, MstLimitBreakMaterial> dic = ISettingGetter<JsonData, MstLimitBreakMaterial>.GetAll();
 
-		if (!dic.ContainsKey(mst_id_src.ToString()))
+		if (!dic.ContainsKey(mst_id_src))
 		{
 			return false;
 		}
 
-		MstLimitBreakMaterial tmp = dic[mst_id_src.ToString()];
+		MstLimitBreakMaterial tmp = dic[mst_id_src];
 
 		return ( 
 			tmp.material_inventory_id_1 == mst_id_dist ||
@@ -384,12 +384,12 @@ public class UtilityGame
 		}
 		Dictionary<string, MstLimitBreakMaterial> dic = ISettingGetter<JsonData, MstLimitBreakMaterial>.GetAll();
 
-		if (!dic.ContainsKey(mst_id_src.ToString()))
+		if (!dic.ContainsKey(mst_id_src))
 		{
 			return 0;
 		}
 
-		MstLimitBreakMaterial tmp = dic[mst_id_src.ToString()];
+		MstLimitBreakMaterial tmp = dic[mst_id_src];
 		string rate = string.Empty;
 
 		// Slots are tested in order, so the first slot that matches mst_id_dist supplies the rate.
@@ -439,16 +439,16 @@ public class UtilityGame
 			// ここに来るはずはないが、何かしらの理由で来た時のため
 			rate = string.Empty;
 		}
-		int tmp2 = 0;
+		int rateValue = 0;
 		if (!string.IsNullOrEmpty(rate))
 		{
-			tmp2 = int.Parse(rate);
+			rateValue = int.Parse(rate);
 		}
 		else
 		{
-			tmp2 = 0;
+			rateValue = 0;
 		}
-		return tmp2;
+		return rateValue;
 	}
 	public static int GetLimitBreakMax(string mst_id)
 	{
@@ -608,7 +608,7 @@ public class UtilityGame
 	public static bool IsCardTypeNormal(int type)
 	{
 		// Card types 1 through 4 inclusive count as normal.
-		if( 1 <= type && 4 >= type )
+		if( (int)ChrDefine.eCardType.ChrDefine_CARD_TYPE_1 <= type && (int)ChrDefine.eCardType.ChrDefine_CARD_TYPE_4 >= type )
 		{
 			return true;
 		}
@@ -622,7 +622,7 @@ public class UtilityGame
 	public static bool IsCardTypeEvolutionPossible(int type)
 	{
 		// Normal types plus type 5 can evolve.
-		if (1 <= type && 4 >= type || type == (int)ChrDefine.eCardType.ChrDefine_CARD_TYPE_5)
+		if ((int)ChrDefine.eCardType.ChrDefine_CARD_TYPE_1 <= type && (int)ChrDefine.eCardType.ChrDefine_CARD_TYPE_4 >= type || type == (int)ChrDefine.eCardType.ChrDefine_CARD_TYPE_5)
 		{
 			return true;
 		}
@@ -764,7 +764,6 @@ public class UtilityGame
 	{
 		// Zero-padded to 2, 4 and 2 digits. For example, 1, 23 and 4 give "01002304". Values wider
 		// than their pad make the string longer.
-		string result = string.Format( "{0:00}{1:0000}{2:00}", mapid, partid, questid);
-		return result;
+		return string.Format( "{0:00}{1:0000}{2:00}", mapid, partid, questid);
 	}
 }
