@@ -33,7 +33,7 @@ public class LPDAppEnemy : LPDAppCharacter
 		
 		newpref.tag = "Enemys";
 		
-		AppCharacter ap = newpref.GetComponent<AppCharacter>() as AppCharacter;
+		AppCharacter ap = newpref.GetComponent<AppCharacter>();
 		
 		// The setting is looked up again by element.name here; if preAction found none, stats are
 		// skipped but the enemy is still added to the battle list below.

@@ -39,7 +39,7 @@ public class LPDAppGimmick : LPDAppCharacter
 		
 		newpref.tag = "Gimmick";
 		
-		AppCharacter ap = newpref.GetComponent<AppCharacter>() as AppCharacter;
+		AppCharacter ap = newpref.GetComponent<AppCharacter>();
 		
 		GimmickSetting gimmickDat = ILoadJsonUserDefault<GimmickSetting>.GetInstance().Get(element.name);
 		// With no setting or no master row, the gimmick keeps default stats but is still

@@ -102,7 +102,7 @@ public class LPDAppPlayer : LPDAppCharacter
 
 		newpref.tag = "Players";
 		
-		AppCharacter ap = newpref.GetComponent<AppCharacter>() as AppCharacter;
+		AppCharacter ap = newpref.GetComponent<AppCharacter>();
 
 		// Always true after the early return above.
 		if (a.ContainsKey(loadname))
