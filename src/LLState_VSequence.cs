@@ -106,7 +106,7 @@ public class LLState_VSequence : LLState_Base<VSequence>
 		if ( getToState()!=null) 
 		{
 			Debug.Log("callStateEnd. endofsequence");
-			BackGroundFrame.next_state = getToState() as ILocationLoaderOnState;
+			BackGroundFrame.next_state = getToState();
 		}
 		else {
 			var seq = LocationEntityBase<BackGroundFrame>.getInstance().getAdditionStateInstance<LLState_VSequence>();
