@@ -194,7 +194,7 @@ public class TutorialWindowController : SystemBase<TutorialWindowController>
 		}
 
         // チュートリアル
-        mIsSecondBattleTutorialDraw = new bool[6];
+        mIsSecondBattleTutorialDraw = new bool[(int)eSecondBattleTutorialText.SECOND_BATTLE_TUTORIAL_MAX];
         for (int i = 0; i < mIsSecondBattleTutorialDraw.Length; i++ )
         {
             mIsSecondBattleTutorialDraw[i] = false;
