@@ -608,8 +608,8 @@ public class TutorialWindowController : SystemBase<TutorialWindowController>
 
 	public void TouchWallActive(bool active)
 	{
-		GameObject draw = gameObject.transform.FindChild("draw/wall").gameObject;
-		draw.SetActive(active);
+		GameObject wall = gameObject.transform.FindChild("draw/wall").gameObject;
+		wall.SetActive(active);
 	}
 	
 	public void InitSetting()
