@@ -18,7 +18,7 @@ public class LPDAppPlayer : LPDAppCharacter
 		{
 			if(element.name != null)	// プレイヤーの名前を所持している
 			{
-				Dictionary<string, PlayerSetting> a = ILoadJsonUserDefault<PlayerSetting>.GetInstance().GetAll();
+				Dictionary<string, PlayerSetting> playerSettings = ILoadJsonUserDefault<PlayerSetting>.GetInstance().GetAll();
 				string t_player = string.Empty;
 				
 				// Character ids 21, 31 and 41 map to tutorial players 01 to 03; any other id falls
@@ -39,11 +39,11 @@ public class LPDAppPlayer : LPDAppCharacter
 					break;
 				}
 				
-				if (a.ContainsKey(t_player))
+				if (playerSettings.ContainsKey(t_player))
 				{
 					// Setting fields are copied first, then resource is forced to chrType.
-					MyRefretion.convertRefrection<UriElement, PlayerSetting>(ref element, a[t_player]);
-					element.resource = a[t_player].chrType;
+					MyRefretion.convertRefrection<UriElement, PlayerSetting>(ref element, playerSettings[t_player]);
+					element.resource = playerSettings[t_player].chrType;
 					Debug.Log("======================== LPDAppPlayer bundle:{0}, resource:{1}", element.assetbundle, element.resource);
 				}
 			}
@@ -52,12 +52,12 @@ public class LPDAppPlayer : LPDAppCharacter
 		{
 			if(element.name != null)	// プレイヤーの名前を所持している
 			{
-				Dictionary<string, PlayerSetting> a = ILoadJsonUserDefault<PlayerSetting>.GetInstance().GetAll();
+				Dictionary<string, PlayerSetting> playerSettings = ILoadJsonUserDefault<PlayerSetting>.GetInstance().GetAll();
 				
-				if (a.ContainsKey(element.name))
+				if (playerSettings.ContainsKey(element.name))
 				{
-			        MyRefretion.convertRefrection<UriElement, PlayerSetting>(ref element, a[element.name]);
-			        element.resource = a[element.name].chrType;
+			        MyRefretion.convertRefrection<UriElement, PlayerSetting>(ref element, playerSettings[element.name]);
+			        element.resource = playerSettings[element.name].chrType;
 			        Debug.Log("======================== LPDAppPlayer bundle:{0}, resource:{1}", element.assetbundle, element.resource);
 				}
 			}
@@ -66,7 +66,7 @@ public class LPDAppPlayer : LPDAppCharacter
 	
 	public override void PostAction()
 	{
-		Dictionary<string, PlayerSetting> a = ILoadJsonUserDefault<PlayerSetting>.GetInstance().GetAll();
+		Dictionary<string, PlayerSetting> playerSettings = ILoadJsonUserDefault<PlayerSetting>.GetInstance().GetAll();
 		string loadname = element.name;
 		
 		// This mapping must stay identical to the one in preAction, or the art and the stats would
@@ -90,7 +90,7 @@ public class LPDAppPlayer : LPDAppCharacter
 			}
 		}
 		
-		if (loadname == null || ! a.ContainsKey(loadname))
+		if (loadname == null || ! playerSettings.ContainsKey(loadname))
 		{
 			// Without a setting the prefab is destroyed before base.PostAction runs, so the player
 			// is never registered.
@@ -105,9 +105,9 @@ public class LPDAppPlayer : LPDAppCharacter
 		AppCharacter ap = newpref.GetComponent<AppCharacter>();
 
 		// Always true after the early return above.
-		if (a.ContainsKey(loadname))
+		if (playerSettings.ContainsKey(loadname))
 		{
-			int charaId = int.Parse(a[loadname].chrType.Replace("chara_", string.Empty));
+			int charaId = int.Parse(playerSettings[loadname].chrType.Replace("chara_", string.Empty));
 		
 			var mstDat = ISettingGetter<JsonData, MstMonster>.GetAll();
 			// Unlike the enemy path, a missing MstMonster row is not checked and throws
@@ -115,37 +115,37 @@ public class LPDAppPlayer : LPDAppCharacter
 			MstMonster mstMonsterDat = mstDat[charaId.ToString()];
 			// ここから特化部分
 
-			ap.Attack = a[loadname].attack;
+			ap.Attack = playerSettings[loadname].attack;
 			// Current, origin and initial attack start equal so buffs can be compared against and
 			// reset to the originals.
-			ap.AttackOrigin = a[loadname].attack;
-			ap.mAttackInit = a[loadname].attack;
-			ap.Defence = a[loadname].defence;
-			ap.DefenceOrigin = a[loadname].defence;
-			ap.mAccel = a[loadname].accel;
-			ap.mAccelSecond = a[loadname].accelSecond;
-			ap.mSpeedMax = a[loadname].speedMax;
-			ap.mSpeedMaxCoefficient = a[loadname].speedMaxCoefficient;
-			ap.mFatigueMax = a[loadname].fatigueMax;
-			ap.mFatigueMaxSecond = a[loadname].fatigueMaxSecond;
-			ap.mPushPower = a[loadname].pushPower;
-			ap.mPushCoefficient = a[loadname].pushCoefficient;
+			ap.AttackOrigin = playerSettings[loadname].attack;
+			ap.mAttackInit = playerSettings[loadname].attack;
+			ap.Defence = playerSettings[loadname].defence;
+			ap.DefenceOrigin = playerSettings[loadname].defence;
+			ap.mAccel = playerSettings[loadname].accel;
+			ap.mAccelSecond = playerSettings[loadname].accelSecond;
+			ap.mSpeedMax = playerSettings[loadname].speedMax;
+			ap.mSpeedMaxCoefficient = playerSettings[loadname].speedMaxCoefficient;
+			ap.mFatigueMax = playerSettings[loadname].fatigueMax;
+			ap.mFatigueMaxSecond = playerSettings[loadname].fatigueMaxSecond;
+			ap.mPushPower = playerSettings[loadname].pushPower;
+			ap.mPushCoefficient = playerSettings[loadname].pushCoefficient;
 
-			ap.AddAttack = a[loadname].addAttack;
-			ap.AddSpeed = a[loadname].addSpeed;
-			ap.AddRecovery = a[loadname].addRecovery;
+			ap.AddAttack = playerSettings[loadname].addAttack;
+			ap.AddSpeed = playerSettings[loadname].addSpeed;
+			ap.AddRecovery = playerSettings[loadname].addRecovery;
 			
 			ap.mSex						= (ChrDefine.eSex)System.Enum.Parse(typeof(ChrDefine.eSex), mstMonsterDat.sex_id);
 			ap.mChrName					= mstMonsterDat.name;
-			ap.mLevel					= a[loadname].level;						//	出力データに入れる
-			ap.ChrType					= a[loadname].chrType;						//	出力データに入れる
+			ap.mLevel					= playerSettings[loadname].level;						//	出力データに入れる
+			ap.ChrType					= playerSettings[loadname].chrType;						//	出力データに入れる
 			ap.Element					= (ChrDefine.eElement	)System.Enum.ToObject(typeof(ChrDefine.eElement	), mstMonsterDat.chara_element);						//	属性（マスタデータから取得に後変更）
 			ap.mRare					= mstMonsterDat.chara_rare;							//	レアリティ（マスタデータから取得に後変更）
 			ap.mPersonality				= (ChrDefine.ePersonality)System.Enum.ToObject(typeof(ChrDefine.ePersonality), mstMonsterDat.personality);					//	性格タイプ
 			ap.mCardType				= (ChrDefine.eCardType	)System.Enum.ToObject(typeof(ChrDefine.eCardType	), mstMonsterDat.card_type);							//	付属スキル種別
 			ap.InventryId				= charaId;											//
-			ap.mBoostLevel				= a[loadname].boostLevel;				//	ブーストスキルレベル
-			ap.BonusAttackRate			= a[loadname].bonusAttackRate;			//	ボーナスパワー増加率
+			ap.mBoostLevel				= playerSettings[loadname].boostLevel;				//	ブーストスキルレベル
+			ap.BonusAttackRate			= playerSettings[loadname].bonusAttackRate;			//	ボーナスパワー増加率
 			if (! string.IsNullOrEmpty (mstMonsterDat.personal_id))
 			{
 				int.TryParse(mstMonsterDat.personal_id, out ap.mPersonalId);
