@@ -217,7 +217,7 @@ public class WSCoopBattle : SystemBase<WSCoopBattle>
 		{
 			// The first argument selects the sync kind and matches SyncStepType: 0 game step, 1
 			// main step, 2 break demo.
-			mBattleCommonEvent.sendGameStep( 0, (int)step, isSync, isHost, timeout );
+			mBattleCommonEvent.sendGameStep( (int)SyncStepType.GAME_STEP, (int)step, isSync, isHost, timeout );
 		}
 	}
 
@@ -245,7 +245,7 @@ public class WSCoopBattle : SystemBase<WSCoopBattle>
 	{
 		if ( mBattleCommonEvent != null )
 		{
-			mBattleCommonEvent.sendGameStep( 1, (int)step, isSync, isHost, timeout );
+			mBattleCommonEvent.sendGameStep( (int)SyncStepType.MAIN_STEP, (int)step, isSync, isHost, timeout );
 		}
 	}
 
@@ -267,7 +267,7 @@ public class WSCoopBattle : SystemBase<WSCoopBattle>
 	{
 		if (mBattleCommonEvent != null)
 		{
-			mBattleCommonEvent.sendGameStep(2, (int)step, isSync, isHost, timeout);
+			mBattleCommonEvent.sendGameStep((int)SyncStepType.BREAK_DEMO_STEP, (int)step, isSync, isHost, timeout);
 		}
 	}
 
