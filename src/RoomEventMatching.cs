@@ -93,7 +93,7 @@ public class RoomEventMatching: IRoomEvent
 		if (WSMatchingView.Instance != null)
 		{
 			// Another member joined, so the matching wait is extended.
-			WSMatchingView.Instance.mMatchingTimer = 300.0f;
+			WSMatchingView.Instance.mMatchingTimer = WSMatchingView.MATCHING_TIMEOUT;
 		}
 	}
 	
@@ -108,7 +108,7 @@ public class RoomEventMatching: IRoomEvent
 			{
 				if( mUI.mIsFriendConnect && WSMatchingView.Instance != null )
 				{
-					WSMatchingView.Instance.mMatchingTimer = 300.0f;
+					WSMatchingView.Instance.mMatchingTimer = WSMatchingView.MATCHING_TIMEOUT;
 					WSMatchingView.Instance.mPlayerView[1] = null;
 				}
 				
