@@ -109,7 +109,7 @@ public class RoomEventMatching: IRoomEvent
 				if( mUI.mIsFriendConnect && WSMatchingView.Instance != null )
 				{
 					WSMatchingView.Instance.mMatchingTimer = WSMatchingView.MATCHING_TIMEOUT;
-					WSMatchingView.Instance.mPlayerView[1] = null;
+					WSMatchingView.Instance.mPlayerView[Room.FRIEND_IDX] = null;
 				}
 				
 				Room.RoomMember	self = mRoom.getMyRoomMember();
@@ -205,7 +205,7 @@ public class RoomEventMatching: IRoomEvent
 				// 상대 유저 데이터 바인드.
 				if( WSMatchingView.Instance != null )
 				{
-					WSMatchingView.Instance.mPlayerView[1] = data;
+					WSMatchingView.Instance.mPlayerView[Room.FRIEND_IDX] = data;
 				}
 				member.mIsUserDataReady = true;
 				// The acknowledgement echoes the sender's retry count, so the sender can match it

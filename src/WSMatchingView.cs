@@ -16,11 +16,11 @@ public class WSMatchingView : SystemBase<WSMatchingView>
 	private Room mRoom;
 
 	// フレンドプレイヤー情報
-	public WSUserBCData.MatchingUserDataNotify[] mPlayerView = new WSUserBCData.MatchingUserDataNotify[2];
+	public WSUserBCData.MatchingUserDataNotify[] mPlayerView = new WSUserBCData.MatchingUserDataNotify[Room.ROOM_MEMBER_MAX];
 	/// <summary>
 	/// Entry 1 is the partner, the same member index used with getRoomMember.
 	/// </summary>
-	public WSUserBCData.MatchingUserDataNotify friendPlayerViewInfo{ get{ return mPlayerView[1]; } }
+	public WSUserBCData.MatchingUserDataNotify friendPlayerViewInfo{ get{ return mPlayerView[Room.FRIEND_IDX]; } }
 
 	// フレンドが接続しているか
 	public bool isFriendConnect
@@ -29,7 +29,7 @@ public class WSMatchingView : SystemBase<WSMatchingView>
 		{
 			if ( mRoom != null )
 			{
-				Room.RoomMember friend = mRoom.getRoomMember( 1 );
+				Room.RoomMember friend = mRoom.getRoomMember( Room.FRIEND_IDX );
 				if ( friend != null && friendPlayerViewInfo != null && mRoom.mRoomInfo != null )
 				{
 					return true;
@@ -46,7 +46,7 @@ public class WSMatchingView : SystemBase<WSMatchingView>
 		{
 			if ( mRoom != null )
 			{
-				Room.RoomMember friend = mRoom.getRoomMember( 1 );
+				Room.RoomMember friend = mRoom.getRoomMember( Room.FRIEND_IDX );
 				if ( friend != null && friendPlayerViewInfo != null && mRoom.mRoomInfo != null )
 				{
 					return friend.mIsUserDataReady && friend.mIsReady;
