@@ -103,7 +103,7 @@ public class RoomEventOperate : IRoomEvent {
 
             BattleSystem battleSys = BattleSystem.Instance;
             sendData.vsid = mRoom.mMyVsid;
-            sendData.chrId= (int) battleSys.mPlChr1Index;
+            sendData.chrId= battleSys.mPlChr1Index;
             sendData.dir  = new WSUserBCData.ObjVec3(
                 battleSys.DragDir.x,
                 battleSys.DragDir.y,
