@@ -124,11 +124,9 @@ public class FacebookManager : MonoBehaviour
 		string url = "http://gbs.game.example";
 		Debug.Log(url);
 		
-		string message = url;
-		
 		FB.Feed(
 		        toId:string.Empty,
-		        link:message,
+		        link:url,
 		        linkName:"激鬥學園",
 		        linkCaption:string.Empty,
 				linkDescription:"輸入我的邀請碼: " + shareMessage + " 即可獲得獎勵",
