@@ -344,10 +344,7 @@ public class RoomEventMatching: IRoomEvent
 					PublicStatus status = mUI.status;
 					if( status != null )
 					{
-                        WSUserBCData.MatchingUserDataNotify body = WSMatchingView.Instance != null ? WSMatchingView.Instance.mPlayerView[0] : null;
-						// The value read from mPlayerView[0] is replaced at once. The body is
-						// always built fresh from the UI status.
-						body = new WSUserBCData.MatchingUserDataNotify();
+						WSUserBCData.MatchingUserDataNotify body = new WSUserBCData.MatchingUserDataNotify();
 						body.vsid = mRoom.mMyVsid;
 						body.gameuserId = ParameterUserProfile.OwnerProfile.gameuserId;
 						// Leader
