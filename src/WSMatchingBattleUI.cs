@@ -346,24 +346,24 @@ public class WSMatchingBattleUI : SystemBase<WSMatchingBattleUI> {
 		// バルーンの割り振り begin
 		for (int i = 0; i < 2; i++) {
 			int j = i + 1;
-			GameObject C = this.transform.FindChild("chat_parts/chat_balloon_playerA_" + j.ToString().PadLeft(2,'0')).gameObject;
+			GameObject balloon = this.transform.FindChild("chat_parts/chat_balloon_playerA_" + j.ToString().PadLeft(2,'0')).gameObject;
 			
-			if ( C == null )
+			if ( balloon == null )
 			{
 				return false;
 			}
-			chatmsg[i] = C;
+			chatmsg[i] = balloon;
 		}
 		
 		for (int i = 0; i < 2; i++) {
 			int j = i + 1;
-			GameObject C = this.transform.FindChild("chat_parts/chat_balloon_playerB_" + j.ToString().PadLeft(2,'0')).gameObject;
+			GameObject balloon = this.transform.FindChild("chat_parts/chat_balloon_playerB_" + j.ToString().PadLeft(2,'0')).gameObject;
 			
-			if ( C == null )
+			if ( balloon == null )
 			{
 				return false;
 			}
-			chatmsg[i+2] = C;
+			chatmsg[i+2] = balloon;
 		}
 		
 		return true;
