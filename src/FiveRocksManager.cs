@@ -142,8 +142,8 @@ public class FiveRocksManager : MonoBehaviour{
 		
 		return mCustomCohortSend[(int)type];
 	}
-	private static void SetSendCustomCohort(eCustomCohort type, bool b = true) {
-		mCustomCohortSend[(int)type] = b;
+	private static void SetSendCustomCohort(eCustomCohort type, bool sent = true) {
+		mCustomCohortSend[(int)type] = sent;
 	}
 	
 	/// 課金の送信
