@@ -93,7 +93,7 @@ public class RoomEventMatching: IRoomEvent
 		if (WSMatchingView.Instance != null)
 		{
 			// Another member joined, so the matching wait is extended.
-			WSMatchingView.Instance.mMatchingTimer = 300.0f;
+			WSMatchingView.Instance.mMatchingTimer = WSMatchingView.MATCHING_TIMEOUT;
 		}
 	}
 	
@@ -108,8 +108,8 @@ public class RoomEventMatching: IRoomEvent
 			{
 				if( mUI.mIsFriendConnect && WSMatchingView.Instance != null )
 				{
-					WSMatchingView.Instance.mMatchingTimer = 300.0f;
-					WSMatchingView.Instance.mPlayerView[1] = null;
+					WSMatchingView.Instance.mMatchingTimer = WSMatchingView.MATCHING_TIMEOUT;
+					WSMatchingView.Instance.mPlayerView[Room.FRIEND_IDX] = null;
 				}
 				
 				Room.RoomMember	self = mRoom.getMyRoomMember();
@@ -205,7 +205,7 @@ public class RoomEventMatching: IRoomEvent
 				// 상대 유저 데이터 바인드.
 				if( WSMatchingView.Instance != null )
 				{
-					WSMatchingView.Instance.mPlayerView[1] = data;
+					WSMatchingView.Instance.mPlayerView[Room.FRIEND_IDX] = data;
 				}
 				member.mIsUserDataReady = true;
 				// The acknowledgement echoes the sender's retry count, so the sender can match it
@@ -344,10 +344,7 @@ public class RoomEventMatching: IRoomEvent
 					PublicStatus status = mUI.status;
 					if( status != null )
 					{
-                        WSUserBCData.MatchingUserDataNotify body = WSMatchingView.Instance != null ? WSMatchingView.Instance.mPlayerView[0] : null;
-						// The value read from mPlayerView[0] is replaced at once. The body is
-						// always built fresh from the UI status.
-						body = new WSUserBCData.MatchingUserDataNotify();
+						WSUserBCData.MatchingUserDataNotify body = new WSUserBCData.MatchingUserDataNotify();
 						body.vsid = mRoom.mMyVsid;
 						body.gameuserId = ParameterUserProfile.OwnerProfile.gameuserId;
 						// Leader
