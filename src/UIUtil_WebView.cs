@@ -111,7 +111,7 @@ public class UIUtil_WebView : MonoBehaviour
 		}
 	}
 
-	void Enable()
+	void Disable()
 	{
 		ChangeEnable(false);
 	}
